@@ -1,0 +1,30 @@
+using MidaDex.Mobile.Core.Services.Notifications;
+using MidaDex.Mobile.Localization;
+using MvvmCross.Base;
+
+namespace MidaDex.Mobile.Notifications
+{
+    public class FieldCropRotationNoteNotificationService : MainThreadNotificationService, IFieldCropRotationNoteNotificationService
+    {
+        public FieldCropRotationNoteNotificationService(IMvxMainThreadAsyncDispatcher mainThreadDispatcher) : base(mainThreadDispatcher)
+        {
+        }
+
+        /// <summary>
+        /// Although the name says title, the message shown is the cultivation-empty text; the
+        /// misspelled names come from the interface.
+        /// </summary>
+        public void NotiffyUsertThatTitleCanNotBeEmpty()
+            => ShowSimpleNotification(AppResources.RES_CMN_INFO, AppResources.RES_FIELD_NOTES_ADD_CULTIVATION_IS_EMPTY);
+
+        public void NotiffyUsertThatYearCanNotBeEmpty()
+            => ShowSimpleNotification(AppResources.RES_CMN_INFO, AppResources.RES_FIELD_NOTES_ADD_YEAR_IS_EMPTY);
+
+        /// <summary>
+        /// Kept apart from the empty-year message so that a blank year and an invalid year show
+        /// different texts.
+        /// </summary>
+        public void NotiffyUsertThatYearIsIncorrect()
+            => ShowSimpleNotification(AppResources.RES_CMN_INFO, AppResources.RES_FIELD_NOTES_ADD_YEAR_IS_INCORRECT);
+    }
+}

@@ -1,0 +1,54 @@
+using MvvmCross.Forms.Views;
+using MidaDex.Mobile.Core.ViewModels;
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+
+namespace MidaDex.Mobile.Views
+{
+    public partial class FieldPreviewPage : MvxContentPage<FieldPreviewViewModel>
+    {
+        public FieldPreviewPage()
+        {
+            InitializeComponent();
+        }
+
+        protected override void OnAppearing()
+        {
+            base.OnAppearing();
+            ContentScrollViewer.Scrolled += ContentScrollViewerOnScrolled;
+
+            AllignForecastList();
+        }
+
+        protected override void OnDisappearing()
+        {
+            // Unsubscribing here pairs with the subscription in OnAppearing, so repeated
+            // appearances never stack handlers.
+            ContentScrollViewer.Scrolled -= ContentScrollViewerOnScrolled;
+
+            base.OnDisappearing();
+        }
+
+        private void ContentScrollViewerOnScrolled(object sender, ScrolledEventArgs scrolledEventArgs)
+        {
+            AllignForecastList();
+        }
+
+        private void AllignForecastList()
+        {
+            var visibleHeight = ContentScrollViewer.ContentSize.Height - RootGrid.Height;
+
+            // When the content fits inside the grid there is no overflow, so the list keeps its
+            // last translation.
+            if (visibleHeight <= 0)
+            {
+                return;
+            }
+
+            // Pushes the list down by the banner height and back up by the scroll offset. For
+            // example, content 900, grid 700, banner 50 and ScrollY 120 give 200 + 50 - 120 = 130.
+            var translationY = visibleHeight + AdBannerPlaceholder.Height - ContentScrollViewer.ScrollY;
+            ForecastList.TranslationY = translationY;
+        }
+    }
+}

@@ -1,0 +1,29 @@
+using MidaDex.Mobile.Core.Services.Device;
+using MvvmCross;
+using MvvmCross.Forms.Presenters.Attributes;
+using MvvmCross.Forms.Views;
+using MidaDex.Mobile.Core.ViewModels;
+using Xamarin.Forms;
+
+namespace MidaDex.Mobile.Views
+{
+    [MvxMasterDetailPagePresentation(MasterDetailPosition.Detail)]
+    public partial class MoreFieldsPage : MvxContentPage<MoreFieldsViewModel>
+    {
+        public MoreFieldsPage()
+        {
+            InitializeComponent();
+            CalculateBanerHeight();
+        }
+
+        private void CalculateBanerHeight()
+        {
+            var deviceInfo = Mvx.IoCProvider.Resolve<IDeviceInfoService>();
+            var deviceInfoResult = deviceInfo.GetDeviceInfo();
+            var deviceWidth = deviceInfoResult.DeviceWidth;
+            var cellHeight =  deviceWidth * 0.2022;
+
+            BanerHolder.HeightRequest = cellHeight;
+        }
+    }
+}

@@ -1,0 +1,10 @@
+namespace MidaDex.Mobile.Views
+{
+    public partial class NotificationsHistoryPage
+    {
+        public NotificationsHistoryPage()
+        {
+            InitializeComponent();
+        }
+    }
+}

@@ -1,0 +1,63 @@
+using Xamarin.Forms;
+using Xamarin.Forms.Platform.Android;
+using MidaDex.Mobile.Effects.RippleEffect;
+using System.ComponentModel;
+
+namespace MidaDex.Mobile.Droid.Effects
+{
+    /// <summary>
+    /// Gives a Forms control the round button background that matches its EffectColor.
+    /// </summary>
+    public class FabButtonAndroidEffect : PlatformEffect
+    {
+        protected override void OnAttached()
+        {
+            AdjustColor();
+        }
+
+        protected override void OnDetached()
+        {
+        }
+
+        protected override void OnElementPropertyChanged(PropertyChangedEventArgs args)
+        {
+            base.OnElementPropertyChanged(args);
+
+            // Re-applies the background only when the color property changes.
+            if (args.PropertyName == "EffectColor")
+            {
+                AdjustColor();
+            }
+        }
+
+        private void AdjustColor()
+        {
+            // Nothing is applied until a native control exists.
+            if (Control != null)
+            {
+                FabBackgroundColor fabBackgroundColor = FabButtonEffect.GetEffectColor(Element);
+
+                // Magnolia, WhiteSmoke and any unknown value all share the default background.
+                switch (fabBackgroundColor)
+                {
+                    case FabBackgroundColor.Dove:
+                        // These are fixed generated resource ids. They must be updated if the
+                        // drawables change, or the wrong image will be used.
+                        Control.SetBackgroundResource(2130837620);
+                        break;
+                    case FabBackgroundColor.Gull:
+                        Control.SetBackgroundResource(2130837621);
+                        break;
+                    case FabBackgroundColor.Eel:
+                        Control.SetBackgroundResource(2130837622);
+                        break;
+                    case FabBackgroundColor.Magnolia:
+                    case FabBackgroundColor.WhiteSmoke:
+                    default:
+                        Control.SetBackgroundResource(2130837623);
+                        break;
+                }
+            }
+        }
+    }
+}

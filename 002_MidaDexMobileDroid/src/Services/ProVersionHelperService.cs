@@ -1,0 +1,28 @@
+using MidaDex.Mobile.Core.Services.Abstractions;
+using Plugin.CurrentActivity;
+using MidaDex.Mobile.Core.Utils;
+using MidaDex.Mobile.Core.Utils.ConfigurationService;
+
+namespace MidaDex.Mobile.Droid.Services
+{
+    /// <summary>
+    /// Android pro-version helper. A subscription is never reported as valid here.
+    /// </summary>
+    public class ProVersionHelperService : ProVersionHelperServiceBase, IProVersionHelperService
+    {
+        public ProVersionHelperService(ICurrentActivity currentActivity, IConfigService configService,
+            ILogWriter logWriter)
+            : base(currentActivity, configService, logWriter)
+        {
+        }
+
+        #region IProVersionHelperService implementation
+
+        public bool IsProVersionSubscriptionValid()
+        {
+            return false;
+        }
+
+        #endregion
+    }
+}

@@ -1,0 +1,9 @@
+namespace MidaDex.Mobile.Core.Configutation
+{
+    public class DeviceInfoConsts
+    {
+        private const string Prefix = nameof(DeviceInfoConsts) + ".";
+
+        public const string PlatformAndroid = Prefix + nameof(PlatformAndroid);
+    }
+}

@@ -1,0 +1,14 @@
+using System;
+using MidaDex.Mobile.Core.Controllers.Notes;
+using Gateway = SydeLio.Gateway;
+
+namespace MidaDex.Mobile.Core.Network.Requests.FieldNotes.CropRotationNotes
+{
+    /// <summary>
+    /// Fetches a single crop rotation note by its id.
+    /// </summary>
+    public interface IGetCropRotationNoteRequest : Gateway.IRequest
+    {
+        void SetNoteId(Guid id);
+    }
+}

@@ -1,0 +1,14 @@
+using System;
+using MidaDex.Mobile.Core.Controllers.Notes;
+using Gateway = SydeLio.Gateway;
+
+namespace MidaDex.Mobile.Core.Network.Requests.FieldNotes.Notes
+{
+	/// <summary>
+	/// Fetches the full content of one note.
+	/// </summary>
+	public interface IGetNoteDetailsRequest : Gateway.IRequest
+	{
+		void SetNoteId(Guid noteId);
+	}
+}

@@ -1,0 +1,40 @@
+using System.Net.Http;
+using MidaDex.Mobile.Core.Model.Dto;
+using MidaDex.Mobile.Core.Services.Abstractions;
+using MidaDex.Mobile.Core.Utils.ConfigurationService;
+using MidaDex.Mobile.Core.Utils.Extensions;
+using SydeLio.Extensions;
+
+namespace MidaDex.Mobile.Core.Network.Requests.User
+{
+    /// <summary>
+    /// Registers a user with a POST of a UserData body; units and premium state go in the query.
+    /// </summary>
+    public class AddUserHttpRequest : BaseHttpRequest<UserData>, IAddUserRequest
+    {
+        private readonly IConfigService _ConfigService;
+        private readonly IUnitsFormatService _UnitsFormatService;
+        private readonly IProVersionHelperService _ProVersionHelperService;
+
+        public AddUserHttpRequest(IConfigService configService, IUnitsFormatService unitsFormatService,
+            IProVersionHelperService proVersionHelperService)
+        {
+            _ConfigService = configService;
+            _UnitsFormatService = unitsFormatService;
+            _ProVersionHelperService = proVersionHelperService;
+
+            // Method and content type are set in the constructor, so each instance is already set
+            // up as a JSON POST.
+            HttpRequest.Method = HttpMethod.Post;
+            HttpRequest.ContentType = "application/json";
+        }
+
+        protected override string GetUrlInternal()
+        {
+            return _ConfigService.GetValue("NetworkServicesConsts.BaseUrl")
+                .CombineUri(_ConfigService.GetValue("NetworkServicesConsts.RegisterUserEndpoint"))
+                .AddUrlParameter("units", _UnitsFormatService.GetUnitFormat())
+                .AddUrlParameter("premiumUser", _ProVersionHelperService.IsProVersion());
+        }
+    }
+}

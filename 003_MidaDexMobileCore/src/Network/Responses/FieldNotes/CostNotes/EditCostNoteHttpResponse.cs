@@ -1,0 +1,12 @@
+using MidaDex.Mobile.Core.Model.Notes;
+using SydeLio.Gateway;
+
+namespace MidaDex.Mobile.Core.Network.Responses.FieldNotes.CostNotes
+{
+    /// <summary>
+    /// Typed response for editing a cost note; the payload is the CostNote returned.
+    /// </summary>
+    public class EditCostNoteHttpResponse : BaseHttpResponse<CostNote>, IEditCostNoteResponse
+    {
+    }
+}

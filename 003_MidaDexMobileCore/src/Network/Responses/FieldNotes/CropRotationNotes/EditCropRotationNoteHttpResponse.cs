@@ -1,0 +1,12 @@
+using MidaDex.Mobile.Core.Model.Notes;
+using SydeLio.Gateway;
+
+namespace MidaDex.Mobile.Core.Network.Responses.FieldNotes.CropRotationNotes
+{
+    /// <summary>
+    /// Holds the crop rotation note as returned after editing it.
+    /// </summary>
+    public class EditCropRotationNoteHttpResponse : BaseHttpResponse<CropRotationNote>, IEditCropRotationNoteResponse
+    {
+    }
+}

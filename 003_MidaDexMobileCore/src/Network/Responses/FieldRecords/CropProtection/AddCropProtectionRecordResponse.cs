@@ -1,0 +1,12 @@
+using MidaDex.Mobile.Core.Model.Records.Dto;
+using SydeLio.Gateway;
+
+namespace MidaDex.Mobile.Core.Network.Responses.FieldRecords.CropProtection
+{
+    /// <summary>
+    /// Holds the crop protection record as returned after adding it.
+    /// </summary>
+    public class AddCropProtectionRecordResponse : BaseHttpResponse<CropProtectionRecordDto>, IAddCropProtectionRecordResponse
+    {
+    }
+}

@@ -1,0 +1,7 @@
+namespace MidaDex.Mobile.Core.Services.Abstractions
+{
+    public interface ILocationService
+    {
+        void RequestEnableLocation();
+    }
+}

@@ -1,0 +1,10 @@
+namespace MidaDex.Mobile.Core.Services.Device
+{
+	public interface IPlatformDeviceInfoService
+	{
+		/// <summary>
+		/// Platform-specific resolution of device details.
+		/// </summary>
+		DeviceInfo ResolveDeviceInfo();
+	}
+}

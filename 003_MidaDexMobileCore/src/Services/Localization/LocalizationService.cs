@@ -1,0 +1,60 @@
+using MidaDex.Mobile.Core.Configutation;
+using MidaDex.Mobile.Core.Utils;
+using SydeLio.JobManagement;
+using System;
+using System.Globalization;
+
+namespace MidaDex.Mobile.Core.Services.Localization
+{
+    public class LocalizationService : ILocalizationService
+    {
+        private const string TAG = nameof(LocalizationService);
+
+        private readonly string _DefaultLanguage;
+        private readonly IPlatformLocalizationService _PlatformLocalizationService;
+        private readonly ILogWriter _LogWriter;
+
+        public string ApplicationLanguage { get; private set; }
+
+        public LocalizationService(string defaultLanguage, IPlatformLocalizationService platformLocalizationService, ILogWriter logWriter)
+        {
+            _LogWriter = logWriter;
+            _DefaultLanguage = defaultLanguage;
+            _PlatformLocalizationService = platformLocalizationService;
+
+        }
+
+        /// <summary>
+        /// Resolves the device language, falling back to the default language, and applies it to the platform locales.
+        /// </summary>
+        public CultureInfo? SetupLocalization()
+        {
+            CultureInfo? ci = null;
+            try
+            {
+                var twoLetterCode = _PlatformLocalizationService.ResolveDeviceLocalization();
+
+                // Only a null code triggers the fallback; an unknown code makes the CultureInfo
+                // constructor throw, which is logged here without falling back.
+                if (twoLetterCode != null)
+                {
+                    ci = new CultureInfo(twoLetterCode);
+                    ApplicationLanguage = twoLetterCode;
+                }
+                else
+                {
+                    ci = new CultureInfo(_DefaultLanguage);
+                    ApplicationLanguage = _DefaultLanguage;
+                }
+
+                _PlatformLocalizationService.SetupLocales(ci);
+            }
+            catch (Exception genericException)
+            {
+                _LogWriter.LogException(TAG, nameof(SetupLocalization), genericException);
+            }
+
+            return ci;
+        }
+    }
+}

@@ -1,0 +1,10 @@
+namespace MidaDex.Mobile.Core.Services.Notifications
+{
+	public interface IAddFieldTipNotificationService
+	{
+		/// <summary>
+		/// Tells the user to tap the map to set the location.
+		/// </summary>
+		void ShowTipTapOnMapToSetLocation();
+	}
+}

@@ -1,0 +1,10 @@
+namespace MidaDex.Mobile.Core.Services.Notifications
+{
+	public interface ICalculatorResultViewModelNotificationService
+	{
+		/// <summary>
+		/// Shown when no results match the given criteria.
+		/// </summary>
+		void NotifyUserThatThereAreNoPositiveResultsForProvidedCriteria();
+	}
+}

@@ -1,0 +1,17 @@
+using System.Threading.Tasks;
+
+namespace MidaDex.Mobile.Core.Services.Notifications
+{
+	public interface ICalculatorViewModelNotificationService
+	{
+		/// <summary>
+		/// One message for each invalid calculator input.
+		/// </summary>
+		Task NotifyUserThatWindIsIncorect();
+		Task NotifyUserThatConditionsPeriodIsIncorrect();
+		Task NotifyUserIncorrectTemperatureRange();
+		Task NotifyUserIncorrectHumidityRange();
+		Task NotifyUserThatThereIsNoDataProvided();
+		Task NotifyUserThatConditionsPeriodIsRequired();
+	}
+}

@@ -1,0 +1,12 @@
+namespace MidaDex.Mobile.Core.Services.Notifications
+{
+	public interface IFieldCropRotationNoteNotificationService
+	{
+		/// <summary>
+		/// One message for each invalid crop rotation note input.
+		/// </summary>
+		void NotiffyUsertThatTitleCanNotBeEmpty();
+		void NotiffyUsertThatYearCanNotBeEmpty();
+		void NotiffyUsertThatYearIsIncorrect();
+	}
+}

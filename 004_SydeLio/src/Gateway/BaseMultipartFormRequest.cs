@@ -1,0 +1,16 @@
+namespace SydeLio.Gateway
+{
+    /// <summary>
+    /// Base for http multipart form file and data request
+    /// </summary>
+    public abstract class BaseMultipartFormRequest : IRequest
+    {
+        /// <summary>
+        /// Marker base; HttpGateway takes the multipart path only for requests that implement
+        /// IMultipartFormRequest.
+        /// </summary>
+        protected BaseMultipartFormRequest()
+        {
+        }
+    }
+}

@@ -1,0 +1,83 @@
+using System;
+using System.Text;
+using PCLCrypto;
+
+namespace CrossFileLogWriter
+{
+    public class CryptoService : ICryptoService
+    {
+        public String HashWithSha512(byte[] dataBytes)
+        {
+            var algorithm = WinRTCrypto.HashAlgorithmProvider.OpenAlgorithm(HashAlgorithm.Sha512);
+            var hashedData = algorithm.HashData(dataBytes);
+            var hashedString = Convert.ToBase64String(hashedData);
+
+            return hashedString;
+        }
+
+        public String EncryptWithRsa(String publicKeyStringBase64, String content)
+        {
+            var byteArrayPublicKey = Convert.FromBase64String(publicKeyStringBase64);
+            var algorithm = WinRTCrypto.AsymmetricKeyAlgorithmProvider.OpenAlgorithm(AsymmetricAlgorithm.RsaPkcs1);
+            var importedKey = algorithm.ImportPublicKey(byteArrayPublicKey, CryptographicPublicKeyBlobType.X509SubjectPublicKeyInfo);
+
+            var contentBytes = Encoding.UTF8.GetBytes(content);
+            var encryptedBytes = WinRTCrypto.CryptographicEngine.Encrypt(importedKey, contentBytes);
+
+            var encryptedBytesAsString = Convert.ToBase64String(encryptedBytes);
+
+            return encryptedBytesAsString;
+        }
+
+        public String DecryptWithRsa(String privateKeyStringBase64, String encryptedContentInBase64String)
+        {
+            var privateKeyInBytes = Convert.FromBase64String(privateKeyStringBase64);
+            var algorithm = WinRTCrypto.AsymmetricKeyAlgorithmProvider.OpenAlgorithm(AsymmetricAlgorithm.RsaPkcs1);
+            var importedKey = algorithm.ImportKeyPair(privateKeyInBytes, CryptographicPrivateKeyBlobType.Pkcs8RawPrivateKeyInfo);
+
+            var encryptedBytes = Convert.FromBase64String(encryptedContentInBase64String);
+            var decryptedBytes = WinRTCrypto.CryptographicEngine.Decrypt(importedKey, encryptedBytes);
+            var decryptedContent = Encoding.UTF8.GetString(decryptedBytes, 0, decryptedBytes.Length);
+
+            return decryptedContent;
+        }
+
+        public String CreateRandomSymetricKey()
+        {
+            var rawKey = WinRTCrypto.CryptographicBuffer.GenerateRandom(256 / 8);
+
+            var symetricKeyAsBase64String = Convert.ToBase64String(rawKey);
+
+            return symetricKeyAsBase64String;
+        }
+
+        public String EncryptWithAes(String keyBase64String, String content)
+        {
+            var algorithm = WinRTCrypto.SymmetricKeyAlgorithmProvider.OpenAlgorithm(SymmetricAlgorithm.AesCbcPkcs7);
+
+            var symetricKeyAsByteArray = Convert.FromBase64String(keyBase64String);
+            var symetricKey = algorithm.CreateSymmetricKey(symetricKeyAsByteArray);
+
+            var contentBytes = Encoding.UTF8.GetBytes(content);
+            var encryptedBytes = WinRTCrypto.CryptographicEngine.Encrypt(symetricKey, contentBytes);
+
+            var encryptedBytesAsString = Convert.ToBase64String(encryptedBytes);
+
+            return encryptedBytesAsString;
+        }
+
+        public String DecryptWithAes(String keyBase64String, String encryptedContentInBase64)
+        {
+            var algorithm = WinRTCrypto.SymmetricKeyAlgorithmProvider.OpenAlgorithm(SymmetricAlgorithm.AesCbcPkcs7);
+
+            var symetricKeyAsByteArray = Convert.FromBase64String(keyBase64String);
+            var symetricKey = algorithm.CreateSymmetricKey(symetricKeyAsByteArray);
+
+            var contentBytes = Convert.FromBase64String(encryptedContentInBase64);
+            var decryptedBytes = WinRTCrypto.CryptographicEngine.Decrypt(symetricKey, contentBytes);
+            var decryptedContent = Encoding.UTF8.GetString(decryptedBytes, 0, decryptedBytes.Length);
+
+            return decryptedContent;
+        }
+    }
+}

@@ -1,0 +1,9 @@
+namespace CrossFileLogWriter
+{
+    public interface IFileLogWriter : ILogWriter
+	{
+		void ResetLogFile();
+		string GetLogFilePath();  	
+		bool IsEnabled { get; set; }	
+	}
+}
