@@ -5,15 +5,11 @@ using MidaDex.Mobile.Core.Network.Serialization;
 using MidaDex.Mobile.Core.Network.Utils;
 using MidaDex.Mobile.Core.Services;
 using MidaDex.Mobile.Core.Services.Abstractions;
-using MidaDex.Mobile.Core.Services.Abstractions.DeviceInfo;
-using MidaDex.Mobile.Core.Services.Abstractions.Location;
 using MidaDex.Mobile.Core.Services.Ads;
 using MidaDex.Mobile.Core.Services.FieldRecords;
 using MidaDex.Mobile.Core.Services.FieldRecords.Abstractions;
 using MidaDex.Mobile.Core.Services.Login;
-using MidaDex.Mobile.Core.Services.Permissions.Abstractions;
 using MidaDex.Mobile.Core.Services.Repository;
-using MidaDex.Mobile.Core.Services.Session.Abstractions;
 using MidaDex.Mobile.Core.Utils;
 using MidaDex.Mobile.Core.Utils.ConfigurationService;
 using MidaDex.Mobile.Core.ViewModels;
@@ -26,6 +22,7 @@ using MvvmCross.IoC;
 using MvvmCross.ViewModels;
 using ISerializer = SydeLio.Utils.ISerializer;
 using IFileLogWriter = CrossFileLogWriter.IFileLogWriter;
+using ILogWriter = MidaDex.Mobile.Core.Utils.ILogWriter;
 
 namespace MidaDex.Mobile.Core
 {
@@ -99,7 +96,9 @@ namespace MidaDex.Mobile.Core
 
             Mvx.IoCProvider.LazyConstructAndRegisterSingleton<ILoginDependentService, ReloginHelper>();
 
-            Mvx.IoCProvider.LazyConstructAndRegisterSingleton<SydeLio.Gateway.IRawResponse, SydeLio.Gateway.RawHttpResponse>();
+            // A new raw response per request: many requests share this type, and a shared one would
+            // carry one call's status and error into the next.
+            Mvx.IoCProvider.RegisterType<SydeLio.Gateway.IRawResponse, SydeLio.Gateway.RawHttpResponse>();
             
             Mvx.IoCProvider.LazyConstructAndRegisterSingleton<INetworkResponseErrorNotificationHelper, NetworkResponseErrorNotificationHelper>();
 

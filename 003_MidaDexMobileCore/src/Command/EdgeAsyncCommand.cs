@@ -48,13 +48,13 @@ namespace MidaDex.Mobile.Core.Command
 
         public async Task ExecuteAsync()
         {
+            // SetExecuting returning false means another run holds the gate, so this call returns
+            // without running and leaves the gate to that run.
+            if (!SetExecuting())
+                return;
+
             try
             {
-                // SetExecuting returning false means another run holds the command, so this call
-                // returns without running; the finally block still runs.
-                if (!SetExecuting())
-                    return;
-
                 IsNotExecuting = false;
 
                 // CanExecute is checked again at run time, because the state may have changed

@@ -15,7 +15,7 @@ namespace MidaDex.Mobile.Core.Network
         public override string GetRequestBody()
         {
             // A request with no payload fails here rather than sending an empty body.
-            if (Payload == null) throw new ArgumentNullException("Request body cannot be null", "Payload");
+            if (Payload == null) throw new ArgumentNullException("Payload", "Request body cannot be null");
 
             return GetSerializer().Serialize(Payload);
         }

@@ -64,7 +64,7 @@ namespace MidaDex.Mobile.Core.Repositories
 
 		private string GetSetting(string key)
 		{
-			var setting = _repository.GetObject<ConfigurationItemModel>(key, inflate: false);
+			var setting = _repository.GetObject<ConfigurationItemModel>(key, recursiveChildren: false);
 			if (setting == null)
 				return null;
 

@@ -5,14 +5,12 @@ using System.Net;
 using System.Net.Http;
 using System.Threading.Tasks;
 using MidaDex.Mobile.Core.Extensions;
-using MidaDex.Mobile.Core.Model.Cultures;
 using MidaDex.Mobile.Core.Model.Dto;
 using MidaDex.Mobile.Core.Network.Requests.Fields;
 using MidaDex.Mobile.Core.Network.Responses.Fields;
 using MidaDex.Mobile.Core.Network.Utils;
 using MidaDex.Mobile.Core.Services.Abstractions;
 using MidaDex.Mobile.Core.Services.Device;
-using MidaDex.Mobile.Core.Services.Operations;
 using MidaDex.Mobile.Core.Utils;
 using SydeLio.Gateway;
 

@@ -59,9 +59,9 @@ namespace MidaDex.Mobile.Core.Services
 
         private void HandleBadResponse(IRawResponse response)
         {
-            // The cast assumes the gateway's protocol response is an HttpResponseMessage. A 404
-            // means the code is unknown; every other failure gets the generic error message.
-            if (((HttpResponseMessage)response.ProtocolResponse).StatusCode == HttpStatusCode.NotFound)
+            // Offline there is no HttpResponseMessage. A 404 means the code is unknown; every other
+            // failure gets the generic error message.
+            if ((response.ProtocolResponse as HttpResponseMessage)?.StatusCode == HttpStatusCode.NotFound)
             {
                 _NotificationService.NotifyUserThatCodeIsInvalid();
             }

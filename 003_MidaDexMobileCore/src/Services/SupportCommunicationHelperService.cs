@@ -80,8 +80,8 @@ namespace MidaDex.Mobile.Core.Services
         {
             var result = await _NotificationService.ToManyFieldsAskUserIfHeWantsToContactUs();
 
-            // Cancel and None both count as handled, so the caller does not retry.
-            if (result == ContactUsQuestionResult.Cancel || result == ContactUsQuestionResult.None)
+            // Cancel and Unknown both count as handled, so the caller does not retry.
+            if (result == ContactUsQuestionResult.Cancel || result == ContactUsQuestionResult.Unknown)
             {
                 _LogWriter.WriteLog(TAG, "Failed to add Field. To many fields. User canceled message box. Result: ", result.ToString());
                 return true;

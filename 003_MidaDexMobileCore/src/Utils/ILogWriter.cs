@@ -2,12 +2,16 @@ using System;
 
 namespace MidaDex.Mobile.Core.Utils
 {
-    public interface ILogWriter
+    /// <summary>
+    /// The app's log writer; it is also the log writer of the gateway (SydeLio) and of the file
+    /// log plug-in, so one writer serves all three.
+    /// </summary>
+    public interface ILogWriter : CrossFileLogWriter.ILogWriter, SydeLio.Utils.ILogWriter
     {
         /// <summary>
         /// Parameters are passed as strings following the log text.
         /// </summary>
-        void WriteLog(string tag, string log, params string[] parameters);
-        void LogException(string tag, string log, Exception e);
+        new void WriteLog(string tag, string log, params string[] parameters);
+        new void LogException(string tag, string log, Exception e);
     }
 }

@@ -3,7 +3,7 @@ namespace SydeLio.Gateway
     /// <summary>
     /// Base for http multipart form file and data request
     /// </summary>
-    public abstract class BaseMultipartFormRequest : IRequest
+    public abstract class BaseMultipartFormRequest : BaseHttpRequest, IMultipartFormRequest
     {
         /// <summary>
         /// Marker base; HttpGateway takes the multipart path only for requests that implement
@@ -12,5 +12,7 @@ namespace SydeLio.Gateway
         protected BaseMultipartFormRequest()
         {
         }
+
+        public abstract void FillMultipartForm(System.Net.Http.MultipartFormDataContent multipartForm);
     }
 }

@@ -5,8 +5,8 @@ namespace MidaDex.Mobile.Core.Services.Abstractions
     public interface IVerificationPinProvider
     {
         /// <summary>
-        /// Returns the email together with whether its pin was valid.
+        /// Returns the pin the user typed together with whether the user canceled the dialog.
         /// </summary>
-        Task<(string email, bool isValid)> GetVerificationCodeAsync();
+        Task<(string code, bool isCanceled)> GetVerificationCodeAsync();
     }
 }

@@ -35,6 +35,23 @@ namespace MidaDex.Mobile.Core.Services.FieldNotes
             return IsCacheValid(fieldId) ? CachedItems[fieldId].ToList() : null;
         }
 
+        /// <summary>
+        /// Replaces the cached item with the same id, or adds it; a field that was never cached is
+        /// left alone, so its next query still goes to the server.
+        /// </summary>
+        public void UpdateItem(Guid fieldId, T item)
+        {
+            if (!CachedItems.ContainsKey(fieldId))
+                return;
+
+            var items = CachedItems[fieldId];
+            var index = items.IndexOf(items.FirstOrDefault(p => p.Id == item.Id));
+            if (index >= 0)
+                items[index] = item;
+            else
+                items.Add(item);
+        }
+
         public void DeleteItem(Guid fieldId, Guid itemId)
         {
             // Throws KeyNotFoundException if the field was never cached.

@@ -6,7 +6,6 @@ using MidaDex.Mobile.Core.Network.Requests.FieldNotes.Notes;
 using MidaDex.Mobile.Core.Network.Responses.FieldNotes.Notes;
 using MidaDex.Mobile.Core.Network.Utils;
 using MidaDex.Mobile.Core.Services.FieldNotes.Abstractions;
-using SydeLio.Exceptions;
 using SydeLio.Gateway;
 
 namespace MidaDex.Mobile.Core.Services.FieldNotes

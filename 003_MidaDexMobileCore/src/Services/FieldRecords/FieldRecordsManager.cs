@@ -53,7 +53,7 @@ namespace MidaDex.Mobile.Core.Services.FieldRecords
                 if (record != null)
                 {
                     _itemsCache.UpdateItem(fieldId, record);
-                    _messenger.Publish(new AttachmentAddedMessage(this));
+                    _messenger.Publish(new RecordAddedMessage(this));
                 }
                 else
                 {
@@ -79,7 +79,7 @@ namespace MidaDex.Mobile.Core.Services.FieldRecords
                 if (record != null)
                 {
                     _itemsCache.UpdateItem(fieldId, record);
-                    _messenger.Publish(new NoteEditedMessage(this));
+                    _messenger.Publish(new RecordEditedMessage(this));
                 }
                 else
                 {
@@ -108,7 +108,7 @@ namespace MidaDex.Mobile.Core.Services.FieldRecords
                     _itemsCache.UpdateItem(fieldId, record);
                     // Fetching a record that was missing from the cache announces it as added so
                     // that list views refresh.
-                    _messenger.Publish(new AttachmentAddedMessage(this));
+                    _messenger.Publish(new RecordAddedMessage(this));
                 }
                 else
                 {

@@ -1,6 +1,5 @@
 using MidaDex.Mobile.Core.Configutation;
 using MidaDex.Mobile.Core.Utils;
-using SydeLio.JobManagement;
 using System;
 using System.Globalization;
 

@@ -37,10 +37,9 @@ namespace MidaDex.Mobile.Core.Services.Login
         private readonly IPushNotificationService _PushNotificationService;
 
         /// <summary>
-        /// Set only in the constructor from the stored e-mail, so it does not change after Login or
-        /// Logout on this instance.
+        /// Read from the stored e-mail on each call, so it follows Login and Logout.
         /// </summary>
-        public bool IsLoggedIn { get; }
+        public bool IsLoggedIn => !string.IsNullOrEmpty(_ConfigurationRepository.GetValue<string>(SettingKeys.UserRegistrationSettings.UserAuthorizationEmail));
 
         public string UserAuthorizationEmail { get; private set; }
 
@@ -58,14 +57,12 @@ namespace MidaDex.Mobile.Core.Services.Login
             _NavigationService = navigationService;
             _MainManagementService = mainManagementService;
             _PushNotificationService = pushNotificationService;
-            IsLoggedIn = false;
 
             _Gateway = gateway;
             _DeviceInfoService = deviceInfoService;
             _LogWriter = logWriter;
 
             UserAuthorizationEmail = _ConfigurationRepository.GetValue<string>(SettingKeys.UserRegistrationSettings.UserAuthorizationEmail);
-            IsLoggedIn = !string.IsNullOrEmpty(UserAuthorizationEmail);
         }
 
         public async Task<bool> RegisterUser()

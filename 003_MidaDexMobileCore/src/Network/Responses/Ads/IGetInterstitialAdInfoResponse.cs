@@ -1,0 +1,12 @@
+using MidaDex.Mobile.Core.Model.Dto;
+using SydeLio.Gateway;
+
+namespace MidaDex.Mobile.Core.Network.Responses.Ads
+{
+	/// <summary>
+	/// Typed answer of GetInterstitialAdInfoResponse; Result holds the AdData.
+	/// </summary>
+	public interface IGetInterstitialAdInfoResponse : IResponse<AdData>
+	{
+	}
+}

@@ -1,0 +1,12 @@
+using MidaDex.Mobile.Core.Model.Notes;
+using SydeLio.Gateway;
+
+namespace MidaDex.Mobile.Core.Network.Responses.FieldNotes.CostNotes
+{
+	/// <summary>
+	/// Typed answer of AddCostNoteHttpResponse; Result holds the CostNote.
+	/// </summary>
+	public interface IAddCostNoteResponse : IResponse<CostNote>
+	{
+	}
+}

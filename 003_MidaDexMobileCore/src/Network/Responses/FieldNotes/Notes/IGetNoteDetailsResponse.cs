@@ -1,0 +1,12 @@
+using MidaDex.Mobile.Core.Model.Notes;
+using SydeLio.Gateway;
+
+namespace MidaDex.Mobile.Core.Network.Responses.FieldNotes.Notes
+{
+	/// <summary>
+	/// Typed answer of GetNoteDetailsHttpResponse; Result holds the Note.
+	/// </summary>
+	public interface IGetNoteDetailsResponse : IResponse<Note>
+	{
+	}
+}

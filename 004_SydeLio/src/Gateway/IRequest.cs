@@ -1,0 +1,9 @@
+namespace SydeLio.Gateway
+{
+    /// <summary>
+    /// Marker of a request the gateway can send.
+    /// </summary>
+    public interface IRequest
+    {
+    }
+}
