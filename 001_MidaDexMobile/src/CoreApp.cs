@@ -11,7 +11,7 @@ namespace MidaDex.Mobile
 	using MidaDex.Mobile.Localization;
 	using MvvmCross;
 
-	public class CoreApp : App
+	public class CoreApp : MidaDex.Mobile.Core.App
 	{
 		public override void Initialize()
 		{

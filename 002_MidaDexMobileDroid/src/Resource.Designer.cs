@@ -700,6 +700,247 @@ namespace MidaDex.Mobile.Droid {
 			
 			private Styleable() {
 			}
+			
+			public static int[] ActionBar;
+			
+			public static int[] ActionBarLayout;
+			
+			public static int[] ActionMenuItemView;
+			
+			public static int[] ActionMode;
+			
+			public static int[] ActivityChooserView;
+			
+			public static int[] AdsAttrs;
+			
+			public static int[] AlertDialog;
+			
+			public static int[] AppBarLayout;
+			
+			public static int[] AppBarLayoutStates;
+			
+			public static int[] AppBarLayout_Layout;
+			
+			public static int[] AppCompatImageView;
+			
+			public static int[] AppCompatSeekBar;
+			
+			public static int[] AppCompatTextHelper;
+			
+			public static int[] AppCompatTextView;
+			
+			public static int[] AppCompatTheme;
+			
+			public static int[] BottomNavigationView;
+			
+			public static int[] BottomSheetBehavior_Layout;
+			
+			public static int[] ButtonBarLayout;
+			
+			public static int[] CardView;
+			
+			public static int[] CirclePageIndicator;
+			
+			public static int[] CollapsingToolbarLayout;
+			
+			public static int[] CollapsingToolbarLayout_Layout;
+			
+			public static int[] ColorStateListItem;
+			
+			public static int[] CompoundButton;
+			
+			public static int[] CoordinatorLayout;
+			
+			public static int[] CoordinatorLayout_Layout;
+			
+			public static int[] DesignTheme;
+			
+			public static int[] DrawerArrowToggle;
+			
+			public static int[] FloatingActionButton;
+			
+			public static int[] FloatingActionButton_Behavior_Layout;
+			
+			public static int[] FontFamily;
+			
+			public static int[] FontFamilyFont;
+			
+			public static int[] ForegroundLinearLayout;
+			
+			public static int[] LinearLayoutCompat;
+			
+			public static int[] LinearLayoutCompat_Layout;
+			
+			public static int[] ListPopupWindow;
+			
+			public static int[] LoadingImageView;
+			
+			public static int[] MapAttrs;
+			
+			public static int[] MediaRouteButton;
+			
+			public static int[] MenuGroup;
+			
+			public static int[] MenuItem;
+			
+			public static int[] MenuView;
+			
+			public static int[] MvxBinding;
+			
+			public static int[] MvxControl;
+			
+			public static int[] MvxExpandableListView;
+			
+			public static int[] MvxListView;
+			
+			public static int[] NavigationView;
+			
+			public static int[] PopupWindow;
+			
+			public static int[] PopupWindowBackgroundState;
+			
+			public static int[] RecycleListView;
+			
+			public static int[] RecyclerView;
+			
+			public static int[] ScrimInsetsFrameLayout;
+			
+			public static int[] ScrollingViewBehavior_Layout;
+			
+			public static int[] SearchView;
+			
+			public static int[] SegmentedControlOption;
+			
+			public static int[] SignInButton;
+			
+			public static int[] SnackbarLayout;
+			
+			public static int[] Spinner;
+			
+			public static int[] SwitchCompat;
+			
+			public static int[] TabItem;
+			
+			public static int[] TabLayout;
+			
+			public static int[] TextAppearance;
+			
+			public static int[] TextInputLayout;
+			
+			public static int[] Toolbar;
+			
+			public static int[] View;
+			
+			public static int[] ViewBackgroundHelper;
+			
+			public static int[] ViewPagerIndicator;
+			
+			public static int[] ViewStubCompat;
+			
+			public const int SegmentedControlOption_floatingLineColor = 0;
+			
+			public const int SegmentedControlOption_floatingLineHeightSelected = 1;
+			
+			public const int SegmentedControlOption_floatingLineHeightUnselected = 2;
+			
+			public const int SegmentedControlOption_segmentedControlButtonStyle = 3;
+			
+		}
+		
+		public partial class Attribute {
+			
+			// aapt resource value: 2130772386
+			public const int floatingLineColor = 2130772386;
+			
+			// aapt resource value: 2130772387
+			public const int floatingLineHeightSelected = 2130772387;
+			
+			// aapt resource value: 2130772388
+			public const int floatingLineHeightUnselected = 2130772388;
+			
+			// aapt resource value: 2130772389
+			public const int segmentedControlButtonStyle = 2130772389;
+			
+			private Attribute() {
+			}
+		}
+		
+		public partial class Color {
+			
+			// aapt resource value: 2131427328
+			public const int brockSilver = 2131427328;
+			
+			private Color() {
+			}
+		}
+		
+		public partial class Drawable {
+			
+			// aapt resource value: 2130837600
+			public const int icon = 2130837600;
+			
+			// aapt resource value: 2130837601
+			public const int LeftRadioButton = 2130837601;
+			
+			// aapt resource value: 2130837602
+			public const int RightRadioButton = 2130837602;
+			
+			// aapt resource value: 2130837620
+			public const int fab_background_gray = 2130837620;
+			
+			// aapt resource value: 2130837621
+			public const int fab_background_blue = 2130837621;
+			
+			// aapt resource value: 2130837622
+			public const int fab_background_green = 2130837622;
+			
+			// aapt resource value: 2130837623
+			public const int fab_background_default = 2130837623;
+			
+			private Drawable() {
+			}
+		}
+		
+		public partial class Id {
+			
+			// aapt resource value: 2131230720
+			public const int tabLayout_picker_icon = 2131230720;
+			
+			// aapt resource value: 2131230721
+			public const int tabLayout_picker_title = 2131230721;
+			
+			private Id() {
+			}
+		}
+		
+		public partial class Layout {
+			
+			// aapt resource value: 2130903040
+			public const int RadioButtonSegmented = 2130903040;
+			
+			// aapt resource value: 2130903041
+			public const int SplashScreen = 2130903041;
+			
+			// aapt resource value: 2130903042
+			public const int tabLayout = 2130903042;
+			
+			private Layout() {
+			}
+		}
+		
+		public partial class Style {
+			
+			// aapt resource value: 2131296256
+			public const int MainTheme = 2131296256;
+			
+			// aapt resource value: 2131296257
+			public const int SegmentedControlDefaultStyle = 2131296257;
+			
+			// aapt resource value: 2131296258
+			public const int Theme_Splash = 2131296258;
+			
+			private Style() {
+			}
 		}
 	}
 }

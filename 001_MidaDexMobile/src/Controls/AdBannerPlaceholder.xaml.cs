@@ -73,21 +73,21 @@ namespace MidaDex.Mobile.Controls
                 return;
             }
 
-            // Cleared before the switch, so NoAd and AdFallback hide the control with no banner
+            // Cleared before the switch, so NoAd and Undefined hide the control with no banner
             // left inside.
             PlacecholderGrid.Children.Clear();
 
             switch (AdData.AdType)
             {
                 case AdType.NoAd:
-                case AdType.AdFallback:
+                case AdType.Undefined:
                     IsVisible = false;
                     break;
-                case AdType.GoogleAds:
+                case AdType.AdMob:
                     IsVisible = true;
                     PlacecholderGrid.Children.Add(new AdMobView(AdPlaceholderConfig.AdMobService, AdData));
                     break;
-                case AdType.EdgeAds:
+                case AdType.AdEdge:
                     IsVisible = true;
                     PlacecholderGrid.Children.Add(CreateEdgeBanner(AdPlaceholderConfig.AdEdgeService, AdData));
                     break;

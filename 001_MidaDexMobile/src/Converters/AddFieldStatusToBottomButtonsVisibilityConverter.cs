@@ -6,7 +6,7 @@ using Xamarin.Forms;
 namespace MidaDex.Mobile.Converters
 {
     /// <summary>
-    /// Bottom buttons are visible only while adding the data part or when no field is being added;
+    /// Bottom buttons are visible only when no field is being added (ReadyToAdd);
     /// any other status or a non-status value hides them.
     /// </summary>
     public class AddFieldStatusToBottomButtonsVisibilityConverter : IValueConverter
@@ -15,7 +15,7 @@ namespace MidaDex.Mobile.Converters
         {
             if (value is AddFieldStatus fieldStatus)
             {
-                if (fieldStatus == AddFieldStatus.AddingDataPart || fieldStatus == AddFieldStatus.NoFieldAdding)
+                if (fieldStatus == AddFieldStatus.ReadyToAdd)
                 {
                     return true;
                 }

@@ -15,8 +15,8 @@ namespace MidaDex.Mobile.Converters
         {
             if (value is AddFieldStatus fieldStatus)
             {
-                if (fieldStatus == AddFieldStatus.AddingPositionPart
-                    || fieldStatus == AddFieldStatus.ReadyForAddingPositionPart)
+                if (fieldStatus == AddFieldStatus.SetLocation
+                    || fieldStatus == AddFieldStatus.ConfirmLocation)
                 {
                     return true;
                 }

@@ -13,7 +13,7 @@ namespace MidaDex.Mobile.Converters
     {
         public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
         {
-            if (value is AddFieldStatus fieldStatus && fieldStatus == AddFieldStatus.ReadyForAddingPositionPart)
+            if (value is AddFieldStatus fieldStatus && fieldStatus == AddFieldStatus.ConfirmLocation)
             {
                 return true;
             }

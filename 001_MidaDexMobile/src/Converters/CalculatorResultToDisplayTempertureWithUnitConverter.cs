@@ -36,13 +36,13 @@ namespace MidaDex.Mobile.Converters
                 // Each resource string takes the minimum as {0} and the maximum as {1}.
                 switch (_UnitFormat)
                 {
-                    case UnitFormat.Unknown:
+                    case UnitFormat.Undefined:
                         return String.Format(AppResources.RES_TEMPERATURE_UNDEFINED, min, max);
-                    case UnitFormat.MetricKelwin:
+                    case UnitFormat.Standard:
                         return String.Format(AppResources.RES_TEMPERATURE_IN_KELWIN, min, max);
-                    case UnitFormat.MetricCelcius:
+                    case UnitFormat.Metric:
                         return String.Format(AppResources.RES_TEMPERATURE_IN_CELSIUS, min, max);
-                    case UnitFormat.ImperialFahrenheit:
+                    case UnitFormat.Imperial:
                         return String.Format(AppResources.RES_TEMPERATURE_IN_FAHRENHEIT, min, max);
                     // Unlisted formats fall back to the Kelvin text.
                     default:

@@ -20,7 +20,7 @@ namespace MidaDex.Mobile.Converters
                 {
                     case DosageMeasureUnit.LiterPerHectare:
                         return $"{cropProtectionRecord.Dose} {AppResources.RES_DOSAGE_LITER_PER_HECTARE}";
-                    case DosageMeasureUnit.KilogramPerHectare:
+                    case DosageMeasureUnit.KiloPerHectare:
                         return $"{cropProtectionRecord.Dose} {AppResources.RES_DOSAGE_KILO_PER_HECTARE}";
                     // A unit added to the enum without a case here throws at display time.
                     default:

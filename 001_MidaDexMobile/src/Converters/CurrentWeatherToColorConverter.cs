@@ -39,15 +39,15 @@ namespace MidaDex.Mobile.Converters
 
             switch (sprayStatus)
             {
-                case SprayStatus.CanNotSpray:
+                case SprayStatus.DoNotSpray:
                     {
                         return YellowColor;
                     }
-                case SprayStatus.MayBeSprayed:
+                case SprayStatus.CanSpray:
                     {
                         return BlueColor;
                     }
-                case SprayStatus.CanBeSprayed:
+                case SprayStatus.Spray:
                     {
                         return GreenColor;
                     }

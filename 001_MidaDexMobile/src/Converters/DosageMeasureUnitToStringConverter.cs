@@ -20,7 +20,7 @@ namespace MidaDex.Mobile.Converters
                 {
                     case DosageMeasureUnit.LiterPerHectare:
                         return AppResources.RES_DOSAGE_LITER_PER_HECTARE;
-                    case DosageMeasureUnit.KilogramPerHectare:
+                    case DosageMeasureUnit.KiloPerHectare:
                         return AppResources.RES_DOSAGE_KILO_PER_HECTARE;
                     // A newly added unit without a case here throws.
                     default:

@@ -51,9 +51,9 @@ namespace MidaDex.Mobile.Converters
                     return _imageSourceConverter.Convert(MoreFieldsImage, targetType, null, culture);
                 case Core.Model.Enums.MainMenuEntryType.Partners:
                     return _imageSourceConverter.Convert(PartnersImage, targetType, null, culture);
-                case Core.Model.Enums.MainMenuEntryType.AppSettings:
+                case Core.Model.Enums.MainMenuEntryType.Settings:
                     return _imageSourceConverter.Convert(SettingsImage, targetType, null, culture);
-                case Core.Model.Enums.MainMenuEntryType.Login:
+                case Core.Model.Enums.MainMenuEntryType.LoginWithGoogle:
                 case Core.Model.Enums.MainMenuEntryType.Logout:
                     return _imageSourceConverter.Convert(LoginWithGoogleImage, targetType, null, culture);
                 case null:

@@ -26,9 +26,9 @@ namespace MidaDex.Mobile.Converters
                     return AppResources.RES_MENU_MORE_FIELDS;
                 case Core.Model.Enums.MainMenuEntryType.Partners:
                     return AppResources.RES_MENU_PARTNERS;
-                case Core.Model.Enums.MainMenuEntryType.AppSettings:
+                case Core.Model.Enums.MainMenuEntryType.Settings:
                     return AppResources.RES_MENU_SETTINGS;
-                case Core.Model.Enums.MainMenuEntryType.Login:
+                case Core.Model.Enums.MainMenuEntryType.LoginWithGoogle:
                     return AppResources.RES_MENU_LOGIN_WITH_GOOGLE;
                 case Core.Model.Enums.MainMenuEntryType.Logout:
                     return GetLogoutMessage();

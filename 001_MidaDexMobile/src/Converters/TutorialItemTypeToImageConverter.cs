@@ -35,7 +35,7 @@ namespace MidaDex.Mobile.Converters
                     case TutorialItemType.Calculator:
                         return CalculatorImagePath;
 
-                    case TutorialItemType.Notifications:
+                    case TutorialItemType.Push:
                         return PushImagePath;
 
                     case TutorialItemType.CalculationPoints:

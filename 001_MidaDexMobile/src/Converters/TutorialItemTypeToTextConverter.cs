@@ -35,7 +35,7 @@ namespace MidaDex.Mobile.Converters
                     case TutorialItemType.Calculator:
                         return CalculatorText;
 
-                    case TutorialItemType.Notifications:
+                    case TutorialItemType.Push:
                         return PushText;
                     case TutorialItemType.CalculationPoints:
                         return CalculationPointsText;

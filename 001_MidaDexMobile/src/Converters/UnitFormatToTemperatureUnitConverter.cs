@@ -22,14 +22,14 @@ namespace MidaDex.Mobile.Converters
                 case UnitFormat.Undefined:
                     return AppResources.RES_TEMPERATURE_UNDEFINED_UNIT;
 
-                case UnitFormat.Fahrenheit:
+                case UnitFormat.Imperial:
                     return AppResources.RES_TEMPERATURE_FAHRENHEIT_UNIT;
 
-                case UnitFormat.Celsius:
+                case UnitFormat.Metric:
                     return AppResources.RES_TEMPERATURE_CELSIUS_UNIT;
 
                 // Any enum value not listed also shows the Kelwin unit.
-                case UnitFormat.Kelwin:
+                case UnitFormat.Standard:
                 default:
                     return AppResources.RES_TEMPERATURE_KELWIN_UNIT;
             }

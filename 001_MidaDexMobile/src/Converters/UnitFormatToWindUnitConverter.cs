@@ -23,12 +23,12 @@ namespace MidaDex.Mobile.Converters
                     return AppResources.RES_WIND_SPEED_UNDEFINED_UNIT;
 
                 // Fahrenheit also means miles per hour for wind.
-                case UnitFormat.Fahrenheit:
+                case UnitFormat.Imperial:
                     return AppResources.RES_WIND_SPEED_MILES_HOUR_UNIT;
 
                 // All other formats, including values not listed, use metres per second.
-                case UnitFormat.Celsius:
-                case UnitFormat.Kelwin:
+                case UnitFormat.Metric:
+                case UnitFormat.Standard:
                 default:
                     return AppResources.RES_WIND_SPEED_METER_SEC_UNIT;
             }

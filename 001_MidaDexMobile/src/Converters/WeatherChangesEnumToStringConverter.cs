@@ -23,10 +23,10 @@ namespace MidaDex.Mobile.Converters
                 case WeatherChanges.None:
                     return AppResources.RES_WEATHER_CHANGES_NONE;
 
-                case WeatherChanges.GoodOnly:
+                case WeatherChanges.GoodWeatherOnly:
                     return AppResources.RES_WEATHER_CHANGES_GOOD_ONLY;
 
-                case WeatherChanges.BadOnly:
+                case WeatherChanges.BadWeatherOnly:
                     return AppResources.RES_WEATHER_CHANGES_BAD_ONLY;
 
                 case WeatherChanges.All:

@@ -48,13 +48,13 @@ namespace MidaDex.Mobile.Converters
 
             switch (status)
             {
-                case SprayStatus.MustSpray:
+                case SprayStatus.Spray:
                     return $"{Space}{count}      {AppResources.RES_FIELD_STATUS_SPRAY}";
 
                 case SprayStatus.CanSpray:
                     return $"{Space}{count}      {AppResources.RES_FIELD_STATUS_CAN_SPRAY}";
 
-                case SprayStatus.MustNotSpray:
+                case SprayStatus.DoNotSpray:
                     return $"{Space}{count}      {AppResources.RES_FIELD_STATUS_DONT_SPRAY}";
 
                 // For an unknown status the count is replaced with "?", e.g. "   ?      " followed

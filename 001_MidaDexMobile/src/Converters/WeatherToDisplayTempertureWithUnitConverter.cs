@@ -45,10 +45,10 @@ namespace MidaDex.Mobile.Converters
                 case UnitFormat.Undefined:
                     return string.Format(AppResources.RES_TEMPERATURE_UNDEFINED, min, max);
 
-                case UnitFormat.Fahrenheit:
+                case UnitFormat.Imperial:
                     return string.Format(AppResources.RES_TEMPERATURE_IN_FAHRENHEIT, min, max);
 
-                case UnitFormat.Celsius:
+                case UnitFormat.Metric:
                     return string.Format(AppResources.RES_TEMPERATURE_IN_CELSIUS, min, max);
             }
 

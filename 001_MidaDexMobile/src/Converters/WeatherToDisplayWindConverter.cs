@@ -58,11 +58,11 @@ namespace MidaDex.Mobile.Converters
                 case UnitFormat.Undefined:
                     return Undefined;
 
-                case UnitFormat.Fahrenheit:
+                case UnitFormat.Imperial:
                     return string.Format(AppResources.RES_WIND_SPEED_MILES_HOUR, windSpeed);
 
-                case UnitFormat.Celsius:
-                case UnitFormat.Kelwin:
+                case UnitFormat.Metric:
+                case UnitFormat.Standard:
                 // Null and unlisted formats fall back to metres per second.
                 default:
                     return string.Format(AppResources.RES_WIND_SPEED_METER_SEC, windSpeed);

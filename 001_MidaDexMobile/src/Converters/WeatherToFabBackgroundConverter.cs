@@ -3,7 +3,7 @@ using System.Globalization;
 using MidaDex.Mobile.Core.Model.Dto;
 using MidaDex.Mobile.Core.Model.Enums;
 using MidaDex.Mobile.Core.Services.Abstractions;
-using MidaDex.Mobile.Effects;
+using RippleEffect = MidaDex.Mobile.Effects.RippleEffect;
 using MvvmCross;
 using Xamarin.Forms;
 
@@ -30,13 +30,13 @@ namespace MidaDex.Mobile.Converters
                 case SprayStatus.Undefined:
                     return RippleEffect.FabBackgroundColor.Gray;
 
-                case SprayStatus.MustSpray:
+                case SprayStatus.Spray:
                     return RippleEffect.FabBackgroundColor.Green;
 
                 case SprayStatus.CanSpray:
                     return RippleEffect.FabBackgroundColor.Blue;
 
-                case SprayStatus.MustNotSpray:
+                case SprayStatus.DoNotSpray:
                     return RippleEffect.FabBackgroundColor.Orange;
             }
 

@@ -42,14 +42,14 @@ namespace MidaDex.Mobile.Converters
                 case SprayStatus.Undefined:
                     return GrayImagePath;
 
-                case SprayStatus.MustSpray:
+                case SprayStatus.Spray:
                     return GreenImagePath;
 
                 case SprayStatus.CanSpray:
                     return BlueImagePath;
 
-                // MustNotSpray uses the yellow image.
-                case SprayStatus.MustNotSpray:
+                // DoNotSpray uses the yellow image.
+                case SprayStatus.DoNotSpray:
                     return YellowImagePath;
 
                 // Status values that are not listed share the gray image with Undefined.

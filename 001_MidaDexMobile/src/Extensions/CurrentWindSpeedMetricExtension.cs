@@ -15,21 +15,21 @@ namespace MidaDex.Mobile.Extensions
     public class CurrentWindSpeedMetricExtension : IMarkupExtension
     {
         /// <summary>
-        /// Shown when the unit format is Unknown, so no unit is claimed.
+        /// Shown when the unit format is Undefined, so no unit is claimed.
         /// </summary>
         private const String Undefined = "-";
         public Object ProvideValue(IServiceProvider serviceProvider)
         {
             switch (Mvx.Resolve<IUnitsFormatService>().GetUnitFormat())
             {
-                case UnitFormat.Unknown:
+                case UnitFormat.Undefined:
                     return Undefined;
                 // Both metric formats share the metres per second label; only the temperature
                 // scale differs between them.
-                case UnitFormat.MetricKelwin:
-                case UnitFormat.MetricCelcius:
+                case UnitFormat.Standard:
+                case UnitFormat.Metric:
                     return AppResources.RES_WIND_SPEED_METER_SEC_UNIT;
-                case UnitFormat.ImperialFahrenheit:
+                case UnitFormat.Imperial:
                     return AppResources.RES_WIND_SPEED_MILES_HOUR_UNIT;
                 // Any enum value not listed falls back to metres per second instead of the dash.
                 default:

@@ -21,13 +21,12 @@ namespace MidaDex.Mobile.Notifications
                 AppResources.RES_ADD_FIELD_TO_MANY_FIELDS_CALL);
 
             // The codes come from the platform extension; a code matching none of the cases gives
-            // None, so callers must handle None as well as Cancel.
+            // Unknown, so callers must handle Unknown as well as Cancel.
             switch (result)
             {
                 case PlatformNotificationsExtensionConsts.FIRST_BUTTON_RESULT_CODE:
-                    // The first button is labelled with the send-mail text but maps to
-                    // ApplicationStore.
-                    return ContactUsQuestionResult.ApplicationStore;
+                    // The first button is labelled with the send-mail text.
+                    return ContactUsQuestionResult.SendEmail;
                 case PlatformNotificationsExtensionConsts.SECOND_BUTTON_RESULT_CODE:
                     return ContactUsQuestionResult.Cancel;
                 case PlatformNotificationsExtensionConsts.THIRD_BUTTON_RESULT_CODE:
@@ -36,7 +35,7 @@ namespace MidaDex.Mobile.Notifications
                 case PlatformNotificationsExtensionConsts.CANCEL_RESULT_CODE:
                     return ContactUsQuestionResult.Cancel;
                 default:
-                    return ContactUsQuestionResult.None;
+                    return ContactUsQuestionResult.Unknown;
             }
         }
 

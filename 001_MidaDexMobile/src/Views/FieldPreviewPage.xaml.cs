@@ -1,3 +1,4 @@
+using MvvmCross.Forms.Presenters.Attributes;
 using MvvmCross.Forms.Views;
 using MidaDex.Mobile.Core.ViewModels;
 using Xamarin.Forms;
@@ -5,10 +6,17 @@ using Xamarin.Forms.Xaml;
 
 namespace MidaDex.Mobile.Views
 {
+    [MvxContentPagePresentation(WrapInNavigationPage = false, NoHistory = true)]
+    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class FieldPreviewPage : MvxContentPage<FieldPreviewViewModel>
     {
+        /// <summary>
+        /// Code-behind only builds the XAML; MvvmCross supplies the typed view model, and the
+        /// attribute keeps this page out of history.
+        /// </summary>
         public FieldPreviewPage()
         {
+            // Must run first in the constructor so named XAML elements exist before any use.
             InitializeComponent();
         }
 

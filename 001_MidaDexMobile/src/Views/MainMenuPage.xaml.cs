@@ -40,18 +40,17 @@ namespace MidaDex.Mobile.Views
         {
             switch (menuItem?.Type)
             {
-                case MainMenuEntryType.Fields:
+                case MainMenuEntryType.FieldsList:
                     return detailPage != typeof(FieldsPage);
-                case MainMenuEntryType.Records:
+                case MainMenuEntryType.FieldsRecords:
                     return detailPage != typeof(FieldsRecordsPage);
                 case MainMenuEntryType.MoreFields:
                     return detailPage != typeof(MoreFieldsPage);
-                case MainMenuEntryType.Contacts:
+                case MainMenuEntryType.Partners:
                     return detailPage != typeof(PartnersPage);
-                case MainMenuEntryType.Logs:
-                    return detailPage != typeof(LogsPage);
                 case MainMenuEntryType.Settings:
-                case MainMenuEntryType.HelpAbout:
+                case MainMenuEntryType.LoginWithGoogle:
+                case MainMenuEntryType.Logout:
                     return true;
                 case null:
                 default:

@@ -1,11 +1,13 @@
 using MidaDex.Mobile.Core.ViewModels;
 using MidaDex.Mobile.Extensions;
+using MvvmCross.Forms.Presenters.Attributes;
 using MvvmCross.Forms.Views;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
 namespace MidaDex.Mobile.Views
 {
+    [MvxMasterDetailPagePresentation(MasterDetailPosition.Detail, WrapInNavigationPage = true)]
     [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class PartnersPage : MvxContentPage<PartnersViewModel>
     {

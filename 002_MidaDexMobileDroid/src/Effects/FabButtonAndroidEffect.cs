@@ -3,6 +3,9 @@ using Xamarin.Forms.Platform.Android;
 using MidaDex.Mobile.Effects.RippleEffect;
 using System.ComponentModel;
 
+[assembly: ResolutionGroupName("Solledor")]
+[assembly: ExportEffect(typeof(MidaDex.Mobile.Droid.Effects.FabButtonAndroidEffect), "FabButtonEffect")]
+
 namespace MidaDex.Mobile.Droid.Effects
 {
     /// <summary>
@@ -37,22 +40,22 @@ namespace MidaDex.Mobile.Droid.Effects
             {
                 FabBackgroundColor fabBackgroundColor = FabButtonEffect.GetEffectColor(Element);
 
-                // Magnolia, WhiteSmoke and any unknown value all share the default background.
+                // Orange, Default and any unknown value all share the default background.
                 switch (fabBackgroundColor)
                 {
-                    case FabBackgroundColor.Dove:
+                    case FabBackgroundColor.Gray:
                         // These are fixed generated resource ids. They must be updated if the
                         // drawables change, or the wrong image will be used.
                         Control.SetBackgroundResource(2130837620);
                         break;
-                    case FabBackgroundColor.Gull:
+                    case FabBackgroundColor.Blue:
                         Control.SetBackgroundResource(2130837621);
                         break;
-                    case FabBackgroundColor.Eel:
+                    case FabBackgroundColor.Green:
                         Control.SetBackgroundResource(2130837622);
                         break;
-                    case FabBackgroundColor.Magnolia:
-                    case FabBackgroundColor.WhiteSmoke:
+                    case FabBackgroundColor.Orange:
+                    case FabBackgroundColor.Default:
                     default:
                         Control.SetBackgroundResource(2130837623);
                         break;

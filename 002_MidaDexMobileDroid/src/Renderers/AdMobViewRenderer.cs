@@ -4,16 +4,18 @@ using Android.Widget;
 using System.ComponentModel;
 using Xamarin.Forms.Platform.Android;
 
+[assembly: Xamarin.Forms.ExportRenderer(typeof(MidaDex.Mobile.Controls.AdMobView), typeof(MidaDex.Mobile.Droid.Renderers.AdMobViewRenderer))]
+
 namespace MidaDex.Mobile.Droid.Renderers
 {
-    public class AdMobViewRenderer : ViewRenderer<Controls.AdMobView, AdView>
+    public class AdMobViewRenderer : ViewRenderer<MidaDex.Mobile.Controls.AdMobView, AdView>
     {
         public AdMobViewRenderer(Context context) : base(context)
         {
 
         }
 
-        protected override void OnElementChanged(ElementChangedEventArgs<Controls.AdMobView> e)
+        protected override void OnElementChanged(ElementChangedEventArgs<MidaDex.Mobile.Controls.AdMobView> e)
         {
             base.OnElementChanged(e);
 

@@ -4,7 +4,6 @@ using Android.Gms.Maps.Model;
 using Android.Graphics;
 using MidaDex.Mobile.Controls.ExtMap;
 using MidaDex.Mobile.Core.Model.Dto;
-using MidaDex.Mobile.Core.Model.Map;
 using MidaDex.Mobile.Core.Services.Abstractions;
 using Plugin.CurrentActivity;
 using Plugin.Geolocator.Abstractions;
@@ -13,6 +12,8 @@ using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;
 using Marker = Android.Gms.Maps.Model.Marker;
 using Position = Xamarin.Forms.Maps.Position;
+
+[assembly: ExportRenderer(typeof(ExtMap), typeof(MidaDex.Mobile.Droid.Renderers.ExtMapRenderer))]
 
 namespace MidaDex.Mobile.Droid.Renderers
 {

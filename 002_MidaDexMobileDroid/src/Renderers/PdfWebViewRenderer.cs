@@ -6,6 +6,8 @@ using System.Net;
 using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;
 
+[assembly: ExportRenderer(typeof(PdfWebView), typeof(MidaDex.Mobile.Droid.Renderers.PdfWebViewRenderer))]
+
 namespace MidaDex.Mobile.Droid.Renderers
 {
     /// <summary>

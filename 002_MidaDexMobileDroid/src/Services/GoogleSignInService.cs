@@ -4,7 +4,6 @@ using Android.Gms.Auth.Api;
 using Android.Gms.Auth.Api.SignIn;
 using Android.Gms.Common;
 using MidaDex.Mobile.Core.Services.Abstractions;
-using MidaDex.Mobile.Droid.Utils;
 using Android.Gms.Common.Apis;
 using Plugin.CurrentActivity;
 using System.Threading.Tasks;

@@ -56,13 +56,13 @@ namespace MidaDex.Mobile.Droid.Services
 
             // Only Google ad types produce a view. Null data and other types return null, so
             // callers have to handle having no ad.
-            if (adData != null && (adData.AdType == AdType.Google || adData.AdType == AdType.GoogleInternalView))
+            if (adData != null && (adData.AdType == AdType.AdMob || adData.AdType == AdType.AdEdge))
             {
                 switch (adData.AdType)
                 {
-                    case AdType.Google:
+                    case AdType.AdMob:
                         return CreateAdView(context, adData);
-                    case AdType.GoogleInternalView:
+                    case AdType.AdEdge:
                         return CreateEdgeAdView(context, adData);
                     default:
                         return null;

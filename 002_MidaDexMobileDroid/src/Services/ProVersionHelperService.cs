@@ -2,6 +2,7 @@ using MidaDex.Mobile.Core.Services.Abstractions;
 using Plugin.CurrentActivity;
 using MidaDex.Mobile.Core.Utils;
 using MidaDex.Mobile.Core.Utils.ConfigurationService;
+using System.Threading.Tasks;
 
 namespace MidaDex.Mobile.Droid.Services
 {
@@ -21,6 +22,15 @@ namespace MidaDex.Mobile.Droid.Services
         public bool IsProVersionSubscriptionValid()
         {
             return false;
+        }
+
+        /// <summary>
+        /// Billing answers unpaid: no subscription is found, so no subscription info is kept.
+        /// </summary>
+        public Task CheckSubscriptionStatus()
+        {
+            SubscriptionInfo = null;
+            return Task.CompletedTask;
         }
 
         #endregion

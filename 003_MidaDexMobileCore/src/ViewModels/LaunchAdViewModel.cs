@@ -27,7 +27,7 @@ namespace MidaDex.Mobile.Core.ViewModels
         {
             this.AdData = await AdDataProviderService.GetInterstitialAdData();
             // These ad types skip this screen, so the view is shown only for the remaining types.
-            if (AdData.AdType == AdType.AdMob || AdData.AdType == AdType.UnityAd || AdData.AdType == AdType.NoAd)
+            if (AdData.AdType == AdType.AdMob || AdData.AdType == AdType.Undefined || AdData.AdType == AdType.NoAd)
             {
                 await NavigationService.NavigateAsync<FieldsViewModel>();
             }

@@ -3,7 +3,7 @@ using Android.Content;
 
 namespace Android.App
 {
-    public class Application : Context
+    public class Application : ContextWrapper
     {
         /// <summary>The application context; the device program sets it before the app starts.</summary>
         public static Context Context { get; set; }

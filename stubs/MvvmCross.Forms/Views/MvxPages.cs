@@ -34,6 +34,12 @@ namespace MvvmCross.Forms.Views
             set => BindingContext = value;
         }
 
+        protected override void OnBindingContextChanged()
+        {
+            base.OnBindingContextChanged();
+            OnPropertyChanged(nameof(ViewModel));
+        }
+
         protected override void OnAppearing()
         {
             base.OnAppearing();
@@ -64,6 +70,12 @@ namespace MvvmCross.Forms.Views
             set => BindingContext = value;
         }
 
+        protected override void OnBindingContextChanged()
+        {
+            base.OnBindingContextChanged();
+            OnPropertyChanged(nameof(ViewModel));
+        }
+
         protected override void OnAppearing()
         {
             base.OnAppearing();
@@ -92,6 +104,12 @@ namespace MvvmCross.Forms.Views
         {
             get => BindingContext as IMvxViewModel;
             set => BindingContext = value;
+        }
+
+        protected override void OnBindingContextChanged()
+        {
+            base.OnBindingContextChanged();
+            OnPropertyChanged(nameof(ViewModel));
         }
 
         protected override void OnAppearing()

@@ -40,11 +40,10 @@ namespace MidaDex.Mobile.Views.Cells
             }
 
             ReadMoreLabel.GestureRecognizers.Clear();
-            ReadMoreLabel.GestureRecognizers.Add(new TapGestureRecognizer
-            {
-                Command = ReadMoreCommand,
-                CommandParameter = notification
-            });
+            var readMoreGesture = new TapGestureRecognizer { CommandParameter = notification };
+            // Bound rather than copied: ReadMoreCommand may be set only after the binding context.
+            readMoreGesture.SetBinding(TapGestureRecognizer.CommandProperty, new Binding(nameof(ReadMoreCommand), source: this));
+            ReadMoreLabel.GestureRecognizers.Add(readMoreGesture);
         }
 
         private void ApplyFullMessageStyle()

@@ -10,6 +10,8 @@ using MidaDex.Mobile.Controls.Segmented;
 using MidaDex.Mobile.Droid.Controls.Segmented;
 using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;
+using Color = Android.Graphics.Color;
+using RadioButton = Android.Widget.RadioButton;
 
 [assembly: ExportRenderer(typeof(SegmentedControl), typeof(SegmentedControlRenderer))]
 

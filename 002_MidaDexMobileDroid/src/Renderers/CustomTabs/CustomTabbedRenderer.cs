@@ -7,6 +7,8 @@ using System.Reflection;
 using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;
 
+[assembly: ExportRenderer(typeof(TabbedPage), typeof(MidaDex.Mobile.Droid.Renderers.CustomTabs.CustomTabbedRenderer))]
+
 namespace MidaDex.Mobile.Droid.Renderers.CustomTabs
 {
     /// <summary>

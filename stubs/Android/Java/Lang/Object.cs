@@ -3,7 +3,12 @@ namespace Java.Lang
 {
     public class Object : System.IDisposable
     {
-        public virtual void Dispose()
+        public void Dispose()
+        {
+            Dispose(true);
+        }
+
+        protected virtual void Dispose(bool disposing)
         {
         }
     }

@@ -1,0 +1,39 @@
+using System.Threading.Tasks;
+using MidaDex.Mobile.Core.Model;
+using MidaDex.Mobile.Core.Model.Notes;
+using MidaDex.Mobile.Core.Services.Abstractions;
+using MidaDex.Mobile.Core.Services.FieldNotes.Abstractions;
+using MidaDex.Mobile.Core.Services.Notifications;
+using MvvmCross.Plugin.Messenger;
+
+namespace MidaDex.Mobile.Core.ViewModels.FieldNotes
+{
+    /// <summary>
+    /// Cost notes tab of a field's notes; adding and editing open their own forms.
+    /// </summary>
+    public class FieldCostNotesListViewModel : FieldNotesListViewModelBase<CostNote>
+    {
+        public FieldCostNotesListViewModel(IFieldsManager fieldsManager,
+            IFieldAttachmentsManager<CostNote> fieldAttachmentsManager,
+            INotesGeneralNotificationService notificationService,
+            IMvxMessenger messenger)
+            : base(fieldsManager, fieldAttachmentsManager, notificationService, messenger)
+        {
+        }
+
+        protected override async Task AddNoteCommandHandler()
+        {
+            await NavigationService.Navigate<AddFieldCostNoteViewModel, AddFieldCostNoteViewModel.InitParams>(new AddFieldCostNoteViewModel.InitParams(FieldId));
+        }
+
+        protected override async Task EditNoteCommandHandler(IEntity payload)
+        {
+            if (payload?.Id == null)
+            {
+                return;
+            }
+
+            await NavigationService.Navigate<EditFieldCostNoteViewModel, EditFieldCostNoteViewModel.InitParams>(new EditFieldCostNoteViewModel.InitParams(FieldId, payload.Id.Value));
+        }
+    }
+}
