@@ -36,14 +36,18 @@ namespace AndroidDevice
             {
                 Console.Write(phone.Start());
                 string line;
+                // The prompt "> " says the device waits for a command; piped commands are echoed after it.
+                Console.Write("> ");
                 while (!phone.Closed && (line = Console.ReadLine()) != null)
                 {
                     if (line.Trim() == "quit")
                         break;
                     if (line.Trim().Length == 0)
                         continue;
-                    Console.WriteLine("> " + line.Trim());
+                    if (Console.IsInputRedirected)
+                        Console.WriteLine(line.Trim());
                     Console.Write(phone.Execute(line));
+                    Console.Write("> ");
                 }
             }
             return 0;
