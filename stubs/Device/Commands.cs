@@ -208,6 +208,11 @@ namespace AndroidDevice
                 radio.PerformClick();
                 return;
             }
+            if (item is Xamarin.Forms.CarouselView carousel)
+            {
+                carousel.Position = ParseIndex(value, carousel.ItemsSource?.Cast<object>().Count() ?? 0);
+                return;
+            }
             if (item is Slider slider)
             {
                 slider.Value = double.Parse(value, CultureInfo.InvariantCulture);

@@ -33,6 +33,12 @@ namespace MidaDex.Mobile.Tests.Jobs
         public DeviceSession(string dataDirectory, params string[] options)
         {
             EnsureServer();
+            // new DeviceSession("--account", "a@b.c") binds to this constructor: an option is no data folder.
+            if (dataDirectory?.StartsWith("--", StringComparison.Ordinal) == true)
+            {
+                options = new[] { dataDirectory }.Concat(options).ToArray();
+                dataDirectory = null;
+            }
             DataDirectory = dataDirectory ?? NewDataDirectory();
             var device = Path.Combine(RepositoryRoot, "stubs", "Device", "bin", "Debug", "net48");
             device = Directory.GetFiles(device, "Device.exe", SearchOption.AllDirectories).First();
