@@ -99,8 +99,12 @@ namespace MidaDex.Mobile.Tests.Jobs
                 Assert.Contains("static/ads/", screen);
                 Assert.Contains("(disabled)", screen);
                 Assert.Contains("That is disabled.", device.Do("tap 3"));
-                Thread.Sleep(6000);
-                Assert.DoesNotContain("(disabled)", device.Do("show"));
+                for (int i = 0; i < 30 && screen.Contains("(disabled)"); i++)
+                {
+                    Thread.Sleep(500);
+                    screen = device.Do("show");
+                }
+                Assert.DoesNotContain("(disabled)", screen);
                 Assert.Contains(FieldsTitle, device.Do("tap 3"));
             }
         }
