@@ -2,11 +2,13 @@ using System;
 using System.Net;
 using System.Net.Http;
 using System.Threading.Tasks;
+using MidaDex.Mobile.Core.Messages;
 using MidaDex.Mobile.Core.Network.Requests.PremiumCode;
 using MidaDex.Mobile.Core.Network.Utils;
 using MidaDex.Mobile.Core.Services.Abstractions;
 using MidaDex.Mobile.Core.Services.Device;
 using MidaDex.Mobile.Core.Services.Notifications;
+using MvvmCross.Plugin.Messenger;
 using SydeLio.Gateway;
 
 namespace MidaDex.Mobile.Core.Services
@@ -20,14 +22,17 @@ namespace MidaDex.Mobile.Core.Services
         private readonly IGateway _Gateway;
         private readonly IDeviceInfoService _DeviceInfoService;
         private readonly IPremiumCodeNotificationService _NotificationService;
+        private readonly IMvxMessenger _Messenger;
 
         public PremiumCodeService(IGateway gateway,
             IDeviceInfoService deviceInfoService,
-            IPremiumCodeNotificationService notificationService)
+            IPremiumCodeNotificationService notificationService,
+            IMvxMessenger messenger)
         {
             _Gateway = gateway;
             _DeviceInfoService = deviceInfoService;
             _NotificationService = notificationService;
+            _Messenger = messenger;
         }
 
         public async Task UsePremiumCode(string code)
@@ -82,6 +87,7 @@ namespace MidaDex.Mobile.Core.Services
             else
             {
                 _NotificationService.NotifyUserThatCodeWasSuccessfullyApplied();
+                _Messenger.Publish(new RefreshRequestMessage(this));
             }
         }
     }
