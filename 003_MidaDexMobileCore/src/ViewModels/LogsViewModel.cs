@@ -111,7 +111,7 @@ namespace MidaDex.Mobile.Core.ViewModels
             {
                 var path = _FileLogWriter.GetLogFilePath();
                 // No log file yet means there is nothing to attach, so no e-mail is composed.
-                if (string.IsNullOrEmpty(path))
+                if (string.IsNullOrEmpty(path) || !System.IO.File.Exists(path))
                     return;
 
                 var message = new EmailMessageBuilder()
