@@ -1,0 +1,233 @@
+using System.IO;
+using System.Linq;
+using Xunit;
+
+namespace MidaDex.Mobile.Tests.Jobs
+{
+    /// <summary>
+    /// Notifications history, settings, subscription, more fields, partners, links, logs, ads and push, driven on the
+    /// device against the server, each from a fresh install as a free user.
+    /// </summary>
+    public class SettingsAndMoreJobsTests
+    {
+        [Fact]
+        public void NotificationsHistoryListsTheServersNotificationsReadsMoreAndDeletesOnlyTheSelected()
+        {
+            using (var device = Start("--location", "52.1,21.0"))
+            {
+                Menu(device, "Fields' list");
+                AddField(device, "52.1 21.0", "Hill");
+                device.Do("back");
+                var screen = device.Do("tap " + Key(device.Screen, "Notifications history"));
+                Assert.Contains("== Notification center", screen);
+                Assert.Contains("Hill: ", screen);
+                Assert.Contains("opened: http://127.0.0.1:", device.Do("tap 2.1.1"));
+                Assert.Contains("fieldId=", device.Screen);
+                device.Do("tap 2.1");
+                device.Do("tap 2.1");
+                Assert.Contains("No notifications in notification center", device.Do("tap 1"));
+                device.Do("answer a");
+                device.Do("tap 2.1");
+                Assert.Contains("This operation will delete all notifications related to this field.", device.Do("tap 1"));
+                Assert.DoesNotContain("Hill: ", device.Do("answer b"));
+                device.Do("back");
+                Assert.DoesNotContain("Hill: ", device.Do("tap " + Key(device.Screen, "Notifications history")));
+            }
+        }
+
+        [Fact]
+        public void SettingsEntriesOpenTheirScreensAndBlockedNotificationsShowTheAppsMessage()
+        {
+            using (var device = Start("--notifications", "off"))
+            {
+                var screen = Menu(device, "Settings");
+                Assert.Contains("1.1. [ic_notifications] | Enable push notifications | Notifications are disabled.", screen);
+                Assert.Contains("-- dialog --\nInfo\nNotifications are disabled.", device.Do("tap 1.1"));
+                Assert.Contains("== Settings", device.Do("answer a"));
+                Assert.Contains("== Logs to support", device.Do("tap 1.2"));
+                device.Do("back");
+                Assert.Contains("== TutorialPage", device.Do("tap 1.3"));
+            }
+        }
+
+        [Fact]
+        public void NotificationSettingsAreSavedOnTheServerAndReadBack()
+        {
+            using (var device = Start())
+            {
+                Assert.Contains("Notifications are enabled.", Menu(device, "Settings"));
+                var screen = device.Do("tap 1.1");
+                Assert.Contains("== Push notifications", screen);
+                Assert.Contains("2. [switch off]", screen);
+                Assert.Contains("[picker] All changes", screen);
+                device.Do("toggle 2");
+                device.Do("toggle 5");
+                device.Do("toggle 8");
+                device.Do("pick 11 Bad changes");
+                screen = device.Do("tap 12");
+                Assert.Contains("toast: Notifications setting was updated.", screen);
+                Assert.Contains("Notifications are suspended for 30 days.", screen);
+                screen = device.Do("tap 1.1");
+                Assert.Contains("2. [switch on]", screen);
+                Assert.Contains("5. [switch off]", screen);
+                Assert.Contains("8. [switch off]", screen);
+                Assert.Contains("[picker] Bad changes", screen);
+            }
+        }
+
+        [Fact]
+        public void APremiumCodeDoesNotMakeTheUserPro()
+        {
+            using (var device = Start())
+            {
+                Menu(device, "More fields!");
+                device.Do("type 9 FIELDS10");
+                Assert.Contains("toast: Thanks! We have activate pro version for you.", device.Do("tap 10"));
+                var screen = Menu(device, "Settings");
+                Assert.Contains("Enable push notifications", screen);
+                Assert.DoesNotContain("Subscription", screen);
+                Assert.Contains("More fields!", device.Do("menu"));
+            }
+        }
+
+        [Fact]
+        public void MoreFieldsOpensTheStoreContactsSalesAndRedeemsAPremiumCode()
+        {
+            using (var device = Start("--location", "52.1,21.0"))
+            {
+                Menu(device, "Fields' list");
+                AddField(device, "52.1 21.0", "Upper");
+                device.Do("back");
+                Assert.Contains("In free version you can manage notifications about one field.", AddField(device, "52.2 21.1", "Lower"));
+                Assert.Contains("== More fields!", device.Do("answer b"));
+                Assert.Contains("opened: market://details?id=", device.Do("tap 1"));
+                Assert.Contains("opened: tel:+", device.Do("tap 6"));
+                Assert.Contains("[e-mail] to: sales@", device.Do("tap 7"));
+                Assert.Contains("toast: PRO code is empty.", device.Do("tap 10"));
+                device.Do("type 9 NOPE");
+                Assert.Contains("Input code is incorrect", device.Do("tap 10"));
+                device.Do("answer a");
+                device.Do("type 9 FIELDS5");
+                Assert.Contains("toast: Thanks! We have activate pro version for you.", device.Do("tap 10"));
+                Assert.Contains("You have already more fields", device.Do("tap 10"));
+                device.Do("answer a");
+                device.Do("back");
+                Assert.Contains("pin Lower (52.2, 21.1)", device.Do("tap 10"));
+                var screen = device.Do("back");
+                Assert.Contains("Upper |", screen);
+                Assert.Contains("Lower |", screen);
+            }
+        }
+
+        [Fact]
+        public void PartnersShowTheServersBannersAndOpenTheirLinks()
+        {
+            using (var device = Start())
+            {
+                var screen = Menu(device, "Partners");
+                Assert.Contains("1.3. [http://127.0.0.1:", screen);
+                Assert.Contains("/static/partners/sprayers.html", device.Do("tap 1.2"));
+            }
+        }
+
+        [Fact]
+        public void TheMenuOpensTheFacebookFanPage()
+        {
+            using (var device = Start())
+            {
+                device.Do("menu");
+                Assert.Contains("opened: https://www.facebook.com/", device.Do("tap " + Key(device.Screen, "[tap] Facebook fanpage")));
+            }
+        }
+
+        [Fact]
+        public void LogsAreWrittenEncryptedOnlyWhileOnAndMailedWhenThereIsAFile()
+        {
+            using (var device = Start())
+            {
+                Menu(device, "Settings");
+                var screen = device.Do("tap 1.2");
+                Assert.Contains("\"MidaDex version ", screen);
+                Assert.DoesNotContain("[e-mail]", device.Do("tap 3"));
+                var log = Path.Combine(device.DataDirectory, "cache", "AppLogs.log");
+                Assert.False(File.Exists(log));
+
+                device.Do("toggle 2");
+                device.Do("back");
+                device.Do("tap 1.2");
+                int lines = Lines(log).Length;
+                Assert.True(lines > 1);
+                Assert.DoesNotContain(Lines(log), l => l.Contains(" "));
+                device.Do("toggle 2");
+                lines = Lines(log).Length;
+                device.Do("back");
+                device.Do("tap 1.2");
+                Assert.Equal(lines, Lines(log).Length);
+                Assert.Contains("[e-mail] to: logs@example.com; subject: MidaDex Mobile logs; attachment: " + log, device.Do("tap 3"));
+            }
+        }
+
+        [Fact]
+        public void PagesShowTheServersBannerOrTheirAdMobUnit()
+        {
+            using (var device = Start())
+            {
+                var screen = Menu(device, "Fields' list");
+                Assert.Contains("/static/ads/calculator.html", device.Do("tap " + Key(screen, "/static/ads/calculator-")));
+                Assert.Contains("[ad banner] ca-app-pub-", device.Do("tap " + Key(device.Screen, "Notifications history")));
+            }
+        }
+
+        [Fact]
+        public void ThePushTokenIsRegisteredWithTheLanguageAndAnOpenedPushIsLogged()
+        {
+            using (var device = Start("--lang", "pl"))
+            {
+                Menu(device, "Fields' list");
+                Assert.Contains("(Android, pl-PL)", DeviceSession.ServerLog);
+                Menu(device, "Settings");
+                device.Do("tap 1.2");
+                device.Do("toggle 2");
+                var log = Path.Combine(device.DataDirectory, "cache", "AppLogs.log");
+                int lines = Lines(log).Length;
+                device.Do("push kind=weather field=north");
+                Assert.Equal(lines + 3, Lines(log).Length);
+            }
+        }
+
+        /// <summary>A fresh install past the terms, the consent and the tutorial: the launch ad.</summary>
+        static DeviceSession Start(params string[] options)
+        {
+            var device = new DeviceSession(options);
+            device.Do("tap 2");
+            device.Do("tap 2");
+            device.Do("tap 4");
+            return device;
+        }
+
+        static string Menu(DeviceSession device, string entry)
+        {
+            device.Do("menu");
+            return device.Do("tap " + Key(device.Screen, "| " + entry));
+        }
+
+        /// <summary>Adds a field from the fields list through the map; returns the screen after confirming.</summary>
+        static string AddField(DeviceSession device, string latLon, string name)
+        {
+            device.Do("tap " + Key(device.Screen, "[button] Map"));
+            device.Do("tap " + Key(device.Screen, "[button] Add field"));
+            device.Do("map " + latLon);
+            device.Do("tap " + Key(device.Screen, "[button] Confirm location"));
+            device.Do("type 2 " + name);
+            device.Do("type 6 3");
+            device.Do("tap " + Key(device.Screen, "| Grains"));
+            return device.Do("tap " + Key(device.Screen, "[button] Confirm field"));
+        }
+
+        /// <summary>The number of the first screen line holding the text.</summary>
+        static string Key(string screen, string text) =>
+            screen.Split('\n').First(l => l.Contains(text)).TrimStart().Split(' ')[0].TrimEnd('.');
+
+        static string[] Lines(string path) => File.ReadAllLines(path).Where(l => l.Length > 0).ToArray();
+    }
+}
