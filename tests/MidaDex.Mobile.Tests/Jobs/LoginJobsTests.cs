@@ -1,0 +1,116 @@
+using System;
+using System.Linq;
+using System.Text.RegularExpressions;
+using Xunit;
+
+namespace MidaDex.Mobile.Tests.Jobs
+{
+    public class LoginJobsTests
+    {
+        [Fact]
+        public void LoginAsksForThePinRetriesAWrongOneAndASecondDeviceSwitchesToTheAccountsFields()
+        {
+            var email = NewEmail();
+            using (var first = Started(email))
+            {
+                AddField(first, "Orchard of the account");
+                LogIn(first, email, "000000");
+                Assert.Contains("Verification code is incorrect.", first.Screen);
+                Assert.Contains("Please input verification code", first.Do("answer a"));
+                first.Do("answer a");
+                Assert.Contains("Log in with Google", first.Do("menu"));
+                first.Do("menu");
+
+                LogIn(first, email);
+                Assert.Contains("Logout (" + email + ")", first.Do("menu"));
+            }
+            using (var second = Started(email))
+            {
+                AddField(second, "Meadow of the device");
+                LogIn(second, email);
+                Assert.Contains("logging in with GmailAddress account", second.Screen);
+                Assert.Contains("Log in with other gmail account", second.Do("answer b"));
+                second.Do("answer b");
+                Assert.Contains("Orchard of the account", second.Screen);
+                Assert.DoesNotContain("Meadow of the device", second.Screen);
+                Assert.Contains("Logout (" + email + ")", second.Do("menu"));
+            }
+        }
+
+        [Fact]
+        public void LogoutAsksFirstThenUnregistersThePushTokenAndReturnsToTheDevicesOwnFields()
+        {
+            var email = NewEmail();
+            using (var first = Started(email))
+            {
+                LogIn(first, email);
+            }
+            var account = Regex.Match(DeviceSession.ServerLog, Regex.Escape(email) + @" verified from \S+: account (\S+)").Groups[1].Value;
+            using (var second = Started(email))
+            {
+                AddField(second, "Meadow of the device");
+                LogIn(second, email);
+                second.Do("answer b");
+                second.Do("answer b");
+                Assert.DoesNotContain("Meadow of the device", second.Screen);
+
+                second.Do("menu");
+                Assert.Contains("Do you really want to logout?", second.Do("tap " + Item(second.Screen, "Logout")));
+                second.Do("answer a");
+                Assert.Contains("Logout (" + email + ")", second.Do("menu"));
+
+                second.Do("tap " + Item(second.Screen, "Logout"));
+                var logged = DeviceSession.ServerLog.Length;
+                Assert.Contains("Meadow of the device", second.Do("answer b"));
+                Assert.Contains("[push] token removed for " + account, DeviceSession.ServerLog.Substring(logged));
+                Assert.Contains("Log in with Google", second.Do("menu"));
+            }
+        }
+
+        static string NewEmail() => "grower-" + Guid.NewGuid().ToString("N").Substring(0, 8) + "@example.com";
+
+        /// <summary>A fresh install past the terms, the GDPR consent and the tutorial.</summary>
+        static DeviceSession Started(string email)
+        {
+            // null first: the (dataDirectory, options) constructor wins overload resolution for any string arguments
+            var device = new DeviceSession(null, "--account", email);
+            device.Do("tap 2");
+            device.Do("tap 2");
+            device.Do("tap 4");
+            return device;
+        }
+
+        /// <summary>Side menu, log in with Google, the "code sent" note, then the PIN (by default the mailed one) typed and confirmed.</summary>
+        static void LogIn(DeviceSession device, string email, string pin = null)
+        {
+            device.Do("menu");
+            Assert.Contains("Verification code has been sent.", device.Do("tap " + Item(device.Screen, "Log in with Google")));
+            device.Do("answer a");
+            device.Do("text " + (pin ?? Pin(email)));
+            device.Do("answer b");
+        }
+
+        static void AddField(DeviceSession device, string name)
+        {
+            device.Do("menu");
+            device.Do("tap " + Item(device.Screen, "Fields' list"));
+            device.Do("tap " + Item(device.Screen, "Map"));
+            device.Do("tap " + Item(device.Screen, "Add field"));
+            device.Do("map 52.1 21.0");
+            device.Do("tap " + Item(device.Screen, "Confirm location"));
+            device.Do("type 2 " + name);
+            device.Do("tap " + Item(device.Screen, "Grains"));
+            device.Do("tap " + Item(device.Screen, "Confirm field"));
+            device.Do("menu");
+            Assert.Contains(name, device.Do("tap " + Item(device.Screen, "Fields' list")));
+        }
+
+        /// <summary>The number of the first screen element that shows the text.</summary>
+        static string Item(string screen, string text) =>
+            screen.Split('\n').Where(line => line.Contains(text)).Select(line => Regex.Match(line, @"^(\d+(\.\d+)?)\. ")).First(m => m.Success).Groups[1].Value;
+
+        /// <summary>The last PIN the server "mailed" to the address.</summary>
+        static string Pin(string email) =>
+            Regex.Matches(DeviceSession.ServerLog, "To: " + Regex.Escape(email) + @" .*login PIN: (\d+)").Cast<Match>().Last().Groups[1].Value;
+    }
+}
