@@ -211,6 +211,13 @@ namespace AndroidDevice
                 _Targets[innerKey] = new Target(element);
                 Line($"  {innerKey}. {Describe(element)}");
             }
+            if (content is Cell cell) // a long press shows the cell's context actions
+                foreach (var action in cell.ContextActions)
+                {
+                    var innerKey = $"{rowKey}.{++inner}";
+                    _Targets[innerKey] = new Target(action);
+                    Line($"  {innerKey}. [long press] {(string.IsNullOrEmpty(action.Text) ? (action.IconImageSource as FileImageSource)?.File : action.Text)}");
+                }
         }
 
         void RenderMap(Xamarin.Forms.Maps.Map map, string key)
@@ -360,8 +367,8 @@ namespace AndroidDevice
                         return null;
                     text = "[busy]";
                     break;
-                case Xamarin.Forms.Maps.Map _:
-                    text = "[map]";
+                case Xamarin.Forms.Maps.Map map:
+                    text = "[map]" + (map.VisibleRegion == null ? string.Empty : $" centre ({Number(map.VisibleRegion.Center.Latitude)}, {Number(map.VisibleRegion.Center.Longitude)})");
                     break;
                 case WebView web:
                     text = "[web] " + ((Platform.GetRenderer(web)?.View as Android.Views.ViewGroup)?.Descendants().OfType<Android.Webkit.WebView>().FirstOrDefault()?.Url
