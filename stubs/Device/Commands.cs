@@ -119,7 +119,7 @@ namespace AndroidDevice
                 case View view when target.Owner is SelectableItemsView items && items.SelectionMode != SelectionMode.None:
                     items.SelectedItem = view.BindingContext;
                     return;
-                case ToolbarItem toolbarItem:
+                case MenuItem toolbarItem:
                     if (!toolbarItem.IsEnabled)
                         throw new CommandException("That is disabled.");
                     ((IMenuItemController)toolbarItem).Activate();

@@ -93,7 +93,8 @@ namespace AndroidDevice
                 menu = menuNavigation.CurrentPage;
             var page = content.LastOrDefault(p => flyout == null || p != flyout.Flyout) ?? pages.Last();
 
-            Line("== " + (string.IsNullOrEmpty(page.Title) ? page.GetType().Name : page.Title) + (modal ? " [modal]" : string.Empty));
+            var titled = page.Parent is TabbedPage tabs && !string.IsNullOrEmpty(tabs.Title) ? tabs : page; // the action bar shows the tabbed page's title
+            Line("== " + (string.IsNullOrEmpty(titled.Title) ? page.GetType().Name : titled.Title) + (modal ? " [modal]" : string.Empty));
             foreach (var tabbed in pages.OfType<TabbedPage>())
                 Line("tabs: " + string.Join("  ", tabbed.Children.Select((c, i) => $"{i + 1}) {c.Title}" + (c == tabbed.CurrentPage ? "*" : string.Empty))));
 
@@ -211,6 +212,13 @@ namespace AndroidDevice
                 _Targets[innerKey] = new Target(element);
                 Line($"  {innerKey}. {Describe(element)}");
             }
+            if (content is Cell cell) // a long press shows the cell's context actions
+                foreach (var action in cell.ContextActions)
+                {
+                    var innerKey = $"{rowKey}.{++inner}";
+                    _Targets[innerKey] = new Target(action);
+                    Line($"  {innerKey}. [long press] {(string.IsNullOrEmpty(action.Text) ? (action.IconImageSource as FileImageSource)?.File : action.Text)}");
+                }
         }
 
         void RenderMap(Xamarin.Forms.Maps.Map map, string key)

@@ -2,10 +2,13 @@ using System.Collections.Generic;
 using System.Text.RegularExpressions;
 using System.Threading.Tasks;
 using MidaDex.Mobile.Core.Command;
+using MidaDex.Mobile.Core.Configutation;
 using MidaDex.Mobile.Core.Model.Enums;
+using MidaDex.Mobile.Core.Repositories;
 using MidaDex.Mobile.Core.Services.Abstractions;
 using MidaDex.Mobile.Core.Services.FieldRecords.Abstractions;
 using MidaDex.Mobile.Core.Services.Notifications;
+using MvvmCross.IoC;
 
 namespace MidaDex.Mobile.Core.ViewModels.FieldRecords
 {
@@ -30,6 +33,12 @@ namespace MidaDex.Mobile.Core.ViewModels.FieldRecords
         /// Keys are boxed ExportFileType values, as the segmented control hands them back.
         /// </summary>
         public IList<KeyValuePair<object, string>> ExportFileTypes { get; }
+
+        /// <summary>
+        /// Holds the logged-in user's e-mail, which prefills the address.
+        /// </summary>
+        [MvxInject]
+        public IConfigurationRepository ConfigurationRepository { get; set; }
 
         public object SelectedExportFileType
         {
@@ -73,6 +82,12 @@ namespace MidaDex.Mobile.Core.ViewModels.FieldRecords
                 new KeyValuePair<object, string>(ExportFileType.Pdf, translationHelperService.ExportToPdfTranslation)
             };
             RequestExportCommand = new EdgeAsyncCommand(RequestExportCommandHandler);
+        }
+
+        public override void Prepare()
+        {
+            base.Prepare();
+            EmailAddress.Object = ConfigurationRepository?.GetValue<string>(SettingKeys.UserRegistrationSettings.UserAuthorizationEmail);
         }
 
         private async Task RequestExportCommandHandler()
