@@ -21,15 +21,17 @@ namespace MidaDex.Mobile.Converters
         public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)
         {
             var stringValue = (string)value;
+            var type = Nullable.GetUnderlyingType(targetType) ?? targetType;
+            var fraction = type == typeof(int) || type == typeof(long) ? string.Empty : $"({Regex.Escape(culture.NumberFormat.NumberDecimalSeparator)}\\d*)?";
 
-            // Empty text or any non-digit character, including a minus sign or decimal point,
-            // clears the value to null.
-            if (string.IsNullOrWhiteSpace(stringValue) || Regex.IsMatch(stringValue, "[\\D]"))
+            // Empty text or anything but digits (with a decimal part where the type holds one),
+            // including a minus sign, clears the value to null.
+            if (string.IsNullOrWhiteSpace(stringValue) || !Regex.IsMatch(stringValue, $"^\\d+{fraction}$"))
                 return null;
 
             var converter = TypeDescriptor.GetConverter(targetType);
 
-            var convertedValue = converter.ConvertFrom(value);
+            var convertedValue = converter.ConvertFrom(null, culture, value);
 
             return convertedValue;
         }
