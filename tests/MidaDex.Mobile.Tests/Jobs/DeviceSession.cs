@@ -138,7 +138,7 @@ namespace MidaDex.Mobile.Tests.Jobs
                         _Server = server;
                         return;
                     }
-                    catch (System.Net.HttpListenerException) when (DateTime.UtcNow < deadline)
+                    catch (Exception e) when ((e is System.Net.HttpListenerException || e is System.Net.Sockets.SocketException) && DateTime.UtcNow < deadline)
                     {
                         // another run holds the port: wait for it
                         Thread.Sleep(1000);
