@@ -1,7 +1,14 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Text.RegularExpressions;
 using System.Threading;
+using System.Threading.Tasks;
+using MidaDex.Mobile.Core.Model.Records;
+using MidaDex.Mobile.Core.Services.FieldNotes.Abstractions;
+using MidaDex.Mobile.Core.Services.FieldRecords;
+using MidaDex.Mobile.Core.Services.FieldRecords.Abstractions;
+using MvvmCross.Plugin.Messenger;
 using Xunit;
 
 namespace MidaDex.Mobile.Tests.Jobs
@@ -112,6 +119,28 @@ namespace MidaDex.Mobile.Tests.Jobs
                 Assert.Contains("Dose | 1.5 kg/ha", device.Do("tap 20"));
                 Assert.Contains("Dose | 1.5 kg/ha", device.Do("pull 1"));
             }
+        }
+
+        /// <summary>A server that refuses every record (the provider has told the user and answers null).</summary>
+        class RefusingRecords : IFieldRecordProviderFactory, IFieldRecordsProvider, IFieldAttachmentsProvider<IFieldRecord>
+        {
+            public IFieldAttachmentsProvider<IFieldRecord> GetProvider(FieldRecordType type) => this;
+            public IFieldRecordsProvider GetDefaultProvider() => this;
+            public Task<IList<IFieldRecord>> QueryFor(Guid fieldId) => Task.FromResult<IList<IFieldRecord>>(null);
+            public Task<IFieldRecord> QuerySingleFor(Guid fieldId, Guid attachmentId) => Task.FromResult<IFieldRecord>(null);
+            public Task<IFieldRecord> AddFor(Guid fieldId, IFieldRecord attachment) => Task.FromResult<IFieldRecord>(null);
+            public Task<IFieldRecord> Edit(IFieldRecord attachment) => Task.FromResult<IFieldRecord>(null);
+            public Task<bool?> Delete(Guid attachmentId) => Task.FromResult<bool?>(null);
+        }
+
+        [Fact]
+        public async Task ARecordTheServerRefusedIsNotReportedSavedSoItsFormStaysOpen()
+        {
+            var manager = new FieldRecordsManager(new MvxMessengerHub(), new FieldRecordsCache(), new RefusingRecords());
+            var record = new CropProtectionRecord { Id = Guid.NewGuid(), PlantName = "Apple" };
+
+            Assert.False(await manager.AddFor(Guid.NewGuid(), record));
+            Assert.False(await manager.EditFor(Guid.NewGuid(), record));
         }
 
         [Fact]

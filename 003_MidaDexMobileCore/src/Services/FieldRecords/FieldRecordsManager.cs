@@ -42,8 +42,8 @@ namespace MidaDex.Mobile.Core.Services.FieldRecords
         }
 
         /// <summary>
-        /// Returns true even when the provider returned null, since the provider already notified
-        /// the user; false only on an exception, such as an unsupported type or a failed cast.
+        /// Returns false when the provider returned null (it already notified the user) or on an
+        /// exception, such as an unsupported type or a failed cast.
         /// </summary>
         public async Task<bool> AddFor(Guid fieldId, IFieldRecord attachment)
         {
@@ -61,7 +61,7 @@ namespace MidaDex.Mobile.Core.Services.FieldRecords
                     // on the next query.
                     _itemsCache.ClearCache();
                 }
-                return true;
+                return record != null;
             }
             catch (Exception)
             {
@@ -85,7 +85,7 @@ namespace MidaDex.Mobile.Core.Services.FieldRecords
                 {
                     _itemsCache.ClearCache();
                 }
-                return true;
+                return record != null;
             }
             catch (Exception)
             {
