@@ -93,7 +93,8 @@ namespace AndroidDevice
                 menu = menuNavigation.CurrentPage;
             var page = content.LastOrDefault(p => flyout == null || p != flyout.Flyout) ?? pages.Last();
 
-            Line("== " + (string.IsNullOrEmpty(page.Title) ? page.GetType().Name : page.Title) + (modal ? " [modal]" : string.Empty));
+            var titled = page.Parent is TabbedPage tabs && !string.IsNullOrEmpty(tabs.Title) ? tabs : page; // the action bar shows the tabbed page's title
+            Line("== " + (string.IsNullOrEmpty(titled.Title) ? page.GetType().Name : titled.Title) + (modal ? " [modal]" : string.Empty));
             foreach (var tabbed in pages.OfType<TabbedPage>())
                 Line("tabs: " + string.Join("  ", tabbed.Children.Select((c, i) => $"{i + 1}) {c.Title}" + (c == tabbed.CurrentPage ? "*" : string.Empty))));
 
