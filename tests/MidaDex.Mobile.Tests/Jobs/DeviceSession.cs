@@ -23,6 +23,7 @@ namespace MidaDex.Mobile.Tests.Jobs
         readonly Process _Process;
         readonly StringBuilder _Output = new StringBuilder();
         readonly object _OutputGate = new object();
+        readonly Thread[] _Pumps;
         int _Read;
 
         public DeviceSession(params string[] options) : this(null, options)
@@ -54,8 +55,12 @@ namespace MidaDex.Mobile.Tests.Jobs
             start.EnvironmentVariables["DEVICE_HOME_SET"] = "1";
             _Process = Process.Start(start);
             _Process.StandardInput.AutoFlush = true;
-            new Thread(() => Pump(_Process.StandardOutput)) { IsBackground = true }.Start();
-            new Thread(() => Pump(_Process.StandardError)) { IsBackground = true }.Start();
+            _Pumps = new[] { new Thread(() => Pump(_Process.StandardOutput)), new Thread(() => Pump(_Process.StandardError)) };
+            foreach (var pump in _Pumps)
+            {
+                pump.IsBackground = true;
+                pump.Start();
+            }
             Screen = NextScreen();
         }
 
@@ -65,7 +70,7 @@ namespace MidaDex.Mobile.Tests.Jobs
         public string Screen { get; private set; }
 
         /// <summary>Everything the server printed (PINs, exports, the request log) since the run began.</summary>
-        public static string ServerLog { get { lock (_ServerLog) return _ServerLog.ToString(); } }
+        public static string ServerLog { get { lock (_Server.Console) return _ServerLog.ToString(); } }
 
         public static string NewDataDirectory() => Path.Combine(Path.GetTempPath(), "midadex-device-" + Guid.NewGuid().ToString("N"));
 
@@ -108,7 +113,7 @@ namespace MidaDex.Mobile.Tests.Jobs
                         _Read = prompt + 3;
                         return screen;
                     }
-                    if (_Process.HasExited && _Read >= text.Length)
+                    if (_Process.HasExited && _Pumps.All(p => !p.IsAlive))
                         throw new InvalidOperationException("The device ended:\n" + text);
                 }
                 Thread.Sleep(50);
