@@ -3,6 +3,7 @@ using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Text;
+using System.Text.RegularExpressions;
 using System.Threading;
 using System.Xml.Linq;
 using MidaDex.Server;
@@ -73,6 +74,11 @@ namespace MidaDex.Mobile.Tests.Jobs
         public static string ServerLog { get { lock (_Server.Console) return _ServerLog.ToString(); } }
 
         public static string NewDataDirectory() => Path.Combine(Path.GetTempPath(), "midadex-device-" + Guid.NewGuid().ToString("N"));
+
+        /// <summary>The number (N, N.M or N.M.K) of the first numbered element of the screen that shows the text.</summary>
+        public static string Key(string screen, string text) =>
+            screen.Split('\n').Where(l => l.Contains(text)).Select(l => Regex.Match(l, @"^\s*(\d+(\.\d+)*)\.\s")).FirstOrDefault(m => m.Success)?.Groups[1].Value
+            ?? throw new Xunit.Sdk.XunitException($"No \"{text}\" on:\n{screen}");
 
         /// <summary>Runs one command and returns the screen after it.</summary>
         public string Do(string command)

@@ -27,11 +27,11 @@ namespace MidaDex.Mobile.Tests.Jobs
 
                 var filters = new[] { "Spray treatment", "Field can be sprayed", "On these conditions you should not spray" };
                 int status = Array.FindIndex(Statuses, row.Contains);
-                var choice = Key(device.Screen, "[choice]");
+                var choice = DeviceSession.Key(device.Screen, "[choice]");
                 Assert.Contains("North |", device.Do($"pick {choice} {filters[status]}"));
                 Assert.DoesNotContain("North |", device.Do($"pick {choice} {filters[(status + 1) % 3]}"));
                 device.Do($"pick {choice} All");
-                Assert.Contains("North |", device.Do("pull " + Key(device.Screen, "(pull to refresh)")));
+                Assert.Contains("North |", device.Do("pull " + DeviceSession.Key(device.Screen, "(pull to refresh)")));
             }
         }
 
@@ -44,7 +44,7 @@ namespace MidaDex.Mobile.Tests.Jobs
                 Assert.Contains("Tap on map to add location point of field.", AddField(device, "52.1 21.0", null, null, null));
                 Assert.Contains("Please input land usage of field.", device.Do("tap 10"));
                 device.Do("answer a");
-                device.Do("tap " + Key(device.Screen, "Grains"));
+                device.Do("tap " + DeviceSession.Key(device.Screen, "Grains"));
                 Assert.Contains("Please input name of field.", device.Do("tap 10"));
                 device.Do("answer a");
                 device.Do("type 2 North");
@@ -69,8 +69,8 @@ namespace MidaDex.Mobile.Tests.Jobs
             using (var device = new DeviceSession())
             {
                 OpenFieldsList(device);
-                device.Do("tap " + Key(device.Screen, "] Map ["));
-                var search = Key(device.Screen, "[search]");
+                device.Do("tap " + DeviceSession.Key(device.Screen, "] Map ["));
+                var search = DeviceSession.Key(device.Screen, "[search]");
                 device.Do($"type {search} Atlantis");
                 Assert.Contains("Failed to localize this position.", device.Do("tap " + search));
                 device.Do($"type {search} krakow");
@@ -85,7 +85,7 @@ namespace MidaDex.Mobile.Tests.Jobs
             {
                 OpenFieldsList(device);
                 AddField(device, "52.1 21.0", "North", "Grains", null);
-                var screen = device.Do("tap " + Key(device.Screen, "pin North"));
+                var screen = device.Do("tap " + DeviceSession.Key(device.Screen, "pin North"));
                 Assert.Contains("pin North (52.1, 21) [open]", screen);
                 Assert.Contains("\"North\"", screen);
                 screen = device.Do("map 51 20");
@@ -102,7 +102,7 @@ namespace MidaDex.Mobile.Tests.Jobs
                 OpenFieldsList(device);
                 AddField(device, "52.1 21.0", "North", "Grains", "12");
                 device.Do("back");
-                var screen = device.Do("tap " + Key(device.Screen, "North |"));
+                var screen = device.Do("tap " + DeviceSession.Key(device.Screen, "North |"));
                 Assert.Contains("== North", screen);
                 Assert.Contains("\"12 ha\"", screen);
                 int status = Array.FindIndex(Statuses, screen.Contains);
@@ -121,17 +121,17 @@ namespace MidaDex.Mobile.Tests.Jobs
             {
                 OpenFieldsList(device);
                 device.Do("menu");
-                device.Do("tap " + Key(device.Screen, "More fields!"));
-                device.Do("type " + Key(device.Screen, "[entry]") + " FIELDS5");
-                device.Do("tap " + Key(device.Screen, "Please input code you got from us"));
+                device.Do("tap " + DeviceSession.Key(device.Screen, "More fields!"));
+                device.Do("type " + DeviceSession.Key(device.Screen, "[entry]") + " FIELDS5");
+                device.Do("tap " + DeviceSession.Key(device.Screen, "Please input code you got from us"));
                 device.Do("menu");
-                device.Do("tap " + Key(device.Screen, "Fields' list"));
+                device.Do("tap " + DeviceSession.Key(device.Screen, "Fields' list"));
                 AddField(device, "52.1 21.0", "North", "Grains", "12");
                 AddField(device, "50.06 19.94", "South", "Vegetables", "7");
                 device.Do("back");
-                device.Do("tap " + Key(device.Screen, "North |"));
+                device.Do("tap " + DeviceSession.Key(device.Screen, "North |"));
 
-                Assert.Contains("[entry] \"North\"", device.Do("tap " + Key(device.Screen, "ic_edit.png")));
+                Assert.Contains("[entry] \"North\"", device.Do("tap " + DeviceSession.Key(device.Screen, "ic_edit.png")));
                 device.Do("type 2 south");
                 Assert.Contains("There is field with such a name.", device.Do("tap 10"));
                 device.Do("answer a");
@@ -153,11 +153,11 @@ namespace MidaDex.Mobile.Tests.Jobs
                 OpenFieldsList(device);
                 AddField(device, "52.1 21.0", "North", "Grains", null);
                 device.Do("back");
-                Assert.Contains("This operation will delete field with all records!", device.Do("tap " + Key(device.Screen, "[long press] Remove")));
+                Assert.Contains("This operation will delete field with all records!", device.Do("tap " + DeviceSession.Key(device.Screen, "[long press] Remove")));
                 Assert.Contains("North |", device.Do("answer a"));
-                device.Do("tap " + Key(device.Screen, "[long press] Remove"));
+                device.Do("tap " + DeviceSession.Key(device.Screen, "[long press] Remove"));
                 Assert.DoesNotContain("North |", device.Do("answer b"));
-                Assert.DoesNotContain("pin North", device.Do("tap " + Key(device.Screen, "] Map [")));
+                Assert.DoesNotContain("pin North", device.Do("tap " + DeviceSession.Key(device.Screen, "] Map [")));
             }
         }
 
@@ -169,9 +169,9 @@ namespace MidaDex.Mobile.Tests.Jobs
                 OpenFieldsList(device);
                 AddField(device, "52.1 21.0", "North", "Grains", null);
                 device.Do("back");
-                device.Do("tap " + Key(device.Screen, "North |"));
-                device.Do("tap " + Key(device.Screen, "ic_calculator.png"));
-                var calculate = "tap " + Key(device.Screen, "[button] Calculate");
+                device.Do("tap " + DeviceSession.Key(device.Screen, "North |"));
+                device.Do("tap " + DeviceSession.Key(device.Screen, "ic_calculator.png"));
+                var calculate = "tap " + DeviceSession.Key(device.Screen, "[button] Calculate");
                 Assert.Contains("Conditions period not set.", device.Do(calculate));
                 device.Do("answer a");
                 device.Do("type 19 0");
@@ -211,14 +211,14 @@ namespace MidaDex.Mobile.Tests.Jobs
         static string AddField(DeviceSession device, string point, string name, string type, string area)
         {
             if (!device.Screen.Contains("== Map view"))
-                device.Do("tap " + Key(device.Screen, "] Map ["));
-            var tip = device.Do("tap " + Key(device.Screen, "Add field"));
+                device.Do("tap " + DeviceSession.Key(device.Screen, "] Map ["));
+            var tip = device.Do("tap " + DeviceSession.Key(device.Screen, "Add field"));
             device.Do("map " + point);
-            device.Do("tap " + Key(device.Screen, "Confirm location"));
+            device.Do("tap " + DeviceSession.Key(device.Screen, "Confirm location"));
             if (name == null)
                 return tip;
             device.Do("type 2 " + name);
-            device.Do("tap " + Key(device.Screen, type));
+            device.Do("tap " + DeviceSession.Key(device.Screen, type));
             if (area != null)
                 device.Do("type 6 " + area);
             return device.Do("tap 10");
@@ -226,9 +226,5 @@ namespace MidaDex.Mobile.Tests.Jobs
 
         static string Line(string screen, string text) =>
             screen.Split('\n').FirstOrDefault(l => l.Contains(text)) ?? throw new Xunit.Sdk.XunitException($"No \"{text}\" on:\n{screen}");
-
-        /// <summary>The number of the first numbered line that holds the text.</summary>
-        static string Key(string screen, string text) =>
-            Regex.Match(Line(screen, text), @"^\s*(\d+(\.\d+)*)\.").Groups[1].Value;
     }
 }

@@ -55,11 +55,11 @@ namespace MidaDex.Mobile.Tests.Jobs
                 Assert.DoesNotContain("Meadow of the device", second.Screen);
 
                 second.Do("menu");
-                Assert.Contains("Do you really want to logout?", second.Do("tap " + Item(second.Screen, "Logout")));
+                Assert.Contains("Do you really want to logout?", second.Do("tap " + DeviceSession.Key(second.Screen, "Logout")));
                 second.Do("answer a");
                 Assert.Contains("Logout (" + email + ")", second.Do("menu"));
 
-                second.Do("tap " + Item(second.Screen, "Logout"));
+                second.Do("tap " + DeviceSession.Key(second.Screen, "Logout"));
                 var logged = DeviceSession.ServerLog.Length;
                 Assert.Contains("Meadow of the device", second.Do("answer b"));
                 Assert.Contains("[push] token removed for " + account, DeviceSession.ServerLog.Substring(logged));
@@ -84,7 +84,7 @@ namespace MidaDex.Mobile.Tests.Jobs
         static void LogIn(DeviceSession device, string email, string pin = null)
         {
             device.Do("menu");
-            Assert.Contains("Verification code has been sent.", device.Do("tap " + Item(device.Screen, "Log in with Google")));
+            Assert.Contains("Verification code has been sent.", device.Do("tap " + DeviceSession.Key(device.Screen, "Log in with Google")));
             device.Do("answer a");
             device.Do("text " + (pin ?? Pin(email)));
             device.Do("answer b");
@@ -93,21 +93,17 @@ namespace MidaDex.Mobile.Tests.Jobs
         static void AddField(DeviceSession device, string name)
         {
             device.Do("menu");
-            device.Do("tap " + Item(device.Screen, "Fields' list"));
-            device.Do("tap " + Item(device.Screen, "Map"));
-            device.Do("tap " + Item(device.Screen, "Add field"));
+            device.Do("tap " + DeviceSession.Key(device.Screen, "Fields' list"));
+            device.Do("tap " + DeviceSession.Key(device.Screen, "Map"));
+            device.Do("tap " + DeviceSession.Key(device.Screen, "Add field"));
             device.Do("map 52.1 21.0");
-            device.Do("tap " + Item(device.Screen, "Confirm location"));
+            device.Do("tap " + DeviceSession.Key(device.Screen, "Confirm location"));
             device.Do("type 2 " + name);
-            device.Do("tap " + Item(device.Screen, "Grains"));
-            device.Do("tap " + Item(device.Screen, "Confirm field"));
+            device.Do("tap " + DeviceSession.Key(device.Screen, "Grains"));
+            device.Do("tap " + DeviceSession.Key(device.Screen, "Confirm field"));
             device.Do("menu");
-            Assert.Contains(name, device.Do("tap " + Item(device.Screen, "Fields' list")));
+            Assert.Contains(name, device.Do("tap " + DeviceSession.Key(device.Screen, "Fields' list")));
         }
-
-        /// <summary>The number of the first screen element that shows the text.</summary>
-        static string Item(string screen, string text) =>
-            screen.Split('\n').Where(line => line.Contains(text)).Select(line => Regex.Match(line, @"^(\d+(\.\d+)?)\. ")).First(m => m.Success).Groups[1].Value;
 
         /// <summary>The last PIN the server "mailed" to the address.</summary>
         static string Pin(string email) =>

@@ -18,7 +18,7 @@ namespace MidaDex.Mobile.Tests.Jobs
                 Menu(device, "Fields' list");
                 AddField(device, "52.1 21.0", "Hill");
                 device.Do("back");
-                var screen = device.Do("tap " + Key(device.Screen, "Notifications history"));
+                var screen = device.Do("tap " + DeviceSession.Key(device.Screen, "Notifications history"));
                 Assert.Contains("== Notification center", screen);
                 Assert.Contains("Hill: ", screen);
                 Assert.Contains("opened: http://127.0.0.1:", device.Do("tap 2.1.1"));
@@ -31,7 +31,7 @@ namespace MidaDex.Mobile.Tests.Jobs
                 Assert.Contains("This operation will delete all notifications related to this field.", device.Do("tap 1"));
                 Assert.DoesNotContain("Hill: ", device.Do("answer b"));
                 device.Do("back");
-                Assert.DoesNotContain("Hill: ", device.Do("tap " + Key(device.Screen, "Notifications history")));
+                Assert.DoesNotContain("Hill: ", device.Do("tap " + DeviceSession.Key(device.Screen, "Notifications history")));
             }
         }
 
@@ -136,7 +136,7 @@ namespace MidaDex.Mobile.Tests.Jobs
             using (var device = Start())
             {
                 device.Do("menu");
-                Assert.Contains("opened: https://www.facebook.com/", device.Do("tap " + Key(device.Screen, "[tap] Facebook fanpage")));
+                Assert.Contains("opened: https://www.facebook.com/", device.Do("tap " + DeviceSession.Key(device.Screen, "[tap] Facebook fanpage")));
             }
         }
 
@@ -173,8 +173,8 @@ namespace MidaDex.Mobile.Tests.Jobs
             using (var device = Start())
             {
                 var screen = Menu(device, "Fields' list");
-                Assert.Contains("/static/ads/calculator.html", device.Do("tap " + Key(screen, "/static/ads/calculator-")));
-                Assert.Contains("[ad banner] ca-app-pub-", device.Do("tap " + Key(device.Screen, "Notifications history")));
+                Assert.Contains("/static/ads/calculator.html", device.Do("tap " + DeviceSession.Key(screen, "/static/ads/calculator-")));
+                Assert.Contains("[ad banner] ca-app-pub-", device.Do("tap " + DeviceSession.Key(device.Screen, "Notifications history")));
             }
         }
 
@@ -208,25 +208,21 @@ namespace MidaDex.Mobile.Tests.Jobs
         static string Menu(DeviceSession device, string entry)
         {
             device.Do("menu");
-            return device.Do("tap " + Key(device.Screen, "| " + entry));
+            return device.Do("tap " + DeviceSession.Key(device.Screen, "| " + entry));
         }
 
         /// <summary>Adds a field from the fields list through the map; returns the screen after confirming.</summary>
         static string AddField(DeviceSession device, string latLon, string name)
         {
-            device.Do("tap " + Key(device.Screen, "[button] Map"));
-            device.Do("tap " + Key(device.Screen, "[button] Add field"));
+            device.Do("tap " + DeviceSession.Key(device.Screen, "[button] Map"));
+            device.Do("tap " + DeviceSession.Key(device.Screen, "[button] Add field"));
             device.Do("map " + latLon);
-            device.Do("tap " + Key(device.Screen, "[button] Confirm location"));
+            device.Do("tap " + DeviceSession.Key(device.Screen, "[button] Confirm location"));
             device.Do("type 2 " + name);
             device.Do("type 6 3");
-            device.Do("tap " + Key(device.Screen, "| Grains"));
-            return device.Do("tap " + Key(device.Screen, "[button] Confirm field"));
+            device.Do("tap " + DeviceSession.Key(device.Screen, "| Grains"));
+            return device.Do("tap " + DeviceSession.Key(device.Screen, "[button] Confirm field"));
         }
-
-        /// <summary>The number of the first screen line holding the text.</summary>
-        static string Key(string screen, string text) =>
-            screen.Split('\n').First(l => l.Contains(text)).TrimStart().Split(' ')[0].TrimEnd('.');
 
         static string[] Lines(string path) => File.ReadAllLines(path).Where(l => l.Length > 0).ToArray();
     }
