@@ -30,8 +30,24 @@ namespace MidaDex.Mobile.Tests.Jobs
                 var choice = DeviceSession.Key(device.Screen, "[choice]");
                 Assert.Contains("North |", device.Do($"pick {choice} {filters[status]}"));
                 Assert.DoesNotContain("North |", device.Do($"pick {choice} {filters[(status + 1) % 3]}"));
-                device.Do($"pick {choice} All");
-                Assert.Contains("North |", device.Do("pull " + DeviceSession.Key(device.Screen, "(pull to refresh)")));
+            }
+        }
+
+        [Fact]
+        public void PullToRefreshShowsAFieldTheAccountsOtherDeviceAdded()
+        {
+            var email = LoginJobsTests.NewEmail();
+            using (var first = LoginJobsTests.Started(email))
+            using (var second = LoginJobsTests.Started(email))
+            {
+                LoginJobsTests.LogIn(first, email);
+                first.Do("menu");
+                Assert.DoesNotContain("Orchard", first.Do("tap " + DeviceSession.Key(first.Screen, "Fields' list")));
+                LoginJobsTests.LogIn(second, email);
+                second.Do("answer b");
+                second.Do("answer b");
+                LoginJobsTests.AddField(second, "Orchard");
+                Assert.Contains("Orchard |", first.Do("pull " + DeviceSession.Key(first.Screen, "(pull to refresh)")));
             }
         }
 

@@ -67,10 +67,10 @@ namespace MidaDex.Mobile.Tests.Jobs
             }
         }
 
-        static string NewEmail() => "grower-" + Guid.NewGuid().ToString("N").Substring(0, 8) + "@example.com";
+        internal static string NewEmail() => "grower-" + Guid.NewGuid().ToString("N").Substring(0, 8) + "@example.com";
 
         /// <summary>A fresh install past the terms, the GDPR consent and the tutorial.</summary>
-        static DeviceSession Started(string email)
+        internal static DeviceSession Started(string email)
         {
             // null first: the (dataDirectory, options) constructor wins overload resolution for any string arguments
             var device = new DeviceSession(null, "--account", email);
@@ -81,7 +81,7 @@ namespace MidaDex.Mobile.Tests.Jobs
         }
 
         /// <summary>Side menu, log in with Google, the "code sent" note, then the PIN (by default the mailed one) typed and confirmed.</summary>
-        static void LogIn(DeviceSession device, string email, string pin = null)
+        internal static void LogIn(DeviceSession device, string email, string pin = null)
         {
             device.Do("menu");
             Assert.Contains("Verification code has been sent.", device.Do("tap " + DeviceSession.Key(device.Screen, "Log in with Google")));
@@ -90,7 +90,7 @@ namespace MidaDex.Mobile.Tests.Jobs
             device.Do("answer b");
         }
 
-        static void AddField(DeviceSession device, string name)
+        internal static void AddField(DeviceSession device, string name)
         {
             device.Do("menu");
             device.Do("tap " + DeviceSession.Key(device.Screen, "Fields' list"));

@@ -75,7 +75,7 @@ namespace MidaDex.Mobile.Tests.Jobs
         }
 
         [Fact]
-        public void CropRotationNotesNeedACultivationAndAYear()
+        public void CropRotationNotesNeedACultivationAndASupportedYear()
         {
             using (var device = FieldPreview("Plot", "51.2 22.5"))
             {
@@ -86,6 +86,9 @@ namespace MidaDex.Mobile.Tests.Jobs
                 device.Do("answer a");
                 device.Do("type 4 Potatoes");
                 Assert.Contains("Year is not set.", device.Do("tap 9"));
+                device.Do("answer a");
+                device.Do("pick 2 1995");
+                Assert.Contains("Year is incorrect.", device.Do("tap 9"));
                 device.Do("answer a");
                 device.Do("pick 2 2026");
                 device.Do("date 6 2026-04-10");
