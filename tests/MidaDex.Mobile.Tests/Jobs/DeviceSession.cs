@@ -87,6 +87,52 @@ namespace MidaDex.Mobile.Tests.Jobs
             return Screen = NextScreen();
         }
 
+        /// <summary>A fresh install past the terms, the GDPR consent and the tutorial: the launch ad shows.</summary>
+        public static DeviceSession Started(params string[] options)
+        {
+            var device = new DeviceSession(options);
+            device.Do("tap 2");
+            device.Do("tap 2");
+            device.Do("tap 4");
+            return device;
+        }
+
+        /// <summary>Waits for the launch ad's close button (disabled for a few seconds), then closes the ad: the fields list.</summary>
+        public string CloseLaunchAd()
+        {
+            var deadline = DateTime.UtcNow.AddSeconds(30);
+            while (Do("show").Contains("(disabled)") && DateTime.UtcNow < deadline)
+                Thread.Sleep(500);
+            return Do("tap 3");
+        }
+
+        /// <summary>Opens the side menu and taps its entry.</summary>
+        public string Menu(string entry)
+        {
+            Do("menu");
+            return Do("tap " + Key(Screen, "| " + entry));
+        }
+
+        /// <summary>
+        /// From the fields list (or the map) to the add form for the point tapped; fills and confirms it when a name
+        /// is given (the map shows the new field), else returns the map's tip.
+        /// </summary>
+        public string AddField(string point, string name, string type = "Grains", string area = null)
+        {
+            if (!Screen.Contains("== Map view"))
+                Do("tap " + Key(Screen, "] Map ["));
+            var tip = Do("tap " + Key(Screen, "Add field"));
+            Do("map " + point);
+            Do("tap " + Key(Screen, "Confirm location"));
+            if (name == null)
+                return tip;
+            Do("type 2 " + name);
+            Do("tap " + Key(Screen, type));
+            if (area != null)
+                Do("type 6 " + area);
+            return Do("tap " + Key(Screen, "Confirm field"));
+        }
+
         public void Dispose()
         {
             try

@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using System.Text.RegularExpressions;
-using System.Threading;
 using Xunit;
 
 namespace MidaDex.Mobile.Tests.Jobs
@@ -17,10 +16,10 @@ namespace MidaDex.Mobile.Tests.Jobs
         [Fact]
         public void FieldsListShowsTheFieldsWeatherAndFiltersThemBySprayStatus()
         {
-            using (var device = new DeviceSession())
+            using (var device = DeviceSession.Started())
             {
-                OpenFieldsList(device);
-                AddField(device, "52.1 21.0", "North", "Grains", "12");
+                device.CloseLaunchAd();
+                device.AddField("52.1 21.0", "North", "Grains", "12");
                 var row = Line(device.Do("back"), "North |");
                 Assert.Contains("[ic_field_grain.png]", row);
                 Assert.Matches(@"\d:\d\d [AP]M \| -?\d+ / -?\d+ °C \| \d+\.\d m/sec \| \[ic_\w+_arrow.png\] \| \d+%$", row);
@@ -37,12 +36,11 @@ namespace MidaDex.Mobile.Tests.Jobs
         public void PullToRefreshShowsAFieldTheAccountsOtherDeviceAdded()
         {
             var email = LoginJobsTests.NewEmail();
-            using (var first = LoginJobsTests.Started(email))
-            using (var second = LoginJobsTests.Started(email))
+            using (var first = DeviceSession.Started("--account", email))
+            using (var second = DeviceSession.Started("--account", email))
             {
                 LoginJobsTests.LogIn(first, email);
-                first.Do("menu");
-                Assert.DoesNotContain("Orchard", first.Do("tap " + DeviceSession.Key(first.Screen, "Fields' list")));
+                Assert.DoesNotContain("Orchard", first.Menu("Fields' list"));
                 LoginJobsTests.LogIn(second, email);
                 second.Do("answer b");
                 second.Do("answer b");
@@ -54,10 +52,10 @@ namespace MidaDex.Mobile.Tests.Jobs
         [Fact]
         public void AddFieldRefusesWrongInputAndASecondFreeFieldLeadsToTheMoreFieldsOffer()
         {
-            using (var device = new DeviceSession())
+            using (var device = DeviceSession.Started())
             {
-                OpenFieldsList(device);
-                Assert.Contains("Tap on map to add location point of field.", AddField(device, "52.1 21.0", null, null, null));
+                device.CloseLaunchAd();
+                Assert.Contains("Tap on map to add location point of field.", device.AddField("52.1 21.0", null));
                 Assert.Contains("Please input land usage of field.", device.Do("tap 10"));
                 device.Do("answer a");
                 device.Do("tap " + DeviceSession.Key(device.Screen, "Grains"));
@@ -71,7 +69,7 @@ namespace MidaDex.Mobile.Tests.Jobs
                 Assert.Contains("pin North (52.1, 21)", device.Do("tap 10"));
                 Assert.Contains("North |", device.Do("back"));
 
-                Assert.Contains("There is field with such a name.", AddField(device, "50.06 19.94", "north", "Vegetables", null));
+                Assert.Contains("There is field with such a name.", device.AddField("50.06 19.94", "north", "Vegetables"));
                 device.Do("answer a");
                 device.Do("type 2 South");
                 Assert.Contains("In free version you can manage notifications about one field.", device.Do("tap 10"));
@@ -82,9 +80,9 @@ namespace MidaDex.Mobile.Tests.Jobs
         [Fact]
         public void SearchMovesTheMapToAKnownPlaceAndTellsOfAnUnknownOne()
         {
-            using (var device = new DeviceSession())
+            using (var device = DeviceSession.Started())
             {
-                OpenFieldsList(device);
+                device.CloseLaunchAd();
                 device.Do("tap " + DeviceSession.Key(device.Screen, "] Map ["));
                 var search = DeviceSession.Key(device.Screen, "[search]");
                 device.Do($"type {search} Atlantis");
@@ -97,10 +95,10 @@ namespace MidaDex.Mobile.Tests.Jobs
         [Fact]
         public void TappingAFieldsPinShowsItsDetailsAndTappingElsewhereHidesThem()
         {
-            using (var device = new DeviceSession())
+            using (var device = DeviceSession.Started())
             {
-                OpenFieldsList(device);
-                AddField(device, "52.1 21.0", "North", "Grains", null);
+                device.CloseLaunchAd();
+                device.AddField("52.1 21.0", "North");
                 var screen = device.Do("tap " + DeviceSession.Key(device.Screen, "pin North"));
                 Assert.Contains("pin North (52.1, 21) [open]", screen);
                 Assert.Contains("\"North\"", screen);
@@ -113,10 +111,10 @@ namespace MidaDex.Mobile.Tests.Jobs
         [Fact]
         public void FieldPreviewShowsDetailsWeatherForecastAndTheActions()
         {
-            using (var device = new DeviceSession())
+            using (var device = DeviceSession.Started())
             {
-                OpenFieldsList(device);
-                AddField(device, "52.1 21.0", "North", "Grains", "12");
+                device.CloseLaunchAd();
+                device.AddField("52.1 21.0", "North", "Grains", "12");
                 device.Do("back");
                 var screen = device.Do("tap " + DeviceSession.Key(device.Screen, "North |"));
                 Assert.Contains("== North", screen);
@@ -133,17 +131,15 @@ namespace MidaDex.Mobile.Tests.Jobs
         [Fact]
         public void EditFieldSendsTheChangesAndRefusesAnotherFieldsName()
         {
-            using (var device = new DeviceSession())
+            using (var device = DeviceSession.Started())
             {
-                OpenFieldsList(device);
-                device.Do("menu");
-                device.Do("tap " + DeviceSession.Key(device.Screen, "More fields!"));
+                device.CloseLaunchAd();
+                device.Menu("More fields!");
                 device.Do("type " + DeviceSession.Key(device.Screen, "[entry]") + " FIELDS5");
                 device.Do("tap " + DeviceSession.Key(device.Screen, "Please input code you got from us"));
-                device.Do("menu");
-                device.Do("tap " + DeviceSession.Key(device.Screen, "Fields' list"));
-                AddField(device, "52.1 21.0", "North", "Grains", "12");
-                AddField(device, "50.06 19.94", "South", "Vegetables", "7");
+                device.Menu("Fields' list");
+                device.AddField("52.1 21.0", "North", "Grains", "12");
+                device.AddField("50.06 19.94", "South", "Vegetables", "7");
                 device.Do("back");
                 device.Do("tap " + DeviceSession.Key(device.Screen, "North |"));
 
@@ -164,10 +160,10 @@ namespace MidaDex.Mobile.Tests.Jobs
         [Fact]
         public void DeleteFieldAsksFirstAndYesRemovesItFromTheList()
         {
-            using (var device = new DeviceSession())
+            using (var device = DeviceSession.Started())
             {
-                OpenFieldsList(device);
-                AddField(device, "52.1 21.0", "North", "Grains", null);
+                device.CloseLaunchAd();
+                device.AddField("52.1 21.0", "North");
                 device.Do("back");
                 Assert.Contains("This operation will delete field with all records!", device.Do("tap " + DeviceSession.Key(device.Screen, "[long press] Remove")));
                 Assert.Contains("North |", device.Do("answer a"));
@@ -180,10 +176,10 @@ namespace MidaDex.Mobile.Tests.Jobs
         [Fact]
         public void CalculatorRefusesInvalidLimitsAndShowsTheServersWindows()
         {
-            using (var device = new DeviceSession())
+            using (var device = DeviceSession.Started())
             {
-                OpenFieldsList(device);
-                AddField(device, "52.1 21.0", "North", "Grains", null);
+                device.CloseLaunchAd();
+                device.AddField("52.1 21.0", "North");
                 device.Do("back");
                 device.Do("tap " + DeviceSession.Key(device.Screen, "North |"));
                 device.Do("tap " + DeviceSession.Key(device.Screen, "ic_calculator.png"));
@@ -209,35 +205,6 @@ namespace MidaDex.Mobile.Tests.Jobs
                 Assert.Contains("== Result", screen);
                 Assert.Matches(@"\n3\.1\. \w{3} \d+:00 [AP]M \|  -  \| \w{3} \d+:00 [AP]M \|", screen);
             }
-        }
-
-        /// <summary>Terms, GDPR, the tutorial and the launch ad (its close button waits a few seconds).</summary>
-        static void OpenFieldsList(DeviceSession device)
-        {
-            device.Do("tap 2");
-            device.Do("tap 2");
-            device.Do("tap 4");
-            var deadline = DateTime.UtcNow.AddSeconds(30);
-            while (device.Do("show").Contains("(disabled)") && DateTime.UtcNow < deadline)
-                Thread.Sleep(500);
-            Assert.Contains("== Weather forecast and field status", device.Do("tap 3"));
-        }
-
-        /// <summary>From the fields list (or the map) to the add form for the point tapped; fills and confirms it when a name is given.</summary>
-        static string AddField(DeviceSession device, string point, string name, string type, string area)
-        {
-            if (!device.Screen.Contains("== Map view"))
-                device.Do("tap " + DeviceSession.Key(device.Screen, "] Map ["));
-            var tip = device.Do("tap " + DeviceSession.Key(device.Screen, "Add field"));
-            device.Do("map " + point);
-            device.Do("tap " + DeviceSession.Key(device.Screen, "Confirm location"));
-            if (name == null)
-                return tip;
-            device.Do("type 2 " + name);
-            device.Do("tap " + DeviceSession.Key(device.Screen, type));
-            if (area != null)
-                device.Do("type 6 " + area);
-            return device.Do("tap 10");
         }
 
         static string Line(string screen, string text) =>

@@ -11,7 +11,7 @@ namespace MidaDex.Mobile.Tests.Jobs
         public void LoginAsksForThePinRetriesAWrongOneAndASecondDeviceSwitchesToTheAccountsFields()
         {
             var email = NewEmail();
-            using (var first = Started(email))
+            using (var first = DeviceSession.Started("--account", email))
             {
                 AddField(first, "Orchard of the account");
                 LogIn(first, email, "000000");
@@ -24,7 +24,7 @@ namespace MidaDex.Mobile.Tests.Jobs
                 LogIn(first, email);
                 Assert.Contains("Logout (" + email + ")", first.Do("menu"));
             }
-            using (var second = Started(email))
+            using (var second = DeviceSession.Started("--account", email))
             {
                 AddField(second, "Meadow of the device");
                 LogIn(second, email);
@@ -41,12 +41,12 @@ namespace MidaDex.Mobile.Tests.Jobs
         public void LogoutAsksFirstThenUnregistersThePushTokenAndReturnsToTheDevicesOwnFields()
         {
             var email = NewEmail();
-            using (var first = Started(email))
+            using (var first = DeviceSession.Started("--account", email))
             {
                 LogIn(first, email);
             }
             var account = Regex.Match(DeviceSession.ServerLog, Regex.Escape(email) + @" verified from \S+: account (\S+)").Groups[1].Value;
-            using (var second = Started(email))
+            using (var second = DeviceSession.Started("--account", email))
             {
                 AddField(second, "Meadow of the device");
                 LogIn(second, email);
@@ -69,40 +69,21 @@ namespace MidaDex.Mobile.Tests.Jobs
 
         internal static string NewEmail() => "grower-" + Guid.NewGuid().ToString("N").Substring(0, 8) + "@example.com";
 
-        /// <summary>A fresh install past the terms, the GDPR consent and the tutorial.</summary>
-        internal static DeviceSession Started(string email)
-        {
-            // null first: the (dataDirectory, options) constructor wins overload resolution for any string arguments
-            var device = new DeviceSession(null, "--account", email);
-            device.Do("tap 2");
-            device.Do("tap 2");
-            device.Do("tap 4");
-            return device;
-        }
-
         /// <summary>Side menu, log in with Google, the "code sent" note, then the PIN (by default the mailed one) typed and confirmed.</summary>
         internal static void LogIn(DeviceSession device, string email, string pin = null)
         {
-            device.Do("menu");
-            Assert.Contains("Verification code has been sent.", device.Do("tap " + DeviceSession.Key(device.Screen, "Log in with Google")));
+            Assert.Contains("Verification code has been sent.", device.Menu("Log in with Google"));
             device.Do("answer a");
             device.Do("text " + (pin ?? Pin(email)));
             device.Do("answer b");
         }
 
+        /// <summary>From anywhere to the fields list, through the map's add form: a field of the given name.</summary>
         internal static void AddField(DeviceSession device, string name)
         {
-            device.Do("menu");
-            device.Do("tap " + DeviceSession.Key(device.Screen, "Fields' list"));
-            device.Do("tap " + DeviceSession.Key(device.Screen, "Map"));
-            device.Do("tap " + DeviceSession.Key(device.Screen, "Add field"));
-            device.Do("map 52.1 21.0");
-            device.Do("tap " + DeviceSession.Key(device.Screen, "Confirm location"));
-            device.Do("type 2 " + name);
-            device.Do("tap " + DeviceSession.Key(device.Screen, "Grains"));
-            device.Do("tap " + DeviceSession.Key(device.Screen, "Confirm field"));
-            device.Do("menu");
-            Assert.Contains(name, device.Do("tap " + DeviceSession.Key(device.Screen, "Fields' list")));
+            device.Menu("Fields' list");
+            device.AddField("52.1 21.0", name);
+            Assert.Contains(name, device.Menu("Fields' list"));
         }
 
         /// <summary>The last PIN the server "mailed" to the address.</summary>

@@ -1,8 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Linq;
-using System.Text.RegularExpressions;
-using System.Threading;
 using System.Threading.Tasks;
 using MidaDex.Mobile.Core.Model.Records;
 using MidaDex.Mobile.Core.Services.FieldNotes.Abstractions;
@@ -173,14 +170,10 @@ namespace MidaDex.Mobile.Tests.Jobs
         [Fact]
         public void ExportIsPrefilledWithTheLoggedInEmailAndReachesTheServer()
         {
-            using (var device = FirstScreen("--account", "exporter@farm.pl"))
+            using (var device = DeviceSession.Started("--account", "exporter@farm.pl"))
             {
-                device.Do("menu");
-                device.Do("tap 2.6");
-                device.Do("answer a");
-                var pin = Regex.Matches(DeviceSession.ServerLog, @"To: exporter@farm\.pl .*login PIN: (\d+)").Cast<Match>().Last().Groups[1].Value;
-                device.Do("text " + pin);
-                device.Do("answer b");
+                device.CloseLaunchAd();
+                LoginJobsTests.LogIn(device, "exporter@farm.pl");
                 device.Do("menu");
                 device.Do("tap 2.2");
                 Assert.Contains("[entry] \"exporter@farm.pl\"", device.Do("tap 2"));
@@ -206,33 +199,12 @@ namespace MidaDex.Mobile.Tests.Jobs
             device.Do("tap 20");
         }
 
-        /// <summary>A fresh device past terms, GDPR, tutorial and the launch ad: the fields list.</summary>
-        static DeviceSession FirstScreen(params string[] options)
-        {
-            var device = new DeviceSession(options);
-            device.Do("tap 2");
-            device.Do("tap 2");
-            device.Do("tap 4");
-            for (int i = 0; i < 20 && !(device.Screen.Contains("[ic_close.png]") && !device.Screen.Contains("(disabled)")); i++)
-            {
-                Thread.Sleep(1000);
-                device.Do("show");
-            }
-            Assert.Contains("\n== Weather forecast and field status", device.Do("tap 3"));
-            return device;
-        }
-
         /// <summary>A fresh device with one field added on the map, its preview open.</summary>
         static DeviceSession FieldPreview(string name, string position)
         {
-            var device = FirstScreen();
-            device.Do("tap 7");
-            device.Do("tap 4");
-            device.Do("map " + position);
-            device.Do("tap 4");
-            device.Do("type 2 " + name);
-            device.Do("tap 8.3");
-            device.Do("tap 10");
+            var device = DeviceSession.Started();
+            device.CloseLaunchAd();
+            device.AddField(position, name);
             device.Do("tap 3");
             Assert.Contains("\n== " + name, device.Do("tap 3.1"));
             return device;

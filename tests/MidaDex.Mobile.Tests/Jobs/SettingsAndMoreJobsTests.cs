@@ -13,10 +13,10 @@ namespace MidaDex.Mobile.Tests.Jobs
         [Fact]
         public void NotificationsHistoryListsTheServersNotificationsReadsMoreAndDeletesOnlyTheSelected()
         {
-            using (var device = Start("--location", "52.1,21.0"))
+            using (var device = DeviceSession.Started("--location", "52.1,21.0"))
             {
-                Menu(device, "Fields' list");
-                AddField(device, "52.1 21.0", "Hill");
+                device.Menu("Fields' list");
+                device.AddField("52.1 21.0", "Hill");
                 device.Do("back");
                 var screen = device.Do("tap " + DeviceSession.Key(device.Screen, "Notifications history"));
                 Assert.Contains("== Notification center", screen);
@@ -38,9 +38,9 @@ namespace MidaDex.Mobile.Tests.Jobs
         [Fact]
         public void SettingsEntriesOpenTheirScreensAndBlockedNotificationsShowTheAppsMessage()
         {
-            using (var device = Start("--notifications", "off"))
+            using (var device = DeviceSession.Started("--notifications", "off"))
             {
-                var screen = Menu(device, "Settings");
+                var screen = device.Menu("Settings");
                 Assert.Contains("1.1. [ic_notifications] | Enable push notifications | Notifications are disabled.", screen);
                 Assert.Contains("-- dialog --\nInfo\nNotifications are disabled.", device.Do("tap 1.1"));
                 Assert.Contains("== Settings", device.Do("answer a"));
@@ -53,9 +53,9 @@ namespace MidaDex.Mobile.Tests.Jobs
         [Fact]
         public void NotificationSettingsAreSavedOnTheServerAndReadBack()
         {
-            using (var device = Start())
+            using (var device = DeviceSession.Started())
             {
-                Assert.Contains("Notifications are enabled.", Menu(device, "Settings"));
+                Assert.Contains("Notifications are enabled.", device.Menu("Settings"));
                 var screen = device.Do("tap 1.1");
                 Assert.Contains("== Push notifications", screen);
                 Assert.Contains("2. [switch off]", screen);
@@ -78,12 +78,12 @@ namespace MidaDex.Mobile.Tests.Jobs
         [Fact]
         public void APremiumCodeDoesNotMakeTheUserPro()
         {
-            using (var device = Start())
+            using (var device = DeviceSession.Started())
             {
-                Menu(device, "More fields!");
+                device.Menu("More fields!");
                 device.Do("type 9 FIELDS10");
                 Assert.Contains("toast: Thanks! We have activate pro version for you.", device.Do("tap 10"));
-                var screen = Menu(device, "Settings");
+                var screen = device.Menu("Settings");
                 Assert.Contains("Enable push notifications", screen);
                 Assert.DoesNotContain("Subscription", screen);
                 Assert.Contains("More fields!", device.Do("menu"));
@@ -93,12 +93,12 @@ namespace MidaDex.Mobile.Tests.Jobs
         [Fact]
         public void MoreFieldsOpensTheStoreContactsSalesAndRedeemsAPremiumCode()
         {
-            using (var device = Start("--location", "52.1,21.0"))
+            using (var device = DeviceSession.Started("--location", "52.1,21.0"))
             {
-                Menu(device, "Fields' list");
-                AddField(device, "52.1 21.0", "Upper");
+                device.Menu("Fields' list");
+                device.AddField("52.1 21.0", "Upper");
                 device.Do("back");
-                Assert.Contains("In free version you can manage notifications about one field.", AddField(device, "52.2 21.1", "Lower"));
+                Assert.Contains("In free version you can manage notifications about one field.", device.AddField("52.2 21.1", "Lower"));
                 Assert.Contains("== More fields!", device.Do("answer b"));
                 Assert.Contains("opened: market://details?id=", device.Do("tap 1"));
                 Assert.Contains("opened: tel:+", device.Do("tap 6"));
@@ -122,9 +122,9 @@ namespace MidaDex.Mobile.Tests.Jobs
         [Fact]
         public void PartnersShowTheServersBannersAndOpenTheirLinks()
         {
-            using (var device = Start())
+            using (var device = DeviceSession.Started())
             {
-                var screen = Menu(device, "Partners");
+                var screen = device.Menu("Partners");
                 Assert.Contains("1.3. [http://127.0.0.1:", screen);
                 Assert.Contains("/static/partners/sprayers.html", device.Do("tap 1.2"));
             }
@@ -133,7 +133,7 @@ namespace MidaDex.Mobile.Tests.Jobs
         [Fact]
         public void TheMenuOpensTheFacebookFanPage()
         {
-            using (var device = Start())
+            using (var device = DeviceSession.Started())
             {
                 device.Do("menu");
                 Assert.Contains("opened: https://www.facebook.com/", device.Do("tap " + DeviceSession.Key(device.Screen, "[tap] Facebook fanpage")));
@@ -143,9 +143,9 @@ namespace MidaDex.Mobile.Tests.Jobs
         [Fact]
         public void LogsAreWrittenEncryptedOnlyWhileOnAndMailedWhenThereIsAFile()
         {
-            using (var device = Start())
+            using (var device = DeviceSession.Started())
             {
-                Menu(device, "Settings");
+                device.Menu("Settings");
                 var screen = device.Do("tap 1.2");
                 Assert.Contains("\"MidaDex version ", screen);
                 Assert.DoesNotContain("[e-mail]", device.Do("tap 3"));
@@ -170,9 +170,9 @@ namespace MidaDex.Mobile.Tests.Jobs
         [Fact]
         public void PagesShowTheServersBannerOrTheirAdMobUnit()
         {
-            using (var device = Start())
+            using (var device = DeviceSession.Started())
             {
-                var screen = Menu(device, "Fields' list");
+                var screen = device.Menu("Fields' list");
                 Assert.Contains("/static/ads/calculator.html", device.Do("tap " + DeviceSession.Key(screen, "/static/ads/calculator-")));
                 Assert.Contains("[ad banner] ca-app-pub-", device.Do("tap " + DeviceSession.Key(device.Screen, "Notifications history")));
             }
@@ -181,11 +181,11 @@ namespace MidaDex.Mobile.Tests.Jobs
         [Fact]
         public void ThePushTokenIsRegisteredWithTheLanguageAndAnOpenedPushIsLogged()
         {
-            using (var device = Start("--lang", "pl"))
+            using (var device = DeviceSession.Started("--lang", "pl"))
             {
-                Menu(device, "Fields' list");
+                device.Menu("Fields' list");
                 Assert.Contains("(Android, pl-PL)", DeviceSession.ServerLog);
-                Menu(device, "Settings");
+                device.Menu("Settings");
                 device.Do("tap 1.2");
                 device.Do("toggle 2");
                 var log = Path.Combine(device.DataDirectory, "cache", "AppLogs.log");
@@ -193,35 +193,6 @@ namespace MidaDex.Mobile.Tests.Jobs
                 device.Do("push kind=weather field=north");
                 Assert.Equal(lines + 3, Lines(log).Length);
             }
-        }
-
-        /// <summary>A fresh install past the terms, the consent and the tutorial: the launch ad.</summary>
-        static DeviceSession Start(params string[] options)
-        {
-            var device = new DeviceSession(options);
-            device.Do("tap 2");
-            device.Do("tap 2");
-            device.Do("tap 4");
-            return device;
-        }
-
-        static string Menu(DeviceSession device, string entry)
-        {
-            device.Do("menu");
-            return device.Do("tap " + DeviceSession.Key(device.Screen, "| " + entry));
-        }
-
-        /// <summary>Adds a field from the fields list through the map; returns the screen after confirming.</summary>
-        static string AddField(DeviceSession device, string latLon, string name)
-        {
-            device.Do("tap " + DeviceSession.Key(device.Screen, "[button] Map"));
-            device.Do("tap " + DeviceSession.Key(device.Screen, "[button] Add field"));
-            device.Do("map " + latLon);
-            device.Do("tap " + DeviceSession.Key(device.Screen, "[button] Confirm location"));
-            device.Do("type 2 " + name);
-            device.Do("type 6 3");
-            device.Do("tap " + DeviceSession.Key(device.Screen, "| Grains"));
-            return device.Do("tap " + DeviceSession.Key(device.Screen, "[button] Confirm field"));
         }
 
         static string[] Lines(string path) => File.ReadAllLines(path).Where(l => l.Length > 0).ToArray();
