@@ -23,7 +23,7 @@ namespace MidaDex.Mobile.Core.ViewModels.FieldNotes
 
         protected override async Task AddNoteCommandHandler()
         {
-            await NavigationService.Navigate<AddFieldCostNoteViewModel, AddFieldCostNoteViewModel.InitParams>(new AddFieldCostNoteViewModel.InitParams(FieldId));
+            await NavigationService.Navigate<AddFieldCostNoteViewModel, FieldNoteFormViewModelBase<CostNote>.InitParams>(new FieldNoteFormViewModelBase<CostNote>.InitParams(FieldId));
         }
 
         protected override async Task EditNoteCommandHandler(IEntity payload)
@@ -33,7 +33,7 @@ namespace MidaDex.Mobile.Core.ViewModels.FieldNotes
                 return;
             }
 
-            await NavigationService.Navigate<EditFieldCostNoteViewModel, EditFieldCostNoteViewModel.InitParams>(new EditFieldCostNoteViewModel.InitParams(FieldId, payload.Id.Value));
+            await NavigationService.Navigate<EditFieldCostNoteViewModel, FieldNoteFormViewModelBase<CostNote>.InitParams>(new FieldNoteFormViewModelBase<CostNote>.InitParams(FieldId, payload.Id.Value));
         }
     }
 }

@@ -23,7 +23,7 @@ namespace MidaDex.Mobile.Core.ViewModels.FieldNotes
 
         protected override async Task AddNoteCommandHandler()
         {
-            await NavigationService.Navigate<AddFieldCropRotationNoteViewModel, AddFieldCropRotationNoteViewModel.InitParams>(new AddFieldCropRotationNoteViewModel.InitParams(FieldId));
+            await NavigationService.Navigate<AddFieldCropRotationNoteViewModel, FieldNoteFormViewModelBase<CropRotationNote>.InitParams>(new FieldNoteFormViewModelBase<CropRotationNote>.InitParams(FieldId));
         }
 
         protected override async Task EditNoteCommandHandler(IEntity payload)
@@ -33,7 +33,7 @@ namespace MidaDex.Mobile.Core.ViewModels.FieldNotes
                 return;
             }
 
-            await NavigationService.Navigate<EditFieldCropRotationNoteViewModel, EditFieldCropRotationNoteViewModel.InitParams>(new EditFieldCropRotationNoteViewModel.InitParams(FieldId, payload.Id.Value));
+            await NavigationService.Navigate<EditFieldCropRotationNoteViewModel, FieldNoteFormViewModelBase<CropRotationNote>.InitParams>(new FieldNoteFormViewModelBase<CropRotationNote>.InitParams(FieldId, payload.Id.Value));
         }
     }
 }

@@ -3,6 +3,7 @@ using System.Threading.Tasks;
 using MidaDex.Mobile.Core.Command;
 using MidaDex.Mobile.Core.Model;
 using MidaDex.Mobile.Core.Services.FieldNotes.Abstractions;
+using MvvmCross.ViewModels;
 
 namespace MidaDex.Mobile.Core.ViewModels.FieldNotes
 {
@@ -10,12 +11,28 @@ namespace MidaDex.Mobile.Core.ViewModels.FieldNotes
     /// Add and edit forms of the field notes. Editing loads the note first; saving adds or edits
     /// through the manager, which tells the lists, and closes the form once the server took it.
     /// </summary>
-    public abstract class FieldNoteFormViewModelBase<T> : ViewModelBaseWithAds where T : class, IEntity, new()
+    public abstract class FieldNoteFormViewModelBase<T> :
+        ViewModelBaseWithAds,
+        IMvxViewModel<FieldNoteFormViewModelBase<T>.InitParams>
+        where T : class, IEntity, new()
     {
+        public class InitParams
+        {
+            public Guid FieldId { get; }
+            public Guid? NoteId { get; }
+
+            /// <param name="noteId">The note to edit; null when a note is added.</param>
+            public InitParams(Guid fieldId, Guid? noteId = null)
+            {
+                FieldId = fieldId;
+                NoteId = noteId;
+            }
+        }
+
         protected readonly IFieldAttachmentsManager<T> FieldAttachmentsManager;
         protected Guid FieldId;
         /// <summary>
-        /// Set by the edit forms before Initialize; null when a note is added.
+        /// Set by Prepare before Initialize; null when a note is added.
         /// </summary>
         protected Guid? NoteId;
         private T _EditedNote;
@@ -57,6 +74,12 @@ namespace MidaDex.Mobile.Core.ViewModels.FieldNotes
             FieldAttachmentsManager = fieldAttachmentsManager;
             SaveCommand = new EdgeAsyncCommand(SaveCommandHandler);
             CancelCommand = new EdgeAsyncCommand(CancelCommandHandler);
+        }
+
+        public void Prepare(InitParams parameter)
+        {
+            FieldId = parameter.FieldId;
+            NoteId = parameter.NoteId;
         }
 
         public override async Task Initialize()

@@ -23,7 +23,7 @@ namespace MidaDex.Mobile.Core.ViewModels.FieldNotes
 
         protected override async Task AddNoteCommandHandler()
         {
-            await NavigationService.Navigate<AddFieldNoteViewModel, AddFieldNoteViewModel.InitParams>(new AddFieldNoteViewModel.InitParams(FieldId));
+            await NavigationService.Navigate<AddFieldNoteViewModel, FieldNoteFormViewModelBase<Note>.InitParams>(new FieldNoteFormViewModelBase<Note>.InitParams(FieldId));
         }
 
         protected override async Task EditNoteCommandHandler(IEntity payload)
@@ -33,7 +33,7 @@ namespace MidaDex.Mobile.Core.ViewModels.FieldNotes
                 return;
             }
 
-            await NavigationService.Navigate<EditFieldNoteViewModel, EditFieldNoteViewModel.InitParams>(new EditFieldNoteViewModel.InitParams(FieldId, payload.Id.Value));
+            await NavigationService.Navigate<EditFieldNoteViewModel, FieldNoteFormViewModelBase<Note>.InitParams>(new FieldNoteFormViewModelBase<Note>.InitParams(FieldId, payload.Id.Value));
         }
     }
 }
