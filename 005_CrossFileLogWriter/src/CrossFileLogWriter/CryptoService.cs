@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Text;
 using PCLCrypto;
 
@@ -59,9 +60,10 @@ namespace CrossFileLogWriter
             var symetricKey = algorithm.CreateSymmetricKey(symetricKeyAsByteArray);
 
             var contentBytes = Encoding.UTF8.GetBytes(content);
-            var encryptedBytes = WinRTCrypto.CryptographicEngine.Encrypt(symetricKey, contentBytes);
+            var iv = WinRTCrypto.CryptographicBuffer.GenerateRandom(16);
+            var encryptedBytes = WinRTCrypto.CryptographicEngine.Encrypt(symetricKey, contentBytes, iv);
 
-            var encryptedBytesAsString = Convert.ToBase64String(encryptedBytes);
+            var encryptedBytesAsString = Convert.ToBase64String(iv.Concat(encryptedBytes).ToArray());
 
             return encryptedBytesAsString;
         }
@@ -74,7 +76,7 @@ namespace CrossFileLogWriter
             var symetricKey = algorithm.CreateSymmetricKey(symetricKeyAsByteArray);
 
             var contentBytes = Convert.FromBase64String(encryptedContentInBase64);
-            var decryptedBytes = WinRTCrypto.CryptographicEngine.Decrypt(symetricKey, contentBytes);
+            var decryptedBytes = WinRTCrypto.CryptographicEngine.Decrypt(symetricKey, contentBytes.Skip(16).ToArray(), contentBytes.Take(16).ToArray());
             var decryptedContent = Encoding.UTF8.GetString(decryptedBytes, 0, decryptedBytes.Length);
 
             return decryptedContent;

@@ -1,7 +1,7 @@
 // Stand-in for the PCLCrypto package: hashing, RSA (PKCS#1 v1.5) and AES (CBC, PKCS#7) through
 // System.Security.Cryptography. RSA keys come as DER blobs (X.509 SubjectPublicKeyInfo and
-// PKCS#8 private key info), read here into RSAParameters. AES takes no IV from the callers, so one
-// fixed all-zero IV is used both ways.
+// PKCS#8 private key info), read here into RSAParameters. AES takes the IV from its callers (all-zero
+// when none is given).
 using System;
 using System.IO;
 using System.Security.Cryptography;
@@ -145,7 +145,7 @@ namespace PCLCrypto
 
     public class CryptographicEngineImpl
     {
-        public byte[] Encrypt(ICryptographicKey key, byte[] data)
+        public byte[] Encrypt(ICryptographicKey key, byte[] data, byte[] iv = null)
         {
             if (key is RsaKey rsaKey)
             {
@@ -155,14 +155,14 @@ namespace PCLCrypto
                 }
             }
 
-            using (var aes = ((AesKey)key).Create())
+            using (var aes = ((AesKey)key).Create(iv))
             using (var encryptor = aes.CreateEncryptor())
             {
                 return encryptor.TransformFinalBlock(data, 0, data.Length);
             }
         }
 
-        public byte[] Decrypt(ICryptographicKey key, byte[] data)
+        public byte[] Decrypt(ICryptographicKey key, byte[] data, byte[] iv = null)
         {
             if (key is RsaKey rsaKey)
             {
@@ -172,7 +172,7 @@ namespace PCLCrypto
                 }
             }
 
-            using (var aes = ((AesKey)key).Create())
+            using (var aes = ((AesKey)key).Create(iv))
             using (var decryptor = aes.CreateDecryptor())
             {
                 return decryptor.TransformFinalBlock(data, 0, data.Length);
@@ -220,13 +220,13 @@ namespace PCLCrypto
             _Key = key;
         }
 
-        public Aes Create()
+        public Aes Create(byte[] iv)
         {
             var aes = Aes.Create();
             aes.Mode = CipherMode.CBC;
             aes.Padding = PaddingMode.PKCS7;
             aes.Key = _Key;
-            aes.IV = new byte[16];
+            aes.IV = iv ?? new byte[16];
             return aes;
         }
     }

@@ -64,6 +64,8 @@ namespace MidaDex.Mobile.Tests.LogWriter
             var text = Decrypt(lines);
             Assert.EndsWith("] Tag; first line; a; b", text[0]);
             Assert.Contains("Tag; second line; System.InvalidOperationException: boom", text[1]);
+            // Both lines start with the same minute's time stamp; each line's own IV keeps their first blocks apart.
+            Assert.NotEqual(Convert.FromBase64String(lines[1]).Take(16), Convert.FromBase64String(lines[2]).Take(16));
 
             writer.ResetLogFile();
             Assert.Single(File.ReadAllLines(path));
