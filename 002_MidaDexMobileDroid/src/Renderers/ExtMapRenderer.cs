@@ -213,13 +213,16 @@ namespace MidaDex.Mobile.Droid.Renderers
 
             // The pin image path is reduced to a drawable resource name. For example,
             // "pins/farm.png" becomes "farm". GetIdentifier returns 0 when no drawable has that
-            // name.
+            // name (or no path is set), and the map's default marker is kept.
             var fileName = System.IO.Path.GetFileNameWithoutExtension(pin.PinImagePath);
             var markerResId = CrossCurrentActivity.Current.Activity.Resources.GetIdentifier(
                 fileName,
                 "drawable",
                 CrossCurrentActivity.Current.Activity.PackageName);
-            markerOptions.SetIcon(BitmapDescriptorFactory.FromResource(markerResId));
+            if (markerResId != 0)
+            {
+                markerOptions.SetIcon(BitmapDescriptorFactory.FromResource(markerResId));
+            }
 
             _Map.AddMarker(markerOptions);
         }

@@ -2,7 +2,6 @@ using Android.Content;
 using MidaDex.Mobile.Controls;
 using MidaDex.Mobile.Droid.Services;
 using System;
-using System.Net;
 using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;
 
@@ -42,7 +41,7 @@ namespace MidaDex.Mobile.Droid.Renderers
             Control.Settings.AllowUniversalAccessFromFileURLs = true;
 
             // Encode URL
-            var partialUri = WebUtility.UrlEncode(pdfWebView.Uri);
+            var partialUri = Uri.EscapeDataString(pdfWebView.Uri);
             // The path is URL-encoded before it is put into the viewer's file= query parameter, so
             // that characters such as spaces or & do not break the query string.
             var assetsPath = _AssetsLocalizationService.GetAssetsRelativePath("Content", partialUri);

@@ -55,7 +55,7 @@ namespace MidaDex.Mobile.Droid.Controls.Segmented
             // A null Children list makes the comparison false, so no buttons are created.
             for (var i = 0; i < e.NewElement.Children?.Count; i++)
             {
-                var radio = (SegmentedControlButton)inflater.Inflate(Resource.Layout.RadioButtonSegmented, null);
+                var radio = (SegmentedControlButton)inflater.Inflate(Resource.Layout.RadioButtonSegmented, radioGroup, false);
 
                 radio.Text = e.NewElement.Children[i].Text;
 
