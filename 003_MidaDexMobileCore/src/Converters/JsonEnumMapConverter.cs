@@ -43,7 +43,7 @@ namespace MidaDex.Mobile.Core.Converters
                     throw new ArgumentException($"Missing {nameof(JsonEnumMapAttribute)}");
                 }
 
-                var value = values.First(p => p.ToString() == member?.Name);
+                var value = (T)Enum.Parse(typeof(T), member.Name);
                 Map[value] = jsonEntryAttribute.Name;
             }
         }

@@ -23,9 +23,8 @@ namespace MidaDex.Mobile.Core.Repositories
 
 			if (settingKey.DefaultValue is Guid)
 			{
-				// A missing or unparsable stored value gives Guid.Empty, not the key's default.
-				Guid.TryParse(setting, out Guid guidValue);
-				return (TValue)(object)guidValue;
+				// A missing or unparsable stored value gives the key's default.
+				return Guid.TryParse(setting, out Guid guidValue) ? (TValue)(object)guidValue : (TValue)settingKey.DefaultValue;
 			}
 
 			if (settingKey.DefaultValue is Enum)

@@ -55,8 +55,12 @@ namespace MidaDex.Mobile.Core.Services
             var response = await _Gateway.MakeRequestAsync<IAddFieldResponse>(request);
             if (response.IsOk)
             {
-                // A newly added field joins the cache without refetching.
-                _CachedItems?.Add(response.Result);
+                // A newly added field joins a loaded cache without refetching; an empty one means
+                // "not loaded", and the next QueryAll downloads the whole list.
+                if (_CachedItems?.Count > 0)
+                {
+                    _CachedItems.Add(response.Result);
+                }
                 return response.Result;
             }
             var httpResponseMessage = response.ProtocolResponse as HttpResponseMessage;

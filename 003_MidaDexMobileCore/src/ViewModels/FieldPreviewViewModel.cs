@@ -115,9 +115,7 @@ namespace MidaDex.Mobile.Core.ViewModels
 
         private async Task ShowRecordsCommandHandler()
         {
-            // Records the event under the notes handler name, so records and notes openings are
-            // tracked alike.
-            _TrackerService.TrackEvent("EditFieldCategory", nameof(ShowNotesCommandHandler));
+            _TrackerService.TrackEvent("EditFieldCategory", nameof(ShowRecordsCommandHandler));
             // Field.Id.Value throws if the field has no id; these handlers assume Initialize has
             // loaded a field that has one.
             await NavigationService.Navigate<FieldRecordsViewModel, FieldRecordsViewModel.InitParams>(new FieldRecordsViewModel.InitParams(Field.Id.Value));

@@ -98,10 +98,16 @@ namespace MidaDex.Mobile.Core.ViewModels
 
         private async Task RefreshSummaryCommandHandler()
         {
-            // If the query throws, IsRefreshing is not reset and the indicator stays on.
+            // Reset even when the query throws, so the indicator does not stay on.
             IsRefreshing = true;
-            await RefreshSummary();
-            IsRefreshing = false;
+            try
+            {
+                await RefreshSummary();
+            }
+            finally
+            {
+                IsRefreshing = false;
+            }
         }
 
         private async Task RefreshSummary()

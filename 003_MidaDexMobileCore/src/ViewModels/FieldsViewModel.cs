@@ -491,8 +491,8 @@ namespace MidaDex.Mobile.Core.ViewModels
         }
 
         /// <summary>
-        /// IsRefreshing guards against overlapping reloads from repeated pull-to-refresh. If
-        /// InitFields throws, the flag stays true and later refreshes are skipped.
+        /// IsRefreshing guards against overlapping reloads from repeated pull-to-refresh. It is
+        /// reset even when InitFields throws.
         /// </summary>
         private async Task RefreshCommandHandler()
         {
@@ -503,8 +503,14 @@ namespace MidaDex.Mobile.Core.ViewModels
             }
 
             IsRefreshing = true;
-            await InitFields();
-            IsRefreshing = false;
+            try
+            {
+                await InitFields();
+            }
+            finally
+            {
+                IsRefreshing = false;
+            }
         }
 
         /// <summary>

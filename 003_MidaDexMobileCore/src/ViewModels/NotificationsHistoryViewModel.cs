@@ -115,10 +115,15 @@ namespace MidaDex.Mobile.Core.ViewModels
             if (IsRefreshing == false)
             {
                 IsRefreshing = true;
-                await InitNotifications();
-                // If InitNotifications throws, IsRefreshing stays true and later refreshes are
-                // skipped.
-                IsRefreshing = false;
+                try
+                {
+                    await InitNotifications();
+                }
+                finally
+                {
+                    // Reset even when InitNotifications throws, so later refreshes still run.
+                    IsRefreshing = false;
+                }
             }
         }
 

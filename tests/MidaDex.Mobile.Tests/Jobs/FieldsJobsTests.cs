@@ -50,6 +50,26 @@ namespace MidaDex.Mobile.Tests.Jobs
         }
 
         [Fact]
+        public void AFieldAddedToAnEmptyListLeavesTheNameCheckToTheServersWholeList()
+        {
+            var email = LoginJobsTests.NewEmail();
+            using (var first = DeviceSession.Started("--account", email))
+            using (var second = DeviceSession.Started("--account", email))
+            {
+                LoginJobsTests.LogIn(first, email);
+                first.Menu("More fields!");
+                first.Do("type 9 FIELDS10");
+                first.Do("tap 10");
+                LoginJobsTests.AddField(first, "Barn");
+                LoginJobsTests.LogIn(second, email);
+                second.Do("answer b");
+                second.Do("answer b");
+                LoginJobsTests.AddField(second, "Orchard");
+                Assert.Contains("There is field with such a name.", first.AddField("50.06 19.94", "Orchard"));
+            }
+        }
+
+        [Fact]
         public void AddFieldRefusesWrongInputAndASecondFreeFieldLeadsToTheMoreFieldsOffer()
         {
             using (var device = DeviceSession.Started())

@@ -71,8 +71,13 @@ namespace MidaDex.Mobile.Core.Services.FieldNotes
 
             if (attachment != null)
             {
-                // Throws KeyNotFoundException when the field was never queried, because the lookup
-                // above was skipped and nothing was created.
+                // Nothing is cached for a field that was never listed (or after a clear); its next
+                // QueryFor fetches the whole list.
+                if (!CachedItems.ContainsKey(fieldId))
+                {
+                    return attachment;
+                }
+
                 var cachedItem = CachedItems[fieldId].FirstOrDefault(n => n.Id == attachmentId);
                 if (cachedItem != null)
                 {
@@ -102,9 +107,11 @@ namespace MidaDex.Mobile.Core.Services.FieldNotes
 
             if (addedAttachment != null)
             {
-                // Needs QueryFor to have run for this field first, or this throws
-                // KeyNotFoundException.
-                CachedItems[fieldId].Add(addedAttachment);
+                // Without a cached list for the field, its next QueryFor fetches the whole list.
+                if (CachedItems.ContainsKey(fieldId))
+                {
+                    CachedItems[fieldId].Add(addedAttachment);
+                }
                 Messenger.Publish(new AttachmentAddedMessage(this));
                 return addedAttachment;
             }
@@ -120,7 +127,7 @@ namespace MidaDex.Mobile.Core.Services.FieldNotes
             {
                 // Looks up the id sent, not the returned copy's, in case the server changes the
                 // returned object.
-                var cachedItem = CachedItems[fieldId].FirstOrDefault(n => n.Id == attachment.Id);
+                var cachedItem = CachedItems.ContainsKey(fieldId) ? CachedItems[fieldId].FirstOrDefault(n => n.Id == attachment.Id) : null;
                 if (cachedItem != null)
                 {
                     var index = CachedItems[fieldId].IndexOf(cachedItem);
@@ -149,9 +156,8 @@ namespace MidaDex.Mobile.Core.Services.FieldNotes
             // for true.
             if (deleted != null && deleted == true)
             {
-                // Throws when the field was never cached, even though the server delete already
-                // succeeded.
-                var cachedItem = CachedItems[fieldId].FirstOrDefault(p => p.Id == attachmentId);
+                // A field that was never cached has nothing to remove; the server delete stands.
+                var cachedItem = CachedItems.ContainsKey(fieldId) ? CachedItems[fieldId].FirstOrDefault(p => p.Id == attachmentId) : null;
                 if (cachedItem != null)
                 {
                     CachedItems[fieldId].Remove(cachedItem);

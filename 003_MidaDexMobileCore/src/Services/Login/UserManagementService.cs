@@ -135,6 +135,7 @@ namespace MidaDex.Mobile.Core.Services.Login
 
                 _ConfigurationRepository.SetValue(SettingKeys.DeviceInfoSettings.InstallationId, newId!);
                 _ConfigurationRepository.SetValue(SettingKeys.UserRegistrationSettings.UserAuthorizationEmail, authorizationEmail);
+                UserAuthorizationEmail = authorizationEmail;
                 // Cached data belongs to the previous id, so it is dropped before the fields
                 // screen reloads.
                 _MainManagementService.ClearCache();
@@ -156,6 +157,7 @@ namespace MidaDex.Mobile.Core.Services.Login
             var from = _ConfigurationRepository.GetValue<string>(SettingKeys.DeviceInfoSettings.OriginalInstallationId);
             _ConfigurationRepository.SetValue(SettingKeys.DeviceInfoSettings.InstallationId, from);
             _ConfigurationRepository.SetValue<string>(SettingKeys.UserRegistrationSettings.UserAuthorizationEmail, null);
+            UserAuthorizationEmail = null;
             _MainManagementService.ClearCache();
 
             await _NavigationService.Navigate<FieldsViewModel>();

@@ -146,14 +146,21 @@ namespace MidaDex.Mobile.Core.ViewModels.FieldRecords
         }
 
         /// <summary>
-        /// Pull to refresh drops the cached records first, so the list comes from the server.
+        /// Pull to refresh drops the cached records first, so the list comes from the server. The
+        /// indicator is reset even when the reload throws.
         /// </summary>
         private async Task RefreshRecordsCommandHandler()
         {
             IsRefreshing = true;
             _FieldsRecordsCache.ClearCache();
-            await RefreshRecords();
-            IsRefreshing = false;
+            try
+            {
+                await RefreshRecords();
+            }
+            finally
+            {
+                IsRefreshing = false;
+            }
         }
 
         private async Task AddRecordCommandHandler()
