@@ -27,7 +27,6 @@ namespace MidaDex.Mobile.Core.Converters
             }
 
             var entries = Enum.GetNames(typeof(T));
-            var values = Enum.GetValues(typeof(T)).OfType<T>().ToList();
             Map = new ConcurrentDictionary<T, string>();
 
             var members = typeof(T).GetTypeInfo().DeclaredMembers.ToList();
