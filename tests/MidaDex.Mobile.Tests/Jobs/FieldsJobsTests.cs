@@ -41,9 +41,7 @@ namespace MidaDex.Mobile.Tests.Jobs
             {
                 LoginJobsTests.LogIn(first, email);
                 Assert.DoesNotContain("Orchard", first.Menu("Fields' list"));
-                LoginJobsTests.LogIn(second, email);
-                second.Do("answer b");
-                second.Do("answer b");
+                LoginJobsTests.LogInToTheAccountsData(second, email);
                 LoginJobsTests.AddField(second, "Orchard");
                 Assert.Contains("Orchard |", first.Do("pull " + DeviceSession.Key(first.Screen, "(pull to refresh)")));
             }
@@ -61,9 +59,7 @@ namespace MidaDex.Mobile.Tests.Jobs
                 first.Do("type 9 FIELDS10");
                 first.Do("tap 10");
                 LoginJobsTests.AddField(first, "Barn");
-                LoginJobsTests.LogIn(second, email);
-                second.Do("answer b");
-                second.Do("answer b");
+                LoginJobsTests.LogInToTheAccountsData(second, email);
                 LoginJobsTests.AddField(second, "Orchard");
                 Assert.Contains("There is field with such a name.", first.AddField("50.06 19.94", "Orchard"));
             }

@@ -49,9 +49,7 @@ namespace MidaDex.Mobile.Tests.Jobs
             using (var second = DeviceSession.Started("--account", email))
             {
                 AddField(second, "Meadow of the device");
-                LogIn(second, email);
-                second.Do("answer b");
-                second.Do("answer b");
+                LogInToTheAccountsData(second, email);
                 Assert.DoesNotContain("Meadow of the device", second.Screen);
 
                 second.Do("menu");
@@ -75,6 +73,14 @@ namespace MidaDex.Mobile.Tests.Jobs
             Assert.Contains("Verification code has been sent.", device.Menu("Log in with Google"));
             device.Do("answer a");
             device.Do("text " + (pin ?? Pin(email)));
+            device.Do("answer b");
+        }
+
+        /// <summary>Logs in to an account another device already holds and takes its data: yes to both questions.</summary>
+        internal static void LogInToTheAccountsData(DeviceSession device, string email)
+        {
+            LogIn(device, email);
+            device.Do("answer b");
             device.Do("answer b");
         }
 
