@@ -1,6 +1,6 @@
 // Stand-in of the app's backend (stubs/Server): the endpoints the app calls, with the methods, query names,
 // JSON shapes and status codes the client code expects. Every answer is computed from the request and the
-// state in memory; the paths here are the ones 001_MidaDexMobile/src/Config.xml names.
+// state in memory; the paths here are the ones MidaDex.Mobile/src/Config.xml names.
 using System;
 using System.Collections.Generic;
 using System.Globalization;

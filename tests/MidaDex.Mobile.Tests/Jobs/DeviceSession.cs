@@ -188,7 +188,7 @@ namespace MidaDex.Mobile.Tests.Jobs
             {
                 if (_Server != null)
                     return;
-                var config = XDocument.Load(Path.Combine(RepositoryRoot, "001_MidaDexMobile", "src", "Config.xml"));
+                var config = XDocument.Load(Path.Combine(RepositoryRoot, "MidaDex.Mobile", "src", "Config.xml"));
                 var url = config.Descendants("Setting").First(s => (string)s.Attribute("Key") == "NetworkServicesConsts.BaseUrl").Attribute("Value").Value;
                 var log = new StringWriter(_ServerLog);
                 var deadline = DateTime.UtcNow.AddMinutes(3);
