@@ -2,7 +2,7 @@ using System;
 
 using System.Diagnostics.CodeAnalysis;
 using System.Threading.Tasks;
-using MidaDex.Mobile.Core.Configutation;
+using MidaDex.Mobile.Core.Configuration;
 using MidaDex.Mobile.Core.Repositories;
 using MidaDex.Mobile.Core.Services.Abstractions;
 using MidaDex.Mobile.Core.ViewModels;

@@ -1,5 +1,5 @@
 using System.Linq;
-using MidaDex.Mobile.Core.Configutation;
+using MidaDex.Mobile.Core.Configuration;
 using MidaDex.Mobile.Core.MapperProfiles;
 using MidaDex.Mobile.Core.Network.Serialization;
 using MidaDex.Mobile.Core.Network.Utils;
@@ -143,7 +143,7 @@ namespace MidaDex.Mobile.Core
                 var configService = Mvx.IoCProvider.Resolve<IConfigService>();
                 // The key is read through IConfigService when the file log writer is first
                 // resolved, not at startup.
-                var cryptoKey = configService.GetValue("ConfigConsts.LogsPublicCryptoKey");
+                var cryptoKey = configService.GetValue(ConfigConsts.LogsPublicCryptoKey);
                 var fileStore = Mvx.IoCProvider.Resolve<MvvmCross.Plugin.File.IMvxFileStore>();
                 Plugin.CrossFileLogWriter.CrossFileLogWriter.Initialize(cryptoKey, fileStore, "AppLogs.log");
                 return Plugin.CrossFileLogWriter.CrossFileLogWriter.CurrentFileLogWriter;

@@ -78,7 +78,7 @@ namespace MidaDex.Mobile.Droid
 
             // The factory resolves IConfigService when the tracker is first requested, which needs
             // InitializeConfigService to have run.
-            Mvx.IoCProvider.RegisterSingleton<ITrackerService>(() => new AndroidGoogleAnalitycsTrackerService(ApplicationContext, Mvx.IoCProvider.Resolve<IConfigService>()));
+            Mvx.IoCProvider.RegisterSingleton<ITrackerService>(() => new AndroidGoogleAnalyticsTrackerService(ApplicationContext, Mvx.IoCProvider.Resolve<IConfigService>()));
  
             //Зарегистрировать службу устройств
             Mvx.IoCProvider.RegisterSingleton((IPlatformDeviceInfoService) new AndroidDeviceInfoService

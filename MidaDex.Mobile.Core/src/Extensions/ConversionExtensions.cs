@@ -20,8 +20,7 @@ namespace MidaDex.Mobile.Core.Extensions
             {
                 // Conversion uses the current culture, so "1.5" may fail where the decimal
                 // separator is a comma.
-                var convertedValue = Convert.ChangeType(value, typeof(T));
-                converted = (T)convertedValue;
+                converted = (T)Convert.ChangeType(value, typeof(T));
                 return true;
             }
             catch (Exception)

@@ -14,13 +14,13 @@ namespace MidaDex.Mobile.Core.Extensions
             switch (type)
             {
                 case Idiom.Phone:
-                    return Configutation.IdiomConsts.Smartphone;
+                    return Configuration.IdiomConsts.Smartphone;
 
                 case Idiom.Tablet:
-                    return Configutation.IdiomConsts.Tablet;
+                    return Configuration.IdiomConsts.Tablet;
 
                 default:
-                    return Configutation.IdiomConsts.Unknown;
+                    return Configuration.IdiomConsts.Unknown;
             }
         }
     }

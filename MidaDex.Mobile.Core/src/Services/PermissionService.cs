@@ -17,9 +17,9 @@ namespace MidaDex.Mobile.Core.Services
             _NotificationService = notificationService;
         }
 
-        public async Task<bool> RequestLocalizationAccess()
+        public async Task<bool> RequestLocationAccess()
         {
-            return await CheckPermission(Permission.Location, _NotificationService.NotifyUserThatLocalizationAccessWasNotGranted);
+            return await CheckPermission(Permission.Location, _NotificationService.NotifyUserThatLocationAccessWasNotGranted);
         }
 
         private async Task<bool> CheckPermission(Permission permission, Func<Task> permissionDeniedNotificationDelegate)

@@ -17,18 +17,18 @@ namespace MidaDex.Mobile.Core.Services
     /// </summary>
     public class PushNotificationsSettingsProvider : IPushNotificationsSettingsProvider
     {
-        private readonly INotificationsService _pushNotificationService;
+        private readonly INotificationsService _notificationsService;
         private readonly IGateway _gateway;
         private readonly IDeviceInfoService _deviceInfoService;
         private readonly IMapper _mapper;
 
         public PushNotificationsSettingsProvider(
-            INotificationsService pushNotificationService,
+            INotificationsService notificationsService,
             IGateway gateway,
             IDeviceInfoService deviceInfoService,
             IMapper mapper)
         {
-            _pushNotificationService = pushNotificationService;
+            _notificationsService = notificationsService;
             _gateway = gateway;
             _deviceInfoService = deviceInfoService;
             _mapper = mapper;
@@ -68,7 +68,7 @@ namespace MidaDex.Mobile.Core.Services
         public async Task<PushNotificationsStatus> QueryStatus()
         {
             // check if disabled in device
-            if (!_pushNotificationService.NotificationsEnabled())
+            if (!_notificationsService.NotificationsEnabled())
                 return PushNotificationsStatus.Disabled;
 
             // query server

@@ -8,6 +8,7 @@ using MvvmCross.Navigation;
 using Plugin.Messaging;
 using System;
 using System.Threading.Tasks;
+using MidaDex.Mobile.Core.Configuration;
 
 namespace MidaDex.Mobile.Core.Services
 {
@@ -63,7 +64,7 @@ namespace MidaDex.Mobile.Core.Services
         {
             // Free users are offered the page to get more fields; whatever they answer, the method
             // returns true.
-            var result = await _NotificationService.ToManyFieldsAskUserIfHeWantsMoveToMoreFieldsPage();
+            var result = await _NotificationService.TooManyFieldsAskUserIfHeWantsMoveToMoreFieldsPage();
 
             if (result)
             {
@@ -78,7 +79,7 @@ namespace MidaDex.Mobile.Core.Services
 
         private async Task<bool> HandleMaxFieldsReachedForProVersion()
         {
-            var result = await _NotificationService.ToManyFieldsAskUserIfHeWantsToContactUs();
+            var result = await _NotificationService.TooManyFieldsAskUserIfHeWantsToContactUs();
 
             // Cancel and Unknown both count as handled, so the caller does not retry.
             if (result == ContactUsQuestionResult.Cancel || result == ContactUsQuestionResult.Unknown)
@@ -107,8 +108,7 @@ namespace MidaDex.Mobile.Core.Services
 
         public void CallSales()
         {
-            // The key string is looked up as written, including the "ConfigConsts." prefix.
-            _PhoneCallerService.CallPhone(_ConfigService.GetValue("ConfigConsts.SalesPhoneNumber"));
+            _PhoneCallerService.CallPhone(_ConfigService.GetValue(ConfigConsts.SalesPhoneNumber));
         }
 
         public void SendEmail()
@@ -121,7 +121,7 @@ namespace MidaDex.Mobile.Core.Services
                 if (_Messaging.EmailMessenger.CanSendEmail)
                 {
                     var emailMessage = new EmailMessageBuilder()
-                        .To(_ConfigService.GetValue("ConfigConsts.SalesEmail"))
+                        .To(_ConfigService.GetValue(ConfigConsts.SalesEmail))
                         .Subject(_TranslationHelperService.SalesMaxFieldsEmailSubject)
                         .Build();
                     _Messaging.EmailMessenger.SendEmail(emailMessage);

@@ -5,6 +5,7 @@ using MidaDex.Mobile.Core.Model.Enums;
 using MidaDex.Mobile.Core.Services.Notifications;
 using Field = MidaDex.Mobile.Core.Model.Dto.Field;
 using MvvmCross.ViewModels;
+using MidaDex.Mobile.Core.Configuration;
 
 namespace MidaDex.Mobile.Core.ViewModels
 {
@@ -56,7 +57,7 @@ namespace MidaDex.Mobile.Core.ViewModels
             // to MainManagementService.
             if (isSuccess)
             {
-                _trackerService.TrackEvent("AddFieldCategory", "ConfirmCommandHandler");
+                _trackerService.TrackEvent(GoogleAnalyticsEventConsts.AddFieldCategory, "ConfirmCommandHandler");
                 await NavigationService.Close(this);
             }
             

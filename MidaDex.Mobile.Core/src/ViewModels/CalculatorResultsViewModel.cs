@@ -6,6 +6,7 @@ using System.Linq;
 using System.Threading.Tasks;
 using MidaDex.Mobile.Core.Services.Notifications;
 using MvvmCross.ViewModels;
+using MidaDex.Mobile.Core.Configuration;
 
 namespace MidaDex.Mobile.Core.ViewModels
 {
@@ -112,12 +113,12 @@ namespace MidaDex.Mobile.Core.ViewModels
             }
             else if (calcResults.Any())
             {
-                _trackerService.TrackEvent("CalculatorResultCategory", "GetData" + ResultsExist);
+                _trackerService.TrackEvent(GoogleAnalyticsEventConsts.CalculatorResultCategory, "GetData" + ResultsExist);
                 CalculatorResults = calcResults;
             }
             else
             {
-                _trackerService.TrackEvent("CalculatorResultCategory", "GetData" + NoData);
+                _trackerService.TrackEvent(GoogleAnalyticsEventConsts.CalculatorResultCategory, "GetData" + NoData);
                 _notificationService.NotifyUserThatThereAreNoPositiveResultsForProvidedCriteria();
                 await NavigationService.Close(this);
             }

@@ -8,6 +8,7 @@ using MidaDex.Mobile.Core.Model.Enums;
 using MidaDex.Mobile.Core.Services.Abstractions;
 using MidaDex.Mobile.Core.Services.Notifications;
 using MvvmCross.ViewModels;
+using MidaDex.Mobile.Core.Configuration;
 
 namespace MidaDex.Mobile.Core.ViewModels
 {
@@ -228,7 +229,7 @@ namespace MidaDex.Mobile.Core.ViewModels
                 return;
             }
 
-            _trackerService.TrackEvent("CalculatorCategory", "CalculateCommandHandler");
+            _trackerService.TrackEvent(GoogleAnalyticsEventConsts.CalculatorCategory, "CalculateCommandHandler");
 
             var calculatorData = new CalculatorData
             {
@@ -270,7 +271,7 @@ namespace MidaDex.Mobile.Core.ViewModels
 
             if (!windIsCorrect)
             {
-                await _notificationService.NotifyUserThatWindIsIncorect();
+                await _notificationService.NotifyUserThatWindIsIncorrect();
 
                 return false;
             }

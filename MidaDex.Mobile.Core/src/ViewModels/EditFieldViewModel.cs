@@ -6,6 +6,7 @@ using MidaDex.Mobile.Core.Model.Dto;
 using MidaDex.Mobile.Core.Services.Abstractions;
 using MidaDex.Mobile.Core.Services.Notifications;
 using MvvmCross.ViewModels;
+using MidaDex.Mobile.Core.Configuration;
 
 namespace MidaDex.Mobile.Core.ViewModels
 {
@@ -82,7 +83,7 @@ namespace MidaDex.Mobile.Core.ViewModels
             // the form with the edited values.
             if (await MainManagementService.EditField(Field))
             {
-                _trackerService.TrackEvent("EditFieldCategory", nameof(ConfirmCommandHandler));
+                _trackerService.TrackEvent(GoogleAnalyticsEventConsts.EditFieldCategory, nameof(ConfirmCommandHandler));
                 _editFieldNotification.NotifyUserThatDataWasSavedSuccessfully();
                 await NavigationService.Close(this);
             }

@@ -165,7 +165,7 @@ namespace MidaDex.Mobile.Core.ViewModels
             {
                 if (Area.Value <= 0)
                 {
-                    await _notificationService.NotifyUserThatAreaIsIncorect();
+                    await _notificationService.NotifyUserThatAreaIsIncorrect();
                     return false;
                 }
             }

@@ -8,6 +8,7 @@ using MidaDex.Mobile.Core.ViewModels.FieldNotes;
 using MidaDex.Mobile.Core.ViewModels.FieldRecords;
 using MvvmCross.Plugin.Messenger;
 using MvvmCross.ViewModels;
+using MidaDex.Mobile.Core.Configuration;
 
 namespace MidaDex.Mobile.Core.ViewModels
 {
@@ -105,7 +106,6 @@ namespace MidaDex.Mobile.Core.ViewModels
             CalculatorCommand = new EdgeAsyncCommand(CalculatorCommandHandler);
             EditFieldCommand = new EdgeAsyncCommand(EditFieldCommandHandler);
             ShowNotesCommand = new EdgeAsyncCommand(ShowNotesCommandHandler);
-            ShowNotesCommand = new EdgeAsyncCommand(ShowNotesCommandHandler);
             ShowRecordsCommand = new EdgeAsyncCommand(ShowRecordsCommandHandler);
 
             // The token is kept so the subscription can be released in Dispose; the handler refers
@@ -115,7 +115,7 @@ namespace MidaDex.Mobile.Core.ViewModels
 
         private async Task ShowRecordsCommandHandler()
         {
-            _TrackerService.TrackEvent("EditFieldCategory", nameof(ShowRecordsCommandHandler));
+            _TrackerService.TrackEvent(GoogleAnalyticsEventConsts.EditFieldCategory, nameof(ShowRecordsCommandHandler));
             // Field.Id.Value throws if the field has no id; these handlers assume Initialize has
             // loaded a field that has one.
             await NavigationService.Navigate<FieldRecordsViewModel, FieldRecordsViewModel.InitParams>(new FieldRecordsViewModel.InitParams(Field.Id.Value));
@@ -129,7 +129,7 @@ namespace MidaDex.Mobile.Core.ViewModels
 
         private async Task ShowNotesCommandHandler()
         {
-            _TrackerService.TrackEvent("EditFieldCategory", nameof(ShowNotesCommandHandler));
+            _TrackerService.TrackEvent(GoogleAnalyticsEventConsts.EditFieldCategory, nameof(ShowNotesCommandHandler));
             await NavigationService.Navigate<FieldNotesMainViewModel, FieldNotesMainViewModel.InitParams>(new FieldNotesMainViewModel.InitParams(Field.Id.Value, Field.Name));
         }
 
@@ -149,13 +149,13 @@ namespace MidaDex.Mobile.Core.ViewModels
 
         private async Task EditFieldCommandHandler()
         {
-            _TrackerService.TrackEvent("EditFieldCategory", nameof(EditFieldCommandHandler));
+            _TrackerService.TrackEvent(GoogleAnalyticsEventConsts.EditFieldCategory, nameof(EditFieldCommandHandler));
             await NavigationService.Navigate<EditFieldViewModel, EditFieldViewModel.InitParams>(new EditFieldViewModel.InitParams(Field.Id.Value));
         }
 
         private async Task CalculatorCommandHandler()
         {
-            _TrackerService.TrackEvent("EditFieldCategory", nameof(CalculatorCommandHandler));
+            _TrackerService.TrackEvent(GoogleAnalyticsEventConsts.EditFieldCategory, nameof(CalculatorCommandHandler));
             await NavigationService.Navigate<CalculatorViewModel, CalculatorViewModel.InitParams>(new CalculatorViewModel.InitParams(Field.Id.Value));
         }
 

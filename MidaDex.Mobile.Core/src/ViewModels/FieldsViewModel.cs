@@ -12,6 +12,7 @@ using MidaDex.Mobile.Core.Model.Enums;
 using MidaDex.Mobile.Core.Services.Abstractions;
 using MidaDex.Mobile.Core.Services.Notifications;
 using MvvmCross.Plugin.Messenger;
+using MidaDex.Mobile.Core.Configuration;
 
 namespace MidaDex.Mobile.Core.ViewModels
 {
@@ -426,7 +427,7 @@ namespace MidaDex.Mobile.Core.ViewModels
 
         private async Task EditFieldCommandHandler(FieldWithWeather field)
         {
-            this._TrackerService.TrackEvent("MainCategory", "EditFieldCommandHandler");
+            this._TrackerService.TrackEvent(GoogleAnalyticsEventConsts.MainCategory, "EditFieldCommandHandler");
             // Assumes the field has an Id. Reading Value on a null Id throws.
             await NavigationService.Navigate<EditFieldViewModel, EditFieldViewModel.InitParams>(new EditFieldViewModel.InitParams(field.Id.Value));
         }
@@ -442,10 +443,10 @@ namespace MidaDex.Mobile.Core.ViewModels
         /// </summary>
         private async Task InitFields()
         {
-            var resultFromDb = await _MainManagementService.GetFieldsWithWeathers();
+            var fieldsWithWeather = await _MainManagementService.GetFieldsWithWeathers();
             // Sorted once here. The filter branches sort again because they build new lists from
             // this one.
-            AllFields = resultFromDb?.OrderBy(x => x.Name).ToList();
+            AllFields = fieldsWithWeather?.OrderBy(x => x.Name).ToList();
             Fields = GetFieldsFilteredByCountedStatus();
         }
 
@@ -455,7 +456,7 @@ namespace MidaDex.Mobile.Core.ViewModels
         /// </summary>
         private IList<FieldWithWeather> GetFieldsFilteredByCountedStatus()
         {
-            this._TrackerService.TrackEvent("MainCategory", "GetFieldsFilteredByCountedStatus " + SelectedState);
+            this._TrackerService.TrackEvent(GoogleAnalyticsEventConsts.MainCategory, "GetFieldsFilteredByCountedStatus " + SelectedState);
 
             switch (SelectedState)
             {
@@ -476,7 +477,7 @@ namespace MidaDex.Mobile.Core.ViewModels
 
         private async Task RequestPermissionAndNavigate()
         {
-            if (!await _PermissionService.RequestLocalizationAccess())
+            if (!await _PermissionService.RequestLocationAccess())
             {
                 return;
             }
@@ -486,7 +487,7 @@ namespace MidaDex.Mobile.Core.ViewModels
 
         private async Task NavigateToMapCommandHandler()
         {
-            this._TrackerService.TrackEvent("MainCategory", "NavigateToMapCommandHandler");
+            this._TrackerService.TrackEvent(GoogleAnalyticsEventConsts.MainCategory, "NavigateToMapCommandHandler");
             await RequestPermissionAndNavigate();
         }
 
@@ -496,7 +497,7 @@ namespace MidaDex.Mobile.Core.ViewModels
         /// </summary>
         private async Task RefreshCommandHandler()
         {
-            this._TrackerService.TrackEvent("MainCategory", "RefreshCommandHandler");
+            this._TrackerService.TrackEvent(GoogleAnalyticsEventConsts.MainCategory, "RefreshCommandHandler");
             if (IsRefreshing)
             {
                 return;

@@ -1,5 +1,5 @@
 using MidaDex.Mobile.Core.Command;
-using MidaDex.Mobile.Core.Configutation;
+using MidaDex.Mobile.Core.Configuration;
 using MidaDex.Mobile.Core.Messages;
 using MidaDex.Mobile.Core.Repositories;
 using MidaDex.Mobile.Core.Services.Abstractions;
@@ -81,7 +81,7 @@ namespace MidaDex.Mobile.Core.ViewModels
                 return;
             }
 
-            _TrackerService.TrackEvent("GDPRCategory", "AcceptGDPRCommand");
+            _TrackerService.TrackEvent(GoogleAnalyticsEventConsts.GDPRCategory, "AcceptGDPRCommand");
             // Stored before navigating, so the consent is kept even if the tutorial is left early.
             _ConfigurationRepository.SetValue(SettingKeys.GDPRSettings.IsAccepted, true);
             await NavigationService.Navigate<TutorialViewModel, TutorialViewModel.Params>(new TutorialViewModel.Params(true));

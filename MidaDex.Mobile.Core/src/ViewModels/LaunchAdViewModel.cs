@@ -4,6 +4,7 @@ using MidaDex.Mobile.Core.Utils.ConfigurationService;
 using System.Windows.Input;
 using System.Threading.Tasks;
 using MidaDex.Mobile.Core.Model.Enums;
+using MidaDex.Mobile.Core.Configuration;
 
 namespace MidaDex.Mobile.Core.ViewModels
 {
@@ -16,12 +17,12 @@ namespace MidaDex.Mobile.Core.ViewModels
         public LaunchAdViewModel(IConfigService configService)
         {
             // This overwrites the default of 7 with the configured value.
-            this.CloseInactivityThreeshold = configService.GetValue<int>("ConfigConsts.InterstitialAdsCloseInactivityThreeshold");
+            this.CloseInactivityThreshold = configService.GetValue<int>(ConfigConsts.InterstitialAdsCloseInactivityThreshold);
             this.CloseCommand = new EdgeAsyncCommand(this.CloseCommandHandler);
         }
 
         public ICommand CloseCommand { get; }
-        public int CloseInactivityThreeshold { get; } = 7;
+        public int CloseInactivityThreshold { get; } = 7;
 
         public override async Task Initialize()
         {

@@ -12,6 +12,7 @@ using System;
 using System.ComponentModel;
 using System.Threading.Tasks;
 using System.Windows.Input;
+using MidaDex.Mobile.Core.Configuration;
 
 namespace MidaDex.Mobile.Core.ViewModels
 {
@@ -115,8 +116,8 @@ namespace MidaDex.Mobile.Core.ViewModels
                     return;
 
                 var message = new EmailMessageBuilder()
-                    .To(_ConfigService.GetValue("ConfigConsts.LogsReportEmail"))
-                    .Subject(_ConfigService.GetValue("ConfigConsts.LogsReportEmailSubject"))
+                    .To(_ConfigService.GetValue(ConfigConsts.LogsReportEmail))
+                    .Subject(_ConfigService.GetValue(ConfigConsts.LogsReportEmailSubject))
                     .WithAttachment(path, "text/plain")
                     .Build();
 

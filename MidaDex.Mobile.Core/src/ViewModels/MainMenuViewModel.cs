@@ -4,7 +4,7 @@ using System.Linq;
 using System.Threading.Tasks;
 
 using MidaDex.Mobile.Core.Command;
-using MidaDex.Mobile.Core.Configutation;
+using MidaDex.Mobile.Core.Configuration;
 using MidaDex.Mobile.Core.Extensions;
 using MidaDex.Mobile.Core.Messages;
 using MidaDex.Mobile.Core.Model;
@@ -80,7 +80,7 @@ namespace MidaDex.Mobile.Core.ViewModels
             _UserManagementService = userManagementService;
 
             NavigateToViewCommand = new EdgeAsyncCommand<MainMenuEntry>(NavigateToViewCommandHandler);
-            OpenFacebookFanPageCommand = new MvxCommand(OpenFacebbokFanPageCommandHandler);
+            OpenFacebookFanPageCommand = new MvxCommand(OpenFacebookFanPageCommandHandler);
 
             // Either agreement missing gives the reduced menu; the full menu only comes later
             // through AgreementsChangedMessage.
@@ -203,7 +203,7 @@ namespace MidaDex.Mobile.Core.ViewModels
         private IEdgeAsyncCommand<MainMenuEntry> _NavigateToViewCommand;
         private IMvxCommand _OpenFacebookFanPageCommand;
 
-        private void OpenFacebbokFanPageCommandHandler()
+        private void OpenFacebookFanPageCommandHandler()
         {
             _deviceService.OpenUri(_configService.GetValue(FacebookConsts.FanPage));
         }

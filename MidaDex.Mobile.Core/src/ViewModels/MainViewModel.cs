@@ -4,7 +4,7 @@ using MidaDex.Mobile.Core.Repositories;
 using MidaDex.Mobile.Core.Services.Abstractions;
 using MvvmCross.Plugin.Messenger;
 using MidaDex.Mobile.Core.Messages;
-using MidaDex.Mobile.Core.Configutation;
+using MidaDex.Mobile.Core.Configuration;
 using MidaDex.Mobile.Core.Extensions;
 
 namespace MidaDex.Mobile.Core.ViewModels
@@ -12,7 +12,7 @@ namespace MidaDex.Mobile.Core.ViewModels
     public class MainViewModel : ViewModelBase
     {
         private bool _childrenInitialized;
-        private bool _viewAppered;
+        private bool _viewAppeared;
         private readonly IConfigurationRepository _ConfigurationRepository;
         private readonly IProVersionHelperService _ProVersionHelperService;
 

@@ -19,6 +19,7 @@ using MidaDex.Mobile.Core.Model.Enums;
 using MidaDex.Mobile.Core.Services.Abstractions;
 using MidaDex.Mobile.Core.Services.Notifications;
 using MidaDex.Mobile.Core.Utils;
+using MidaDex.Mobile.Core.Configuration;
 
 namespace MidaDex.Mobile.Core.ViewModels
 {
@@ -239,7 +240,7 @@ namespace MidaDex.Mobile.Core.ViewModels
         private async Task SearchCommandHandler()
         {
             _LogWriter.WriteLog(TAG, $"Start search command. Search for: ", SearchAddress);
-            _TrackerService.TrackEvent("MapCategory", nameof(SearchCommandHandler));
+            _TrackerService.TrackEvent(GoogleAnalyticsEventConsts.MapCategory, nameof(SearchCommandHandler));
 
             if (string.IsNullOrWhiteSpace(SearchAddress))
                 return;
@@ -254,14 +255,14 @@ namespace MidaDex.Mobile.Core.ViewModels
             if (!_Geolocator.IsGeolocationAvailable)
             {
                 _LogWriter.WriteLog(TAG, $"Location services not available for this device");
-                _SearchAddressNotificationService.ShowInfoThatLocalizationApiIsDissabledOrNotAvaileable();
+                _SearchAddressNotificationService.ShowInfoThatLocationApiIsDisabledOrNotAvailable();
                 return;
             }
 
             if (!_Geolocator.IsGeolocationEnabled)
             {
                 _LogWriter.WriteLog(TAG, $"Location services were disabled on this device");
-                _SearchAddressNotificationService.ShowInfoThatLocalizationApiIsDissabledOrNotAvaileable();
+                _SearchAddressNotificationService.ShowInfoThatLocationApiIsDisabledOrNotAvailable();
                 return;
             }
 
@@ -328,10 +329,10 @@ namespace MidaDex.Mobile.Core.ViewModels
             }
             // The last known location has priority over the first field. When both are missing,
             // MyPosition keeps the constructor default.
-            var myPostitionOrigin = await _Geolocator.GetLastKnownLocationAsync();
-            if (myPostitionOrigin != null)
+            var lastKnownPosition = await _Geolocator.GetLastKnownLocationAsync();
+            if (lastKnownPosition != null)
             {
-                MyPosition = new GeoPosition { Latitude = myPostitionOrigin.Latitude, Longitude = myPostitionOrigin.Longitude };
+                MyPosition = new GeoPosition { Latitude = lastKnownPosition.Latitude, Longitude = lastKnownPosition.Longitude };
             }
             else
             {
@@ -377,7 +378,7 @@ namespace MidaDex.Mobile.Core.ViewModels
 
         private async Task ConfirmFieldLocationCommandHandler()
         {
-            _TrackerService.TrackEvent("MapCategory", nameof(ConfirmFieldLocationCommandHandler));
+            _TrackerService.TrackEvent(GoogleAnalyticsEventConsts.MapCategory, nameof(ConfirmFieldLocationCommandHandler));
 
             // Navigation is awaited before reloading, so the list reflects the field saved on the
             // add-field screen. The argument order is longitude, then latitude.
@@ -388,7 +389,7 @@ namespace MidaDex.Mobile.Core.ViewModels
 
         private async Task CancelAddingFieldCommandHandler()
         {
-            _TrackerService.TrackEvent("MapCategory", nameof(CancelAddingFieldCommandHandler));
+            _TrackerService.TrackEvent(GoogleAnalyticsEventConsts.MapCategory, nameof(CancelAddingFieldCommandHandler));
 
             // The guard avoids a needless reload when no add flow is in progress.
             if (AddFieldStatus != AddFieldStatus.ReadyToAdd)
@@ -405,7 +406,7 @@ namespace MidaDex.Mobile.Core.ViewModels
         /// </summary>
         private Task AddFieldCommandHandler()
         {
-            _TrackerService.TrackEvent("MapCategory", nameof(AddFieldCommandHandler));
+            _TrackerService.TrackEvent(GoogleAnalyticsEventConsts.MapCategory, nameof(AddFieldCommandHandler));
 
             ClearItems();
             _AddFieldTipNotificationService.ShowTipTapOnMapToSetLocation();

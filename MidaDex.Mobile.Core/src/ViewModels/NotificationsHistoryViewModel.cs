@@ -9,6 +9,7 @@ using MidaDex.Mobile.Core.Command;
 using MidaDex.Mobile.Core.Model.Dto;
 using MidaDex.Mobile.Core.Services.Abstractions;
 using MidaDex.Mobile.Core.Services.Notifications;
+using MidaDex.Mobile.Core.Configuration;
 
 namespace MidaDex.Mobile.Core.ViewModels
 {
@@ -108,7 +109,7 @@ namespace MidaDex.Mobile.Core.ViewModels
         #region Private Async Methods
         private async Task RefreshCommandHandler()
         {
-            _TrackerService.TrackEvent("NotificationHistoryCategory", nameof(RefreshCommandHandler));
+            _TrackerService.TrackEvent(GoogleAnalyticsEventConsts.NotificationHistoryCategory, nameof(RefreshCommandHandler));
 
             // Prevents overlapping refreshes when the pull gesture fires again while a load is
             // still running.
@@ -127,10 +128,10 @@ namespace MidaDex.Mobile.Core.ViewModels
             }
         }
 
-        private async Task ReadMoreCommandHandler(Notification arg)
+        private async Task ReadMoreCommandHandler(Notification notification)
         {
-            _TrackerService.TrackEvent("NotificationHistoryCategory", nameof(ReadMoreCommandHandler));
-            _DeviceService.OpenUri(arg.Link);
+            _TrackerService.TrackEvent(GoogleAnalyticsEventConsts.NotificationHistoryCategory, nameof(ReadMoreCommandHandler));
+            _DeviceService.OpenUri(notification.Link);
         }
 
 		private async Task DeleteNotificationsCommandHandlerAsync()
@@ -141,7 +142,7 @@ namespace MidaDex.Mobile.Core.ViewModels
 
 			if (notifications.Count == 0)
 			{
-                await _NotificationsHistoryViewModelNotificationService.NotifyUserThatNoNotificationsWhereChosenToDelete();
+                await _NotificationsHistoryViewModelNotificationService.NotifyUserThatNoNotificationsWereChosenToDelete();
 				return;
 			}
 

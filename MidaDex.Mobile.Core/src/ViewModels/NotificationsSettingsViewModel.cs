@@ -83,7 +83,7 @@ namespace MidaDex.Mobile.Core.ViewModels
 
             if (await _PushNotificationsSettingsProvider.Update(Settings))
             {
-                _PushSettingsNotificationService.NotifyUpdatedSucceded();
+                _PushSettingsNotificationService.NotifyUpdateSucceeded();
                 await NavigationService.Close(this);
             }
             else

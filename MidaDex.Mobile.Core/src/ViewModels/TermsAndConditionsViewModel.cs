@@ -1,6 +1,6 @@
 using System.Threading.Tasks;
 using MidaDex.Mobile.Core.Command;
-using MidaDex.Mobile.Core.Configutation;
+using MidaDex.Mobile.Core.Configuration;
 using MidaDex.Mobile.Core.Messages;
 using MidaDex.Mobile.Core.Repositories;
 using MidaDex.Mobile.Core.Services.Abstractions;

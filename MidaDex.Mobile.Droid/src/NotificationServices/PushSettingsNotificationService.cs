@@ -9,7 +9,7 @@ namespace MidaDex.Mobile.Droid.NotificationServices
     /// </summary>
     public class PushSettingsNotificationService : ToastNotificationService, IPushSettingsNotificationService
     {
-        public void NotifyUpdatedSucceded()
+        public void NotifyUpdateSucceeded()
         {
             ShowSimpleToast(AppResources.RES_NOTIFY_PUSH_SETTINGS_UPDATED, ToastLength.Long);
         }

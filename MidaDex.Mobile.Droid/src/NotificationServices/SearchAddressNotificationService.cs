@@ -14,7 +14,7 @@ namespace MidaDex.Mobile.Droid.NotificationServices
             ShowSimpleToast(AppResources.RES_SEARCH_ADDRESS_FAILED_TO_LOCALIZE, ToastLength.Long);
         }
 
-        public void ShowInfoThatLocalizationApiIsDissabledOrNotAvaileable()
+        public void ShowInfoThatLocationApiIsDisabledOrNotAvailable()
         {
             ShowSimpleToast(AppResources.RES_SEARCH_ADDRESS_LOCATION_API_PROBLEM, ToastLength.Long);
         }

@@ -1,4 +1,4 @@
-using MidaDex.Mobile.Core.Configutation;
+using MidaDex.Mobile.Core.Configuration;
 using MidaDex.Mobile.Core.Services;
 using System.Collections.Generic;
 using MidaDex.Mobile.Core.Utils.ConfigurationService;
@@ -47,7 +47,7 @@ namespace MidaDex.Mobile.Droid.Services
         public string GetInterstitialAdId()
         {
             // Unlike GetAdIdForPage, this lookup has no KeyNotFoundException handling.
-            var adUnitId = _ConfigService.GetValue("AdMobConsts.AndroidLaunchFullScreenAd");
+            var adUnitId = _ConfigService.GetValue(AdMobConsts.AndroidLaunchFullScreenAd);
             return adUnitId;
         }
         #endregion

@@ -4,6 +4,7 @@ using MidaDex.Mobile.Core.Services.Abstractions;
 using MidaDex.Mobile.Core.Services.Device;
 using MidaDex.Mobile.Core.Utils.ConfigurationService;
 using Android.Gms.Ads;
+using MidaDex.Mobile.Core.Configuration;
 
 namespace MidaDex.Mobile.Droid.Services
 {
@@ -38,7 +39,7 @@ namespace MidaDex.Mobile.Droid.Services
                 DeviceWidth = (int)(_Context.Resources.DisplayMetrics.WidthPixels / _Context.Resources.DisplayMetrics.Density),
                 DeviceHeight = (int)(_Context.Resources.DisplayMetrics.HeightPixels / _Context.Resources.DisplayMetrics.Density),
                 Brand = Build.Brand,
-                Platform = _ConfigService.GetValue("DeviceInfoConsts.PlatformAndroid"),
+                Platform = _ConfigService.GetValue(DeviceInfoConsts.PlatformAndroid),
                 WidthPixels = _Context.Resources.DisplayMetrics.WidthPixels,
                 HeightPixels = _Context.Resources.DisplayMetrics.HeightPixels
             };

@@ -6,7 +6,7 @@ using Android.Gms.Ads;
 using Android.Views;
 using FFImageLoading.Views;
 using System.Threading.Tasks;
-using MidaDex.Mobile.Core.Configutation;
+using MidaDex.Mobile.Core.Configuration;
 using FFImageLoading;
 using Android.Widget;
 using Android.Gms.Ads.Doubleclick;

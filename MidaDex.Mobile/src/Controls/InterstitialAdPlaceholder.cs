@@ -12,7 +12,7 @@ namespace MidaDex.Mobile.Controls
 {
     /// <summary>
     /// Full-screen house ad with a close button. The button stays inactive, showing the seconds
-    /// left, for <see cref="CloseInactivityThreeshold"/> seconds after <see cref="StartTimer"/>;
+    /// left, for <see cref="CloseInactivityThreshold"/> seconds after <see cref="StartTimer"/>;
     /// once active it runs <see cref="CloseButtonCommand"/>.
     /// </summary>
     public class InterstitialAdPlaceholder : ContentView
@@ -22,8 +22,8 @@ namespace MidaDex.Mobile.Controls
             BindableProperty.Create(nameof(AdData), typeof(IAdData), typeof(InterstitialAdPlaceholder),
                 propertyChanged: (bindable, oldValue, newValue) => ((InterstitialAdPlaceholder)bindable).AdChangedHandler());
 
-        public static readonly BindableProperty CloseInactivityThreesholdProperty =
-            BindableProperty.Create(nameof(CloseInactivityThreeshold), typeof(int), typeof(InterstitialAdPlaceholder), 0);
+        public static readonly BindableProperty CloseInactivityThresholdProperty =
+            BindableProperty.Create(nameof(CloseInactivityThreshold), typeof(int), typeof(InterstitialAdPlaceholder), 0);
 
         public static readonly BindableProperty CloseButtonCommandProperty =
             BindableProperty.Create(nameof(CloseButtonCommand), typeof(ICommand), typeof(InterstitialAdPlaceholder));
@@ -64,10 +64,10 @@ namespace MidaDex.Mobile.Controls
             set => SetValue(AdDataProperty, value);
         }
 
-        public int CloseInactivityThreeshold
+        public int CloseInactivityThreshold
         {
-            get => (int)GetValue(CloseInactivityThreesholdProperty);
-            set => SetValue(CloseInactivityThreesholdProperty, value);
+            get => (int)GetValue(CloseInactivityThresholdProperty);
+            set => SetValue(CloseInactivityThresholdProperty, value);
         }
 
         public ICommand CloseButtonCommand
@@ -83,7 +83,7 @@ namespace MidaDex.Mobile.Controls
         /// </summary>
         public void StartTimer()
         {
-            _SecondsLeft = CloseInactivityThreeshold;
+            _SecondsLeft = CloseInactivityThreshold;
             SetButtonActive(false);
             if (_SecondsLeft <= 0)
             {

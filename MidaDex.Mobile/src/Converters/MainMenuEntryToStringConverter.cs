@@ -1,6 +1,6 @@
 using System;
 using System.Globalization;
-using MidaDex.Mobile.Core.Configutation;
+using MidaDex.Mobile.Core.Configuration;
 using MidaDex.Mobile.Core.Model;
 using MidaDex.Mobile.Localization;
 using MvvmCross;

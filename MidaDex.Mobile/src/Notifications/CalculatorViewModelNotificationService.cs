@@ -14,7 +14,7 @@ namespace MidaDex.Mobile.Notifications
         /// The method name keeps its misspelling because it belongs to the interface; renaming it
         /// means changing every caller.
         /// </summary>
-        public async Task NotifyUserThatWindIsIncorect()
+        public async Task NotifyUserThatWindIsIncorrect()
             => await ShowSimpleNotificationAsync(AppResources.RES_CMN_INFO, AppResources.RES_CALCULATOR_WIND_VALUE_INCORECT);
 
         public async Task NotifyUserThatConditionsPeriodIsIncorrect()

@@ -14,17 +14,17 @@ namespace MidaDex.Mobile.Notifications
         /// Although the name says title, the message shown is the cultivation-empty text; the
         /// misspelled names come from the interface.
         /// </summary>
-        public void NotiffyUsertThatTitleCanNotBeEmpty()
+        public void NotifyUserThatTitleCanNotBeEmpty()
             => ShowSimpleNotification(AppResources.RES_CMN_INFO, AppResources.RES_FIELD_NOTES_ADD_CULTIVATION_IS_EMPTY);
 
-        public void NotiffyUsertThatYearCanNotBeEmpty()
+        public void NotifyUserThatYearCanNotBeEmpty()
             => ShowSimpleNotification(AppResources.RES_CMN_INFO, AppResources.RES_FIELD_NOTES_ADD_YEAR_IS_EMPTY);
 
         /// <summary>
         /// Kept apart from the empty-year message so that a blank year and an invalid year show
         /// different texts.
         /// </summary>
-        public void NotiffyUsertThatYearIsIncorrect()
+        public void NotifyUserThatYearIsIncorrect()
             => ShowSimpleNotification(AppResources.RES_CMN_INFO, AppResources.RES_FIELD_NOTES_ADD_YEAR_IS_INCORRECT);
     }
 }

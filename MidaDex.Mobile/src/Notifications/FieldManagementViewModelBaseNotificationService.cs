@@ -16,7 +16,7 @@ namespace MidaDex.Mobile.Notifications
         public async Task NotifyUserThatHeHasToSelectFieldType()
             => await ShowSimpleNotificationAsync(AppResources.RES_CMN_INFO, AppResources.RES_ADD_FIELD_NO_TYPE_SELECTED);
 
-        public async Task NotifyUserThatAreaIsIncorect()
+        public async Task NotifyUserThatAreaIsIncorrect()
             => await ShowSimpleNotificationAsync(AppResources.RES_CMN_INFO, AppResources.RES_ADD_FIELD_INCORECT_AREA);
 
         /// <summary>

@@ -11,7 +11,7 @@ namespace MidaDex.Mobile.Notifications
         /// <summary>
         /// Shows a three-choice dialog and maps the platform result code to a contact choice.
         /// </summary>
-        public async Task<ContactUsQuestionResult> ToManyFieldsAskUserIfHeWantsToContactUs()
+        public async Task<ContactUsQuestionResult> TooManyFieldsAskUserIfHeWantsToContactUs()
         {
             int result = await this.ShowSimplePicker(
                 AppResources.RES_CMN_INFO,
@@ -42,7 +42,7 @@ namespace MidaDex.Mobile.Notifications
         /// <summary>
         /// Returns true when the user accepts the free-version limit prompt.
         /// </summary>
-        public async Task<bool> ToManyFieldsAskUserIfHeWantsMoveToMoreFieldsPage()
+        public async Task<bool> TooManyFieldsAskUserIfHeWantsMoveToMoreFieldsPage()
         {
             var shouldUserChangeTo =
                 await this.ShowSimpleYesNoQuestionAsync(

@@ -26,7 +26,7 @@ namespace MidaDex.Mobile.Notifications
         /// <summary>
         /// Shown when delete is requested with no notifications selected.
         /// </summary>
-        public async Task NotifyUserThatNoNotificationsWhereChosenToDelete()
+        public async Task NotifyUserThatNoNotificationsWereChosenToDelete()
         {
             await this.ShowSimpleNotificationAsync(
                 AppResources.RES_DELETE_NOTIFICATION_TITLE,

@@ -13,7 +13,7 @@ namespace MidaDex.Mobile.Notifications
         /// <summary>
         /// Shown when location permission is refused.
         /// </summary>
-        public async Task NotifyUserThatLocalizationAccessWasNotGranted()
+        public async Task NotifyUserThatLocationAccessWasNotGranted()
         {
             await this.ShowSimpleNotificationAsync(
                 AppResources.RES_CMN_INFO,

@@ -5,6 +5,7 @@ namespace MidaDex.Mobile.Notifications
     using MidaDex.Mobile.Core.Services.Abstractions;
     using MidaDex.Mobile.Core.Utils.ConfigurationService;
     using MidaDex.Mobile.Localization;
+    using MidaDex.Mobile.Core.Configuration;
 
     /// <summary>
     /// Pro subscription dialogs; several embed the sales address read from configuration.
@@ -16,7 +17,7 @@ namespace MidaDex.Mobile.Notifications
         public ProVersionNotificationService(IConfigService configService)
         {
             // Read once at construction; later changes to the config value are not picked up.
-            this._ContactMail = configService.GetValue("ConfigConsts.SalesEmail");
+            this._ContactMail = configService.GetValue(ConfigConsts.SalesEmail);
         }
 
         /// <summary>

@@ -20,7 +20,7 @@ namespace MidaDex.Mobile.Notifications
         /// <summary>
         /// First prompt; returns true when the user agrees to log in again.
         /// </summary>
-        public async Task<bool> AskUserIfHeWanstsToRelogin()
+        public async Task<bool> AskUserIfHeWantsToRelogin()
         {
             return
                 await

@@ -21,7 +21,7 @@ namespace MidaDex.Mobile.Notifications
         /// Returns the dispatcher-backed task directly, without an async wrapper; it completes when
         /// the alert is closed.
         /// </summary>
-        public Task NotifyUserThatVerificationCodeWasSend()
+        public Task NotifyUserThatVerificationCodeWasSent()
         {
             return this.ShowSimpleNotificationAsync(
                 AppResources.RES_CMN_INFO,

@@ -1,6 +1,6 @@
 using System;
 using System.IO;
-using MidaDex.Mobile.Core.Configutation;
+using MidaDex.Mobile.Core.Configuration;
 using MidaDex.Mobile.Core.Repositories;
 using MidaDex.Mobile.Core.Services.Repository;
 using Xunit;

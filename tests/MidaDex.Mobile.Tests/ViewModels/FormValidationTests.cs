@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Threading;
 using System.Threading.Tasks;
-using MidaDex.Mobile.Core.Configutation;
+using MidaDex.Mobile.Core.Configuration;
 using MidaDex.Mobile.Core.Model;
 using MidaDex.Mobile.Core.Model.Enums;
 using MidaDex.Mobile.Core.Model.Notes;
@@ -221,9 +221,9 @@ namespace MidaDex.Mobile.Tests.ViewModels
         {
             private readonly List<string> _Messages;
             public CropRotationMessages(List<string> messages) => _Messages = messages;
-            public void NotiffyUsertThatTitleCanNotBeEmpty() => _Messages.Add("TitleCanNotBeEmpty");
-            public void NotiffyUsertThatYearCanNotBeEmpty() => _Messages.Add("YearCanNotBeEmpty");
-            public void NotiffyUsertThatYearIsIncorrect() => _Messages.Add("YearIsIncorrect");
+            public void NotifyUserThatTitleCanNotBeEmpty() => _Messages.Add("TitleCanNotBeEmpty");
+            public void NotifyUserThatYearCanNotBeEmpty() => _Messages.Add("YearCanNotBeEmpty");
+            public void NotifyUserThatYearIsIncorrect() => _Messages.Add("YearIsIncorrect");
         }
 
         private class RecordMessages : ICropProtectionRecordNotificationService

@@ -24,7 +24,7 @@ namespace MidaDex.Mobile.Core.Model.Dto
                 // happen. Two nulls count as equal.
                 if (Equals(id, value)) return;
                 id = value;
-                onPropertyChanged(new PropertyChangedEventArgs(nameof(Id)));
+                OnPropertyChanged(new PropertyChangedEventArgs(nameof(Id)));
             }
         }
 
@@ -39,7 +39,7 @@ namespace MidaDex.Mobile.Core.Model.Dto
                 // change is signalled.
                 if (Equals(forecast, value)) return;
                 forecast = value;
-                onPropertyChanged(new PropertyChangedEventArgs(nameof(Forecast)));
+                OnPropertyChanged(new PropertyChangedEventArgs(nameof(Forecast)));
             }
         }
 
@@ -53,13 +53,13 @@ namespace MidaDex.Mobile.Core.Model.Dto
             {
                 if (Equals(calculationDate, value)) return;
                 calculationDate = value;
-                onPropertyChanged(new PropertyChangedEventArgs(nameof(CalculationDate)));
+                OnPropertyChanged(new PropertyChangedEventArgs(nameof(CalculationDate)));
             }
         }
 
         public event PropertyChangedEventHandler PropertyChanged;
 
-        protected void onPropertyChanged(PropertyChangedEventArgs eventArgs)
+        protected void OnPropertyChanged(PropertyChangedEventArgs eventArgs)
         {
             PropertyChanged?.Invoke(this, eventArgs);
         }

@@ -9,7 +9,7 @@ namespace MidaDex.Mobile.Core.Network.Utils
     {
         private static readonly INetworkResponseErrorNotificationHelper _ErrorNotificationHelper;
 
-        private static readonly IMvxMainThreadAsyncDispatcher _Dispaher;
+        private static readonly IMvxMainThreadAsyncDispatcher _Dispatcher;
 
         /// <summary>
         /// Both services are resolved once, on first use of this class, so they must be registered
@@ -18,14 +18,14 @@ namespace MidaDex.Mobile.Core.Network.Utils
         static NetworkResponseErrorNotificationHelperExtensions()
         {
             _ErrorNotificationHelper = Mvx.Resolve<INetworkResponseErrorNotificationHelper>();
-            _Dispaher = Mvx.Resolve<IMvxMainThreadAsyncDispatcher>();
+            _Dispatcher = Mvx.Resolve<IMvxMainThreadAsyncDispatcher>();
         }
 
         public static void NotifyUserAboutResponseError(this IResponse response)
         {
             // The returned task is not awaited; the notice is queued on the main thread and this
             // call returns at once.
-            _Dispaher.ExecuteOnMainThreadAsync(() =>
+            _Dispatcher.ExecuteOnMainThreadAsync(() =>
             {
                 _ErrorNotificationHelper?.GetSyncResultFromResponse(response);
             });

@@ -7,6 +7,6 @@ namespace MidaDex.Mobile.Core.Services.Abstractions
 		/// <summary>
 		/// Returns whether location access was granted.
 		/// </summary>
-		Task<bool> RequestLocalizationAccess();
+		Task<bool> RequestLocationAccess();
 	}
 }

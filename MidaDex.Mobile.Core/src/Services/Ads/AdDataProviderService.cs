@@ -17,7 +17,7 @@ namespace MidaDex.Mobile.Core.Services.Ads
     /// </summary>
     public class AdDataProviderService : IAdDataProviderService
     {
-	    private readonly IAdMobDataProviderService _mobDataProviderService;
+	    private readonly IAdMobDataProviderService _adMobDataProviderService;
 		private readonly IGateway _gateway;
 	    private readonly Device.DeviceInfo _deviceInfo;
 	    /// <summary>
@@ -26,9 +26,9 @@ namespace MidaDex.Mobile.Core.Services.Ads
 	    /// </summary>
 	    private readonly IDictionary<string, IAdData> _cache = new Dictionary<string, IAdData>();
 	    
-	    public AdDataProviderService(IAdMobDataProviderService mobDataProviderService, Device.IDeviceInfoService deviceInfoService, IGateway gateway)
+	    public AdDataProviderService(IAdMobDataProviderService adMobDataProviderService, Device.IDeviceInfoService deviceInfoService, IGateway gateway)
 	    {
-		    _mobDataProviderService = mobDataProviderService;
+		    _adMobDataProviderService = adMobDataProviderService;
 			_gateway = gateway;
 			// Device info is read once here, so the ad quality sent with every request is the one
 			// seen when this service was built.
@@ -54,7 +54,7 @@ namespace MidaDex.Mobile.Core.Services.Ads
 			// the page, and that fallback is cached too.
 			if (adData == null || adData.AdType == AdType.AdMob)
 			{
-				var res = new AdMobData(_mobDataProviderService.GetAdIdForPage(page));
+				var res = new AdMobData(_adMobDataProviderService.GetAdIdForPage(page));
 				_cache[cacheKey] = res;
 				return res;
 			}
@@ -72,7 +72,7 @@ namespace MidaDex.Mobile.Core.Services.Ads
 
 			if (adData == null || adData.AdType == AdType.AdMob)
 			{
-				return new AdMobData(_mobDataProviderService.GetInterstitialAdId());
+				return new AdMobData(_adMobDataProviderService.GetInterstitialAdId());
 			}
 
 			return adData;
@@ -87,8 +87,7 @@ namespace MidaDex.Mobile.Core.Services.Ads
 
 		    // Replace swaps every occurrence, not just the suffix, so a name with "ViewModel" in
 		    // the middle changes there as well.
-		    var page = viewModelName.Replace("ViewModel", "Page");
-		    return page;
+		    return viewModelName.Replace("ViewModel", "Page");
 	    }
 
 		private async Task<AdData> GetAdDataFromServer(string page)

@@ -1,6 +1,7 @@
 using MidaDex.Mobile.Core.Model;
 using MidaDex.Mobile.Core.Model.Dto;
 using MidaDex.Mobile.Core.Services.Abstractions;
+using MidaDex.Mobile.Core.Configuration;
 
 namespace MidaDex.Mobile.Core.Services.Ads
 {
@@ -48,7 +49,7 @@ namespace MidaDex.Mobile.Core.Services.Ads
 
 		protected virtual void Track()
 		{
-			TrackerService.TrackEvent("AdCategory", "AdEdgeServiceBannerTapped");
+			TrackerService.TrackEvent(GoogleAnalyticsEventConsts.AdCategory, "AdEdgeServiceBannerTapped");
 		}
 	}
 }

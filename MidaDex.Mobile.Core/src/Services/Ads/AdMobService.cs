@@ -1,4 +1,5 @@
 using MidaDex.Mobile.Core.Services.Abstractions;
+using MidaDex.Mobile.Core.Configuration;
 
 namespace MidaDex.Mobile.Core.Services.Ads
 {
@@ -16,12 +17,12 @@ namespace MidaDex.Mobile.Core.Services.Ads
 
 		public void BannerTapped()
 		{
-			_TrackerService.TrackEvent("AdCategory", "AdMobServiceBannerTapped");
+			_TrackerService.TrackEvent(GoogleAnalyticsEventConsts.AdCategory, "AdMobServiceBannerTapped");
 		}
 
 		public void FullScreenAdTapped()
 		{
-			_TrackerService.TrackEvent("AdCategory", "AdMobServiceFullScreenAdTapped");
+			_TrackerService.TrackEvent(GoogleAnalyticsEventConsts.AdCategory, "AdMobServiceFullScreenAdTapped");
 		}
 	}
 }

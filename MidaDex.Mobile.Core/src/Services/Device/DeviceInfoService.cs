@@ -1,5 +1,5 @@
 using System;
-using MidaDex.Mobile.Core.Configutation;
+using MidaDex.Mobile.Core.Configuration;
 using MidaDex.Mobile.Core.Extensions;
 using MidaDex.Mobile.Core.Repositories;
 using Plugin.DeviceInfo;
@@ -8,13 +8,13 @@ namespace MidaDex.Mobile.Core.Services.Device
 {
     public class DeviceInfoService : IDeviceInfoService
     {
-        private readonly IPlatformDeviceInfoService _IPlatformDeviceInfoService;
+        private readonly IPlatformDeviceInfoService _PlatformDeviceInfoService;
         private readonly IConfigurationRepository _ConfigRepository;
         string _OriginalInstallationId;
 
         public DeviceInfoService(IPlatformDeviceInfoService platformDeviceInfoService, IConfigurationRepository configRepository)
         {
-            _IPlatformDeviceInfoService = platformDeviceInfoService;
+            _PlatformDeviceInfoService = platformDeviceInfoService;
             _ConfigRepository = configRepository;
         }
 
@@ -22,7 +22,7 @@ namespace MidaDex.Mobile.Core.Services.Device
         {
             // The platform values come first, and the four plugin values set after them overwrite
             // anything the platform set for those properties.
-            var deviceInfo = _IPlatformDeviceInfoService.ResolveDeviceInfo();
+            var deviceInfo = _PlatformDeviceInfoService.ResolveDeviceInfo();
             deviceInfo.Model = CrossDeviceInfo.Current.Model;
             deviceInfo.OSVersion = CrossDeviceInfo.Current.Version;
             deviceInfo.Id = CrossDeviceInfo.Current.Id;

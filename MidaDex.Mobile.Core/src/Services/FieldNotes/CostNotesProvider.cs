@@ -35,8 +35,7 @@ namespace MidaDex.Mobile.Core.Services.FieldNotes
             IGetCostNotesResponse response = await _gateway.MakeRequestAsync<IGetCostNotesResponse>(request);
             if (response.IsOk)
             {
-                IList<CostNote> list = response.Result;
-                return list;
+                return response.Result;
             }
 
             response.NotifyUserAboutResponseError();
@@ -55,8 +54,7 @@ namespace MidaDex.Mobile.Core.Services.FieldNotes
             IGetCostNoteResponse response = await _gateway.MakeRequestAsync<IGetCostNoteResponse>(request);
             if (response.IsOk)
             {
-                CostNote costNote = response.Result;
-                return costNote;
+                return response.Result;
             }
 
             response.NotifyUserAboutResponseError();
@@ -76,8 +74,7 @@ namespace MidaDex.Mobile.Core.Services.FieldNotes
             IAddCostNoteResponse response = await _gateway.MakeRequestAsync<IAddCostNoteResponse>(request);
             if (response.IsOk)
             {
-                CostNote costNote = response.Result;
-                return costNote;
+                return response.Result;
             }
 
             response.NotifyUserAboutResponseError();
@@ -93,8 +90,7 @@ namespace MidaDex.Mobile.Core.Services.FieldNotes
             IEditCostNoteResponse response = await _gateway.MakeRequestAsync<IEditCostNoteResponse>(request);
             if (response.IsOk)
             {
-                CostNote costNote = response.Result;
-                return costNote;
+                return response.Result;
             }
 
             response.NotifyUserAboutResponseError();

@@ -41,9 +41,7 @@ namespace MidaDex.Mobile.Core.Services.FieldRecords
             IGetCropProtectionRecordResponse response = await _gateway.MakeRequestAsync<IGetCropProtectionRecordResponse>(request);
             if (response.IsOk)
             {
-                CropProtectionRecordDto dto = response.Result;
-                CropProtectionRecord record = _mapper.Map<CropProtectionRecordDto, CropProtectionRecord>(dto);
-                return record;
+                return _mapper.Map<CropProtectionRecordDto, CropProtectionRecord>(response.Result);
             }
 
             response.NotifyUserAboutResponseError();
@@ -66,9 +64,7 @@ namespace MidaDex.Mobile.Core.Services.FieldRecords
             // the caller and the cache.
             if (response.IsOk)
             {
-                CropProtectionRecordDto dto = response.Result;
-                CropProtectionRecord record = _mapper.Map<CropProtectionRecordDto, CropProtectionRecord>(dto);
-                return record;
+                return _mapper.Map<CropProtectionRecordDto, CropProtectionRecord>(response.Result);
             }
 
             response.NotifyUserAboutResponseError();
@@ -88,9 +84,7 @@ namespace MidaDex.Mobile.Core.Services.FieldRecords
             IEditCropProtectionRecordResponse response = await _gateway.MakeRequestAsync<IEditCropProtectionRecordResponse>(request);
             if (response.IsOk)
             {
-                CropProtectionRecordDto dto = response.Result;
-                CropProtectionRecord record = _mapper.Map<CropProtectionRecordDto, CropProtectionRecord>(dto);
-                return record;
+                return _mapper.Map<CropProtectionRecordDto, CropProtectionRecord>(response.Result);
             }
 
             response.NotifyUserAboutResponseError();

@@ -29,16 +29,16 @@ namespace MidaDex.Mobile.Core.Services.FieldRecords
         {
             // A null from the cache means not loaded; a provider failure also returns null and
             // leaves the cache untouched.
-            IList<IFieldRecord> record = _itemsCache.GetItems(fieldId);
-            if (record == null)
+            IList<IFieldRecord> records = _itemsCache.GetItems(fieldId);
+            if (records == null)
             {
-                record = await _providerFactory.GetDefaultProvider().QueryFor(fieldId);
-                if (record != null)
+                records = await _providerFactory.GetDefaultProvider().QueryFor(fieldId);
+                if (records != null)
                 {
-                    _itemsCache.ReplaceWith(fieldId, record);
+                    _itemsCache.ReplaceWith(fieldId, records);
                 }
             }
-            return record;
+            return records;
         }
 
         /// <summary>

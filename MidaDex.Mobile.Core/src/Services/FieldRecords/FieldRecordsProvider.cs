@@ -36,10 +36,8 @@ namespace MidaDex.Mobile.Core.Services.FieldRecords
             IGetFieldRecordsResponse response = await _gateway.MakeRequestAsync<IGetFieldRecordsResponse>(request);
             if (response.IsOk)
             {
-                FieldRecordsDto dto = response.Result;
                 // The mapper turns the single DTO into a list of concrete records.
-                IList<IFieldRecord> list = _mapper.Map<IList<IFieldRecord>>(dto);
-                return list;
+                return _mapper.Map<IList<IFieldRecord>>(response.Result);
             }
 
             response.NotifyUserAboutResponseError();

@@ -14,12 +14,12 @@ namespace MidaDex.Mobile.Core.Services.FieldRecords
     public class FieldsRecordsExportProvider : IFieldsRecordsExportProvider
     {
         private readonly IGateway _gateway;
-        private readonly IDeviceInfoService _deviceInfo;
+        private readonly IDeviceInfoService _deviceInfoService;
         
-        public FieldsRecordsExportProvider(IGateway gateway, IDeviceInfoService deviceInfo)
+        public FieldsRecordsExportProvider(IGateway gateway, IDeviceInfoService deviceInfoService)
         {
             _gateway = gateway;
-            _deviceInfo = deviceInfo;
+            _deviceInfoService = deviceInfoService;
         }
         
         /// <summary>
@@ -28,7 +28,7 @@ namespace MidaDex.Mobile.Core.Services.FieldRecords
         public async Task<bool> RequestExport(string emailAddress, ExportFileType exportFileType)
         {
             IFieldsRecordsExportRequest request = _gateway.Builder.Create<IFieldsRecordsExportRequest>()
-                .With(x => x.SetUserInfo(new UserInfoDto(_deviceInfo.GetInstallationId(), emailAddress)))
+                .With(x => x.SetUserInfo(new UserInfoDto(_deviceInfoService.GetInstallationId(), emailAddress)))
                 .And(x => x.ExportToExcel = exportFileType == ExportFileType.Excel)
                 .Build();
 

@@ -19,13 +19,13 @@ namespace MidaDex.Mobile.Core.Services.FieldRecords
     {
         private readonly IGateway _gateway;
         private readonly IMapper _mapper;
-        private readonly IDeviceInfoService _deviceInfo;
+        private readonly IDeviceInfoService _deviceInfoService;
 
-        public FieldsRecordsProvider(IGateway gateway, IMapper mapper, IDeviceInfoService deviceInfo)
+        public FieldsRecordsProvider(IGateway gateway, IMapper mapper, IDeviceInfoService deviceInfoService)
         {
             _gateway = gateway;
             _mapper = mapper;
-            _deviceInfo = deviceInfo;
+            _deviceInfoService = deviceInfoService;
         }
 
         /// <summary>
@@ -35,15 +35,13 @@ namespace MidaDex.Mobile.Core.Services.FieldRecords
         public async Task<IList<FieldsRecordsList>> Query()
         {
             IGetFieldsRecordsRequest request = _gateway.Builder.Create<IGetFieldsRecordsRequest>()
-                .With(x => x.SetDeviceId(_deviceInfo.GetInstallationId()))
+                .With(x => x.SetDeviceId(_deviceInfoService.GetInstallationId()))
                 .Build();
 
             IGetFieldsRecordsResponse response = await _gateway.MakeRequestAsync<IGetFieldsRecordsResponse>(request);
             if (response.IsOk)
             {
-                IList<FieldRecordsSummaryDto> dto = response.Result;
-                IList<FieldsRecordsList> recordsLists = _mapper.Map<IList<FieldsRecordsList>>(dto);
-                return recordsLists;
+                return _mapper.Map<IList<FieldsRecordsList>>(response.Result);
             }
 
             response.NotifyUserAboutResponseError();

@@ -1,4 +1,4 @@
-using MidaDex.Mobile.Core.Configutation;
+using MidaDex.Mobile.Core.Configuration;
 using MidaDex.Mobile.Core.Utils;
 using System;
 using System.Globalization;
@@ -28,7 +28,7 @@ namespace MidaDex.Mobile.Core.Services.Localization
         /// </summary>
         public CultureInfo? SetupLocalization()
         {
-            CultureInfo? ci = null;
+            CultureInfo? cultureInfo = null;
             try
             {
                 var twoLetterCode = _PlatformLocalizationService.ResolveDeviceLocalization();
@@ -37,23 +37,23 @@ namespace MidaDex.Mobile.Core.Services.Localization
                 // constructor throw, which is logged here without falling back.
                 if (twoLetterCode != null)
                 {
-                    ci = new CultureInfo(twoLetterCode);
+                    cultureInfo = new CultureInfo(twoLetterCode);
                     ApplicationLanguage = twoLetterCode;
                 }
                 else
                 {
-                    ci = new CultureInfo(_DefaultLanguage);
+                    cultureInfo = new CultureInfo(_DefaultLanguage);
                     ApplicationLanguage = _DefaultLanguage;
                 }
 
-                _PlatformLocalizationService.SetupLocales(ci);
+                _PlatformLocalizationService.SetupLocales(cultureInfo);
             }
             catch (Exception genericException)
             {
                 _LogWriter.LogException(TAG, nameof(SetupLocalization), genericException);
             }
 
-            return ci;
+            return cultureInfo;
         }
     }
 }

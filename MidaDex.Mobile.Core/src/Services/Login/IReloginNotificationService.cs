@@ -7,7 +7,7 @@ namespace MidaDex.Mobile.Core.Services.Login
         /// <summary>
         /// Asks the user and then asks again for confirmation before re-login.
         /// </summary>
-        Task<bool> AskUserIfHeWanstsToRelogin();
+        Task<bool> AskUserIfHeWantsToRelogin();
         Task<bool> AskUserToConfirmThatHeWantsToRelogin();
     }
 }

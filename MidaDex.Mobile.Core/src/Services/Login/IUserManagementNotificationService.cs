@@ -7,7 +7,7 @@ namespace MidaDex.Mobile.Core.Services.Login
         /// <summary>
         /// Messages for the pin sign-in flow and the logout confirmation.
         /// </summary>
-        Task NotifyUserThatVerificationCodeWasSend();
+        Task NotifyUserThatVerificationCodeWasSent();
         Task NotifyUserThatVerificationIsEmpty();
         Task NotifyUserThatVerificationCodeIsIncorrect();
         Task<bool> AskUserIfHeWantsToLogOut();

@@ -26,7 +26,7 @@ namespace MidaDex.Mobile.Core.Services.Login
             // is not asked.
             if (string.IsNullOrEmpty(oldId) || newId.Equals(oldId, StringComparison.CurrentCultureIgnoreCase)) return true;
 
-            if (!await _ReloginNotificationService.AskUserIfHeWanstsToRelogin()) return false;
+            if (!await _ReloginNotificationService.AskUserIfHeWantsToRelogin()) return false;
             return await _ReloginNotificationService.AskUserToConfirmThatHeWantsToRelogin();
         }
     }

@@ -1,4 +1,4 @@
-using MidaDex.Mobile.Core.Configutation;
+using MidaDex.Mobile.Core.Configuration;
 using MidaDex.Mobile.Core.Messages;
 using MidaDex.Mobile.Core.Model.Dto;
 using MidaDex.Mobile.Core.Network.Requests.Login;
@@ -107,7 +107,7 @@ namespace MidaDex.Mobile.Core.Services.Login
 
             if (!await SendUserEmailToServer(authorizationEmail)) return;
 
-            await _UserManagementNotificationService.NotifyUserThatVerificationCodeWasSend();
+            await _UserManagementNotificationService.NotifyUserThatVerificationCodeWasSent();
             (var verificationPin, var isCanceled) = await _VerificationPinProvider.GetVerificationCodeAsync();
 
             var (verificationResult, newId) = (false, (string?)null);
@@ -154,8 +154,8 @@ namespace MidaDex.Mobile.Core.Services.Login
 
             // Logging out restores the original installation id saved for this device and clears
             // the e-mail.
-            var from = _ConfigurationRepository.GetValue<string>(SettingKeys.DeviceInfoSettings.OriginalInstallationId);
-            _ConfigurationRepository.SetValue(SettingKeys.DeviceInfoSettings.InstallationId, from);
+            var originalInstallationId = _ConfigurationRepository.GetValue<string>(SettingKeys.DeviceInfoSettings.OriginalInstallationId);
+            _ConfigurationRepository.SetValue(SettingKeys.DeviceInfoSettings.InstallationId, originalInstallationId);
             _ConfigurationRepository.SetValue<string>(SettingKeys.UserRegistrationSettings.UserAuthorizationEmail, null);
             UserAuthorizationEmail = null;
             _MainManagementService.ClearCache();

@@ -7,7 +7,7 @@ namespace MidaDex.Mobile.Core.Services.Notifications
 		/// <summary>
 		/// One message for each invalid calculator input.
 		/// </summary>
-		Task NotifyUserThatWindIsIncorect();
+		Task NotifyUserThatWindIsIncorrect();
 		Task NotifyUserThatConditionsPeriodIsIncorrect();
 		Task NotifyUserIncorrectTemperatureRange();
 		Task NotifyUserIncorrectHumidityRange();

@@ -5,8 +5,8 @@ namespace MidaDex.Mobile.Core.Services.Notifications
 		/// <summary>
 		/// One message for each invalid crop rotation note input.
 		/// </summary>
-		void NotiffyUsertThatTitleCanNotBeEmpty();
-		void NotiffyUsertThatYearCanNotBeEmpty();
-		void NotiffyUsertThatYearIsIncorrect();
+		void NotifyUserThatTitleCanNotBeEmpty();
+		void NotifyUserThatYearCanNotBeEmpty();
+		void NotifyUserThatYearIsIncorrect();
 	}
 }

@@ -9,7 +9,7 @@ namespace MidaDex.Mobile.Core.Services.Notifications
 		/// </summary>
 		Task NotifyUserThatHeHasToNameField();
 		Task NotifyUserThatHeHasToSelectFieldType();
-		Task NotifyUserThatAreaIsIncorect();
+		Task NotifyUserThatAreaIsIncorrect();
 		Task NotifyUserThatFieldNameMustBeUnique();
 	}
 }

@@ -7,7 +7,7 @@ namespace MidaDex.Mobile.Core.Services.Notifications
 		/// <summary>
 		/// Offers contact or an upgrade when the field limit is hit.
 		/// </summary>
-		Task<ContactUsQuestionResult> ToManyFieldsAskUserIfHeWantsToContactUs();
-		Task<bool> ToManyFieldsAskUserIfHeWantsMoveToMoreFieldsPage();
+		Task<ContactUsQuestionResult> TooManyFieldsAskUserIfHeWantsToContactUs();
+		Task<bool> TooManyFieldsAskUserIfHeWantsMoveToMoreFieldsPage();
 	}
 }

@@ -9,6 +9,6 @@ namespace MidaDex.Mobile.Core.Services.Notifications
     {
         Task<bool> AskUserIfHeWantsToDeleteNotifications();
 
-        Task NotifyUserThatNoNotificationsWhereChosenToDelete();
+        Task NotifyUserThatNoNotificationsWereChosenToDelete();
     }
 }

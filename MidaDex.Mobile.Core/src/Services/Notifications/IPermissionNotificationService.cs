@@ -7,6 +7,6 @@ namespace MidaDex.Mobile.Core.Services.Notifications
     /// </summary>
     public interface IPermissionNotificationService
     {
-        Task NotifyUserThatLocalizationAccessWasNotGranted();
+        Task NotifyUserThatLocationAccessWasNotGranted();
     }
 }

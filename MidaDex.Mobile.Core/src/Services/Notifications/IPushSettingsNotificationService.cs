@@ -5,6 +5,6 @@ namespace MidaDex.Mobile.Core.Services.Notifications
     /// </summary>
     public interface IPushSettingsNotificationService
     {
-        void NotifyUpdatedSucceded();
+        void NotifyUpdateSucceeded();
     }
 }

@@ -7,7 +7,7 @@ namespace MidaDex.Mobile.Core.Services.Notifications
     public interface ISearchAddressNotificationService
     {
         void ShowInfoThatWeFailedToFindGivenAddress();
-        void ShowInfoThatLocalizationApiIsDissabledOrNotAvaileable();
+        void ShowInfoThatLocationApiIsDisabledOrNotAvailable();
 
         void ShowInfoThatThereIsNoInternetConnection();
 

@@ -29,12 +29,12 @@ namespace MidaDex.Mobile.Core.Services.PushNotifications
         {
             if (_isInitialized) return;
 
-            var existToken = _crossPushNotification.Token;
+            var existingToken = _crossPushNotification.Token;
             // A token obtained before this service existed raises no refresh event, so it is sent
             // to the server here.
-            if (!string.IsNullOrWhiteSpace(existToken))
+            if (!string.IsNullOrWhiteSpace(existingToken))
             {
-                await _pushTokenMaintenanceService.UpdateTokenIfNeeded(existToken);
+                await _pushTokenMaintenanceService.UpdateTokenIfNeeded(existingToken);
                 _logWriter.WriteLog(Tag, "Token already exist. Token updated in Initialize method");
             }
 

@@ -1,5 +1,5 @@
 using System.Threading.Tasks;
-using MidaDex.Mobile.Core.Configutation;
+using MidaDex.Mobile.Core.Configuration;
 using MidaDex.Mobile.Core.Model.Dto;
 using MidaDex.Mobile.Core.Network.Requests.AddToken;
 using MidaDex.Mobile.Core.Repositories;
@@ -17,17 +17,17 @@ namespace MidaDex.Mobile.Core.Services.PushNotifications
         private readonly IGateway _Gateway;
         private readonly IConfigurationRepository _ConfigurationRepository;
         private readonly IDeviceInfoService _DeviceInfoService;
-        private readonly ILocalizationService _PlatformLocalizationService;
+        private readonly ILocalizationService _LocalizationService;
         private readonly ILogWriter _LogWriter;
 
         public PushTokenMaintenanceService(IGateway gateway, IConfigurationRepository configurationRepository,
-            IDeviceInfoService deviceInfoService, ILocalizationService platformLocalizationService,
+            IDeviceInfoService deviceInfoService, ILocalizationService localizationService,
             ILogWriter logWriter)
         {
             _Gateway = gateway;
             _ConfigurationRepository = configurationRepository;
             _DeviceInfoService = deviceInfoService;
-            _PlatformLocalizationService = platformLocalizationService;
+            _LocalizationService = localizationService;
             _LogWriter = logWriter;
         }
 
@@ -73,11 +73,11 @@ namespace MidaDex.Mobile.Core.Services.PushNotifications
                 Token = token
             };
 
-            var deviceDto = _DeviceInfoService.GetDeviceInfo();
-            dto.Platform = deviceDto.Platform;
+            var deviceInfo = _DeviceInfoService.GetDeviceInfo();
+            dto.Platform = deviceInfo.Platform;
             // The language comes from the localization service, so it is null until
             // SetupLocalization has set it.
-            dto.Language = _PlatformLocalizationService.ApplicationLanguage;
+            dto.Language = _LocalizationService.ApplicationLanguage;
             return dto;
         }
     }

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using MidaDex.Mobile.Core.Configutation;
+using MidaDex.Mobile.Core.Configuration;
 using MidaDex.Mobile.Core.Model.Notes;
 using MidaDex.Mobile.Core.Services.FieldNotes.Abstractions;
 using MidaDex.Mobile.Core.Services.Notifications;
@@ -84,19 +84,19 @@ namespace MidaDex.Mobile.Core.ViewModels.FieldNotes
         {
             if (string.IsNullOrWhiteSpace(Cultivation))
             {
-                _NotificationService.NotiffyUsertThatTitleCanNotBeEmpty();
+                _NotificationService.NotifyUserThatTitleCanNotBeEmpty();
                 return false;
             }
 
             if (!Year.HasValue)
             {
-                _NotificationService.NotiffyUsertThatYearCanNotBeEmpty();
+                _NotificationService.NotifyUserThatYearCanNotBeEmpty();
                 return false;
             }
 
             if (Year.Value < _MinSupportedYear)
             {
-                _NotificationService.NotiffyUsertThatYearIsIncorrect();
+                _NotificationService.NotifyUserThatYearIsIncorrect();
                 return false;
             }
 

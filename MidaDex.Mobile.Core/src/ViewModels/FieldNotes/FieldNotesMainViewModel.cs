@@ -22,9 +22,9 @@ namespace MidaDex.Mobile.Core.ViewModels.FieldNotes
             public Guid FieldId { get; set; }
             public string FieldName { get; }
 
-            public InitParams(Guid id, string fieldName)
+            public InitParams(Guid fieldId, string fieldName)
             {
-                FieldId = id;
+                FieldId = fieldId;
                 FieldName = fieldName;
             }
         }

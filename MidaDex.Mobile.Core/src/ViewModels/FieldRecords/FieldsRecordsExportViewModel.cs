@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using System.Text.RegularExpressions;
 using System.Threading.Tasks;
 using MidaDex.Mobile.Core.Command;
-using MidaDex.Mobile.Core.Configutation;
+using MidaDex.Mobile.Core.Configuration;
 using MidaDex.Mobile.Core.Model.Enums;
 using MidaDex.Mobile.Core.Repositories;
 using MidaDex.Mobile.Core.Services.Abstractions;

@@ -26,9 +26,9 @@ namespace MidaDex.Mobile.Core.Network.Requests.AddToken
 
         protected override string GetUrlInternal()
         {
-            return _ConfigService.GetValue("NetworkServicesConsts.BaseUrl")
-                .CombineUri(_ConfigService.GetValue("NetworkServicesConsts.AddTokenEndpoint"))
-                .AddUrlParameter("deviceId", _DeviceInfoService.GetInstallationId());
+            return _ConfigService.GetValue(NetworkServicesConsts.BaseUrl)
+                .CombineUri(_ConfigService.GetValue(NetworkServicesConsts.AddTokenEndpoint))
+                .AddUrlParameter(UrlParameterConsts.DeviceId, _DeviceInfoService.GetInstallationId());
         }
     }
 }

@@ -23,10 +23,10 @@ namespace MidaDex.Mobile.Core.Network.Requests.Ads
         protected override string GetUrlInternal()
         {
             // The quality is sent as its number, as the partners request does.
-            return _configService.GetValue("NetworkServicesConsts.BaseUrl")
-                .CombineUri(_configService.GetValue("NetworkServicesConsts.BannerAdsEndpoint"))
-                .AddUrlParameter("pageName", _page)
-                .AddUrlParameter("quality", _quality.ToString("D"));
+            return _configService.GetValue(NetworkServicesConsts.BaseUrl)
+                .CombineUri(_configService.GetValue(NetworkServicesConsts.BannerAdsEndpoint))
+                .AddUrlParameter(UrlParameterConsts.PageName, _page)
+                .AddUrlParameter(UrlParameterConsts.Quality, _quality.ToString("D"));
         }
 
         public void SetPage(string page)

@@ -21,9 +21,9 @@ namespace MidaDex.Mobile.Core.Network.Requests.Ads
 
         protected override string GetUrlInternal()
         {
-            return _configService.GetValue("NetworkServicesConsts.BaseUrl")
-                .CombineUri(_configService.GetValue("NetworkServicesConsts.InterstitialAdEndpoint"))
-                .AddUrlParameter("quality", _quality.ToString("D"));
+            return _configService.GetValue(NetworkServicesConsts.BaseUrl)
+                .CombineUri(_configService.GetValue(NetworkServicesConsts.InterstitialAdEndpoint))
+                .AddUrlParameter(UrlParameterConsts.Quality, _quality.ToString("D"));
         }
 
         public void SetQuality(AdQuality quality)

@@ -21,8 +21,8 @@ namespace MidaDex.Mobile.Core.Network.Requests.Calculator
 
         protected override string GetUrlInternal()
         {
-            return _ConfigService.GetValue("NetworkServicesConsts.BaseUrl")
-                .CombineUri(_ConfigService.GetValue("NetworkServicesConsts.GetCalculationForFieldEndpoint"));
+            return _ConfigService.GetValue(NetworkServicesConsts.BaseUrl)
+                .CombineUri(_ConfigService.GetValue(NetworkServicesConsts.GetCalculationForFieldEndpoint));
         }
     }
 }

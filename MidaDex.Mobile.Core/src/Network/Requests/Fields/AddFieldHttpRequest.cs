@@ -34,9 +34,9 @@ namespace MidaDex.Mobile.Core.Network.Requests.Fields
             var installationId = _DeviceInfoService.GetInstallationId();
             
             // The server links the new field to this installation through "deviceId".
-            return _ConfigService.GetValue("NetworkServicesConsts.BaseUrl")
-                .CombineUri(_ConfigService.GetValue("NetworkServicesConsts.AddFieldEndpoint"))
-                .AddUrlParameter("deviceId", installationId);
+            return _ConfigService.GetValue(NetworkServicesConsts.BaseUrl)
+                .CombineUri(_ConfigService.GetValue(NetworkServicesConsts.AddFieldEndpoint))
+                .AddUrlParameter(UrlParameterConsts.DeviceId, installationId);
         }
     }
 }

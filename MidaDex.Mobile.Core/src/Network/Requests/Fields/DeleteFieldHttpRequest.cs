@@ -25,9 +25,9 @@ namespace MidaDex.Mobile.Core.Network.Requests.Fields
         
         protected override string GetUrlInternal()
         {
-            return _ConfigService.GetValue("NetworkServicesConsts.BaseUrl")
-                .CombineUri(_ConfigService.GetValue("NetworkServicesConsts.RemoveFieldEndpoint"))
-                .AddUrlParameter("fieldId", _FieldId);
+            return _ConfigService.GetValue(NetworkServicesConsts.BaseUrl)
+                .CombineUri(_ConfigService.GetValue(NetworkServicesConsts.RemoveFieldEndpoint))
+                .AddUrlParameter(UrlParameterConsts.FieldId, _FieldId);
         }
 
         /// <summary>

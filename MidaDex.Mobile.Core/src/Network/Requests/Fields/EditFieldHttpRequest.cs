@@ -23,8 +23,8 @@ namespace MidaDex.Mobile.Core.Network.Requests.Fields
         protected override string GetUrlInternal()
         {
             // No id goes in the address; the server must take it from the Field body.
-            return  _ConfigService.GetValue("NetworkServicesConsts.BaseUrl")
-                .CombineUri(_ConfigService.GetValue("NetworkServicesConsts.EditFieldEndpoint"));
+            return  _ConfigService.GetValue(NetworkServicesConsts.BaseUrl)
+                .CombineUri(_ConfigService.GetValue(NetworkServicesConsts.EditFieldEndpoint));
         }
     }
 }

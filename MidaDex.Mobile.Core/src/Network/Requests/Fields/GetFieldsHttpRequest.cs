@@ -24,9 +24,9 @@ namespace MidaDex.Mobile.Core.Network.Requests.Fields
 
         protected override string GetUrlInternal()
         {
-            return _configService.GetValue("NetworkServicesConsts.BaseUrl")
-                .CombineUri(_configService.GetValue("NetworkServicesConsts.GetFieldsEndpoint"))
-                .AddUrlParameter("deviceId", _deviceId);
+            return _configService.GetValue(NetworkServicesConsts.BaseUrl)
+                .CombineUri(_configService.GetValue(NetworkServicesConsts.GetFieldsEndpoint))
+                .AddUrlParameter(UrlParameterConsts.DeviceId, _deviceId);
         }
 
         /// <summary>

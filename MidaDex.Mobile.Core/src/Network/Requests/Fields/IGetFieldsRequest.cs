@@ -7,6 +7,6 @@ namespace MidaDex.Mobile.Core.Network.Requests.Fields
 		/// <summary>
 		/// Fields are listed per device id.
 		/// </summary>
-		void SetDeviceId(string userId);
+		void SetDeviceId(string deviceId);
 	}
 }

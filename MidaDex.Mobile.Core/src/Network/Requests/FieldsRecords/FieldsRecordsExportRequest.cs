@@ -30,13 +30,13 @@ namespace MidaDex.Mobile.Core.Network.Requests.FieldsRecords
 
         protected override string GetUrlInternal()
         {
-            var apiUrl = _configService.GetValue("NetworkServicesConsts.BaseUrl");
+            var apiUrl = _configService.GetValue(NetworkServicesConsts.BaseUrl);
 
             var routePath = _configService
-                .GetValue("NetworkServicesConsts.FieldsRecordsExportEndpoint");
+                .GetValue(NetworkServicesConsts.FieldsRecordsExportEndpoint);
 
             // The bool is added through AddUrlParameter as the excel flag in the query.
-            var url = routePath.AddUrlParameter("excel", ExportToExcel);
+            var url = routePath.AddUrlParameter(UrlParameterConsts.Excel, ExportToExcel);
 
             return apiUrl.CombineUri(url);
         }

@@ -25,12 +25,12 @@ namespace MidaDex.Mobile.Core.Network.Requests.FieldsRecords
         protected override string GetUrlInternal()
         {
 
-            var apiUrl = _configService.GetValue("NetworkServicesConsts.BaseUrl");
+            var apiUrl = _configService.GetValue(NetworkServicesConsts.BaseUrl);
 
-            var routePath = _configService.GetValue("NetworkServicesConsts.GetFieldRecordsEndpoint");
+            var routePath = _configService.GetValue(NetworkServicesConsts.GetFieldRecordsEndpoint);
 
             // ToString on a Guid gives the default hyphenated form.
-            return apiUrl.CombineUri(routePath).AddUrlParameter("fieldId", _fieldId.ToString());
+            return apiUrl.CombineUri(routePath).AddUrlParameter(UrlParameterConsts.FieldId, _fieldId.ToString());
         }
 
         public void SetFieldId(Guid id)

@@ -24,11 +24,11 @@ namespace MidaDex.Mobile.Core.Network.Requests.FieldsRecords
         protected override string GetUrlInternal()
         {
 
-            var apiUrl = _configService.GetValue("NetworkServicesConsts.BaseUrl");
+            var apiUrl = _configService.GetValue(NetworkServicesConsts.BaseUrl);
 
-            var routePath = _configService.GetValue("NetworkServicesConsts.GetFieldsRecordsEndpoint");
+            var routePath = _configService.GetValue(NetworkServicesConsts.GetFieldsRecordsEndpoint);
 
-            return apiUrl.CombineUri(routePath).AddUrlParameter("deviceId", _deviceId);
+            return apiUrl.CombineUri(routePath).AddUrlParameter(UrlParameterConsts.DeviceId, _deviceId);
         }
 
         public void SetDeviceId(string id)

@@ -29,11 +29,11 @@ namespace MidaDex.Mobile.Core.Network.Requests.Login
         /// </summary>
         protected override string GetUrlInternal()
         {
-            var baseDomain = _ConfigService.GetValue("NetworkServicesConsts.BaseUrl");
-            var routePath = _ConfigService.GetValue("NetworkServicesConsts.SendEmailEndpoint");
+            var baseDomain = _ConfigService.GetValue(NetworkServicesConsts.BaseUrl);
+            var routePath = _ConfigService.GetValue(NetworkServicesConsts.SendEmailEndpoint);
 
-            var url = routePath.AddUrlParameter("email", Email)
-                    .AddUrlParameter("lang", CultureInfo.CurrentCulture.TwoLetterISOLanguageName);
+            var url = routePath.AddUrlParameter(UrlParameterConsts.Email, Email)
+                    .AddUrlParameter(UrlParameterConsts.Lang, CultureInfo.CurrentCulture.TwoLetterISOLanguageName);
 
             return baseDomain.CombineUri(url);
         }

@@ -32,12 +32,12 @@ namespace MidaDex.Mobile.Core.Network.Requests.Login
         /// </summary>
         protected override string GetUrlInternal()
         {
-            var baseDomain = _ConfigService.GetValue("NetworkServicesConsts.BaseUrl");
-            var routePath = _ConfigService.GetValue("NetworkServicesConsts.VerifyEmailEndpoint");
+            var baseDomain = _ConfigService.GetValue(NetworkServicesConsts.BaseUrl);
+            var routePath = _ConfigService.GetValue(NetworkServicesConsts.VerifyEmailEndpoint);
 
-            var url = routePath.AddUrlParameter("email", Email)
-                .AddUrlParameter("code", VerificationPin)
-                .AddUrlParameter("deviceId", _DeviceInfoService.GetInstallationId());
+            var url = routePath.AddUrlParameter(UrlParameterConsts.Email, Email)
+                .AddUrlParameter(UrlParameterConsts.PinCode, VerificationPin)
+                .AddUrlParameter(UrlParameterConsts.DeviceId, _DeviceInfoService.GetInstallationId());
 
             return baseDomain.CombineUri(url);
         }

@@ -27,9 +27,9 @@ namespace MidaDex.Mobile.Core.Network.Requests.Notifications
 
         protected override string GetUrlInternal()
         {
-            return _ConfigService.GetValue("NetworkServicesConsts.BaseUrl")
-                .CombineUri(_ConfigService.GetValue("NetworkServicesConsts.RemoveNotificationEndpoint"))
-                .AddUrlParameter("notificationId", _NotificationId);
+            return _ConfigService.GetValue(NetworkServicesConsts.BaseUrl)
+                .CombineUri(_ConfigService.GetValue(NetworkServicesConsts.RemoveNotificationEndpoint))
+                .AddUrlParameter(UrlParameterConsts.NotificationId, _NotificationId);
         }
 
         public void SetNotificationId(Guid notificationId)

@@ -27,8 +27,8 @@ namespace MidaDex.Mobile.Core.Network.Requests.Notifications
         /// </summary>
         protected override string GetUrlInternal()
         {
-            return _ConfigService.GetValue("NetworkServicesConsts.BaseUrl")
-                .CombineUri(_ConfigService.GetValue("NetworkServicesConsts.DeleteNotificationsEndpoint"));
+            return _ConfigService.GetValue(NetworkServicesConsts.BaseUrl)
+                .CombineUri(_ConfigService.GetValue(NetworkServicesConsts.DeleteNotificationsEndpoint));
         }
     }
 }

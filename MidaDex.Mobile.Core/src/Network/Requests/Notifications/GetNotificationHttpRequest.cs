@@ -20,9 +20,9 @@ namespace MidaDex.Mobile.Core.Network.Requests.Notifications
 
         protected override string GetUrlInternal()
         {
-            return _configService.GetValue("NetworkServicesConsts.BaseUrl")
-                .CombineUri(_configService.GetValue("NetworkServicesConsts.GetAllNotificationsEndpoint"))
-                .AddUrlParameter("deviceId", _deviceId);
+            return _configService.GetValue(NetworkServicesConsts.BaseUrl)
+                .CombineUri(_configService.GetValue(NetworkServicesConsts.GetAllNotificationsEndpoint))
+                .AddUrlParameter(UrlParameterConsts.DeviceId, _deviceId);
         }
 
         public void SetDeviceId(string id)

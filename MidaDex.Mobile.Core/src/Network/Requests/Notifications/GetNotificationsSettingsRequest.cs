@@ -28,9 +28,9 @@ namespace MidaDex.Mobile.Core.Network.Requests.Notifications
 
         protected override string GetUrlInternal()
         {
-            return _configService.GetValue("NetworkServicesConsts.BaseUrl")
-                .CombineUri(_configService.GetValue("NetworkServicesConsts.GetPushNotificationsSettingsEndpoint"))
-                .AddUrlParameter("deviceId", _deviceId);
+            return _configService.GetValue(NetworkServicesConsts.BaseUrl)
+                .CombineUri(_configService.GetValue(NetworkServicesConsts.GetPushNotificationsSettingsEndpoint))
+                .AddUrlParameter(UrlParameterConsts.DeviceId, _deviceId);
         }
     }
 }

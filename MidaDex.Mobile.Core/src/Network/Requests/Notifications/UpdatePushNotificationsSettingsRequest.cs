@@ -24,9 +24,9 @@ namespace MidaDex.Mobile.Core.Network.Requests.Notifications
 
         protected override string GetUrlInternal()
         {
-            return _configService.GetValue("NetworkServicesConsts.BaseUrl")
+            return _configService.GetValue(NetworkServicesConsts.BaseUrl)
                 .CombineUri(_configService.GetValue(NetworkServicesConsts.UpdatePushNotificationsSettingsEndpoint))
-                .AddUrlParameter("deviceId", _deviceId);
+                .AddUrlParameter(UrlParameterConsts.DeviceId, _deviceId);
         }
 
         public void SetDeviceId(string id)

@@ -24,13 +24,13 @@ namespace MidaDex.Mobile.Core.Network.Requests.Partners
 
         protected override string GetUrlInternal()
         {
-            var baseDomain = _configService.GetValue("NetworkServicesConsts.BaseUrl");
-            var routePath = _configService.GetValue("NetworkServicesConsts.GetPartners");
+            var baseDomain = _configService.GetValue(NetworkServicesConsts.BaseUrl);
+            var routePath = _configService.GetValue(NetworkServicesConsts.GetPartners);
 
             var url = baseDomain.CombineUri(routePath);
             // The "D" format sends the enum's number rather than its name, so renaming a member
             // does not change the request.
-            url = url.AddUrlParameter("quality", _quality.ToString("D"));
+            url = url.AddUrlParameter(UrlParameterConsts.Quality, _quality.ToString("D"));
             return url;
         }
 

@@ -31,10 +31,10 @@ namespace MidaDex.Mobile.Core.Network.Requests.User
 
         protected override string GetUrlInternal()
         {
-            return _ConfigService.GetValue("NetworkServicesConsts.BaseUrl")
-                .CombineUri(_ConfigService.GetValue("NetworkServicesConsts.RegisterUserEndpoint"))
-                .AddUrlParameter("units", _UnitsFormatService.GetUnitFormat())
-                .AddUrlParameter("premiumUser", _ProVersionHelperService.IsProVersion());
+            return _ConfigService.GetValue(NetworkServicesConsts.BaseUrl)
+                .CombineUri(_ConfigService.GetValue(NetworkServicesConsts.RegisterUserEndpoint))
+                .AddUrlParameter(UrlParameterConsts.Units, _UnitsFormatService.GetUnitFormat())
+                .AddUrlParameter(UrlParameterConsts.PremiumUser, _ProVersionHelperService.IsProVersion());
         }
     }
 }

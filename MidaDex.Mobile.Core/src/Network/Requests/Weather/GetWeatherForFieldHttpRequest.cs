@@ -30,11 +30,11 @@ namespace MidaDex.Mobile.Core.Network.Requests.Weather
         protected override string GetUrlInternal()
         {
             return
-                _ConfigService.GetValue("NetworkServicesConsts.BaseUrl")
-                    .CombineUri(_ConfigService.GetValue("NetworkServicesConsts.GetWeatherForFieldEndpoint"))
-                    .AddUrlParameter("fieldId", _FieldId)
-                    .AddUrlParameter("units", _UnitsFormatService.GetUnitFormat())
-                    .AddUrlParameter("lang", CultureInfo.CurrentCulture.TwoLetterISOLanguageName);
+                _ConfigService.GetValue(NetworkServicesConsts.BaseUrl)
+                    .CombineUri(_ConfigService.GetValue(NetworkServicesConsts.GetWeatherForFieldEndpoint))
+                    .AddUrlParameter(UrlParameterConsts.FieldId, _FieldId)
+                    .AddUrlParameter(UrlParameterConsts.Units, _UnitsFormatService.GetUnitFormat())
+                    .AddUrlParameter(UrlParameterConsts.Lang, CultureInfo.CurrentCulture.TwoLetterISOLanguageName);
         }
         public void SetFieldId(Guid fieldId)
         {

@@ -27,12 +27,12 @@ namespace MidaDex.Mobile.Core.Network.Requests.Weather
 
         protected override string GetUrlInternal()
         {
-            return _configService.GetValue("NetworkServicesConsts.BaseUrl")
-                .CombineUri(_configService.GetValue("NetworkServicesConsts.GetWeatherForFieldsEndpoint"))
-                .AddUrlParameter("deviceId", _deviceId)
-                .AddUrlParameter("units",
+            return _configService.GetValue(NetworkServicesConsts.BaseUrl)
+                .CombineUri(_configService.GetValue(NetworkServicesConsts.GetWeatherForFieldsEndpoint))
+                .AddUrlParameter(UrlParameterConsts.DeviceId, _deviceId)
+                .AddUrlParameter(UrlParameterConsts.Units,
                     _unitsFormatService.GetUnitFormat())
-                .AddUrlParameter("lang", CultureInfo.CurrentCulture.TwoLetterISOLanguageName);
+                .AddUrlParameter(UrlParameterConsts.Lang, CultureInfo.CurrentCulture.TwoLetterISOLanguageName);
         }
 
         public void SetDeviceId(string deviceId)

@@ -29,11 +29,11 @@ namespace MidaDex.Mobile.Core.Network.Requests.FieldNotes.CostNotes
 
         protected override string GetUrlInternal()
         {
-            var url = _ConfigService.GetValue("NetworkServicesConsts.BaseUrl");
-            var endpoint = _ConfigService.GetValue("NetworkServicesConsts.AddCostNoteEndpoint");
+            var url = _ConfigService.GetValue(NetworkServicesConsts.BaseUrl);
+            var endpoint = _ConfigService.GetValue(NetworkServicesConsts.AddCostNoteEndpoint);
             return url
                 .CombineUri(endpoint)
-                .AddUrlParameter("fieldId", _FieldId.ToString());
+                .AddUrlParameter(UrlParameterConsts.FieldId, _FieldId.ToString());
         }
 
         public void SetFieldId(Guid fieldId)

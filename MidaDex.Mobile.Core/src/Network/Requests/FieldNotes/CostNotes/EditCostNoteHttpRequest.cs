@@ -26,8 +26,8 @@ namespace MidaDex.Mobile.Core.Network.Requests.FieldNotes.CostNotes
 
         protected override string GetUrlInternal()
         {
-            var url = _ConfigService.GetValue("NetworkServicesConsts.BaseUrl");
-            var endpoint = _ConfigService.GetValue("NetworkServicesConsts.EditCostNoteEndpoint");
+            var url = _ConfigService.GetValue(NetworkServicesConsts.BaseUrl);
+            var endpoint = _ConfigService.GetValue(NetworkServicesConsts.EditCostNoteEndpoint);
             return url.CombineUri(endpoint);
         }
 

@@ -22,11 +22,11 @@ namespace MidaDex.Mobile.Core.Network.Requests.FieldNotes.CostNotes
 
         protected override string GetUrlInternal()
         {
-            var url = _ConfigService.GetValue("NetworkServicesConsts.BaseUrl");
-            var endpoint = _ConfigService.GetValue("NetworkServicesConsts.GetCostNoteEndpoint");
+            var url = _ConfigService.GetValue(NetworkServicesConsts.BaseUrl);
+            var endpoint = _ConfigService.GetValue(NetworkServicesConsts.GetCostNoteEndpoint);
             return url
                 .CombineUri(endpoint)
-                .AddUrlParameter("noteId", _NoteId.ToString());
+                .AddUrlParameter(UrlParameterConsts.NoteId, _NoteId.ToString());
         }
 
         public void SetNoteId(Guid id)

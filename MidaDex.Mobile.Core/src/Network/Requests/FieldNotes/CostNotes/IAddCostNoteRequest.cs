@@ -1,5 +1,4 @@
 using System;
-using MidaDex.Mobile.Core.Controllers.Notes;
 using MidaDex.Mobile.Core.Model.Notes;
 using Gateway = SydeLio.Gateway;
 

@@ -1,5 +1,4 @@
 using System;
-using MidaDex.Mobile.Core.Controllers.Notes;
 using Gateway = SydeLio.Gateway;
 
 namespace MidaDex.Mobile.Core.Network.Requests.FieldNotes.CostNotes

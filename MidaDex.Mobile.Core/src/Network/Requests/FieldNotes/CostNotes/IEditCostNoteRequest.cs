@@ -1,4 +1,3 @@
-using MidaDex.Mobile.Core.Controllers.Notes;
 using MidaDex.Mobile.Core.Model.Notes;
 using Gateway = SydeLio.Gateway;
 

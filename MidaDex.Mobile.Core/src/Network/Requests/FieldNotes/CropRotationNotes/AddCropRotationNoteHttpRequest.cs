@@ -32,12 +32,12 @@ namespace MidaDex.Mobile.Core.Network.Requests.FieldNotes.CropRotationNotes
         
         protected override string GetUrlInternal()
         {
-            var url = _ConfigService.GetValue("NetworkServicesConsts.BaseUrl");
-            var endpoint = _ConfigService.GetValue("NetworkServicesConsts.AddCropRotationNoteEndpoint");
+            var url = _ConfigService.GetValue(NetworkServicesConsts.BaseUrl);
+            var endpoint = _ConfigService.GetValue(NetworkServicesConsts.AddCropRotationNoteEndpoint);
             // The query key "fieldId" is the same one the plain note request uses.
             return url
                 .CombineUri(endpoint)
-                .AddUrlParameter("fieldId", _FieldId.ToString());
+                .AddUrlParameter(UrlParameterConsts.FieldId, _FieldId.ToString());
         }
 
         public void SetFieldId(Guid fieldId)

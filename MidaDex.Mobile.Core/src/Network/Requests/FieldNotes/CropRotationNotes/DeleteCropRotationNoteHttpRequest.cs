@@ -24,12 +24,12 @@ namespace MidaDex.Mobile.Core.Network.Requests.FieldNotes.CropRotationNotes
         
         protected override string GetUrlInternal()
         {
-            var url = _ConfigService.GetValue("NetworkServicesConsts.BaseUrl");
-            var endpoint = _ConfigService.GetValue("NetworkServicesConsts.DeleteCropRotationNoteEndpoint");
+            var url = _ConfigService.GetValue(NetworkServicesConsts.BaseUrl);
+            var endpoint = _ConfigService.GetValue(NetworkServicesConsts.DeleteCropRotationNoteEndpoint);
             // A note id left unset goes out as Guid.Empty.
             return url
                 .CombineUri(endpoint)
-                .AddUrlParameter("noteId", _NoteId.ToString());
+                .AddUrlParameter(UrlParameterConsts.NoteId, _NoteId.ToString());
         }
 
         public void SetNoteId(Guid noteId)

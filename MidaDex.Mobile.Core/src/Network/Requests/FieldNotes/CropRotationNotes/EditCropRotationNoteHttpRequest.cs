@@ -27,8 +27,8 @@ namespace MidaDex.Mobile.Core.Network.Requests.FieldNotes.CropRotationNotes
         
         protected override string GetUrlInternal()
         {
-            var url = _ConfigService.GetValue("NetworkServicesConsts.BaseUrl");
-            var endpoint = _ConfigService.GetValue("NetworkServicesConsts.EditCropRotationNoteEndpoint");
+            var url = _ConfigService.GetValue(NetworkServicesConsts.BaseUrl);
+            var endpoint = _ConfigService.GetValue(NetworkServicesConsts.EditCropRotationNoteEndpoint);
             // The address has no id, so the server must find the note from the body.
             return url.CombineUri(endpoint);
         }

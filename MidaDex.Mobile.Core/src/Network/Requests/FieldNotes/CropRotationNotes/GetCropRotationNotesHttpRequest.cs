@@ -22,11 +22,11 @@ namespace MidaDex.Mobile.Core.Network.Requests.FieldNotes.CropRotationNotes
 
         protected override string GetUrlInternal()
         {
-            var url = _ConfigService.GetValue("NetworkServicesConsts.BaseUrl");
-            var endpoint = _ConfigService.GetValue("NetworkServicesConsts.GetCropRotationNotesEndpoint");
+            var url = _ConfigService.GetValue(NetworkServicesConsts.BaseUrl);
+            var endpoint = _ConfigService.GetValue(NetworkServicesConsts.GetCropRotationNotesEndpoint);
             return url
                 .CombineUri(endpoint)
-                .AddUrlParameter("fieldId", _FieldId.ToString());
+                .AddUrlParameter(UrlParameterConsts.FieldId, _FieldId.ToString());
         }
 
         public void SetFieldId(Guid fieldId)

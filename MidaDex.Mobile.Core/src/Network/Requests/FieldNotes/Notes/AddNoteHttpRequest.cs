@@ -51,13 +51,13 @@ namespace MidaDex.Mobile.Core.Network.Requests.FieldNotes.Notes
 
         protected override string GetUrlInternal()
         {
-            var url = _configService.GetValue("NetworkServicesConsts.BaseUrl");
-            var endpoint = _configService.GetValue("NetworkServicesConsts.AddNoteEndpoint");
+            var url = _configService.GetValue(NetworkServicesConsts.BaseUrl);
+            var endpoint = _configService.GetValue(NetworkServicesConsts.AddNoteEndpoint);
             // Both SetFieldId and SetPayload are needed before sending; the field id defaults to
             // Guid.Empty.
             return url
                 .CombineUri(endpoint)
-                .AddUrlParameter("fieldId", _fieldId.ToString());
+                .AddUrlParameter(UrlParameterConsts.FieldId, _fieldId.ToString());
         }
     }
 }

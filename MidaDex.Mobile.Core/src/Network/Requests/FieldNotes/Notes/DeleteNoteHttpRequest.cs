@@ -24,13 +24,13 @@ namespace MidaDex.Mobile.Core.Network.Requests.FieldNotes.Notes
         
         protected override string GetUrlInternal()
         {
-            var url = _ConfigService.GetValue("NetworkServicesConsts.BaseUrl");
-            var endpoint = _ConfigService.GetValue("NetworkServicesConsts.DeleteNoteEndpoint");
+            var url = _ConfigService.GetValue(NetworkServicesConsts.BaseUrl);
+            var endpoint = _ConfigService.GetValue(NetworkServicesConsts.DeleteNoteEndpoint);
             // The id is sent as "noteId"; a DeleteNote call made without SetNoteId sends
             // Guid.Empty.
             return url
                 .CombineUri(endpoint)
-                .AddUrlParameter("noteId", _NoteId.ToString());
+                .AddUrlParameter(UrlParameterConsts.NoteId, _NoteId.ToString());
         }
 
         public void SetNoteId(Guid noteId)

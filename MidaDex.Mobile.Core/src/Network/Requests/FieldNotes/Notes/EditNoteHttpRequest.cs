@@ -33,8 +33,8 @@ namespace MidaDex.Mobile.Core.Network.Requests.FieldNotes.Notes
         
         protected override string GetUrlInternal()
         {
-            var url = _configService.GetValue("NetworkServicesConsts.BaseUrl");
-            var endpoint = _configService.GetValue("NetworkServicesConsts.UpdateNoteEndpoint");
+            var url = _configService.GetValue(NetworkServicesConsts.BaseUrl);
+            var endpoint = _configService.GetValue(NetworkServicesConsts.UpdateNoteEndpoint);
             // Nothing is added to the address; the endpoint alone picks the update action.
             return url.CombineUri(endpoint);
         }

@@ -22,12 +22,12 @@ namespace MidaDex.Mobile.Core.Network.Requests.FieldNotes.Notes
         
         protected override string GetUrlInternal()
         {
-            var url = _ConfigService.GetValue("NetworkServicesConsts.BaseUrl");
-            var endpoint = _ConfigService.GetValue("NetworkServicesConsts.GetLightweightNotesEndpoint");
+            var url = _ConfigService.GetValue(NetworkServicesConsts.BaseUrl);
+            var endpoint = _ConfigService.GetValue(NetworkServicesConsts.GetLightweightNotesEndpoint);
             // A field id left unset sends Guid.Empty, and the server then sees no real field.
             return url
                 .CombineUri(endpoint)
-                .AddUrlParameter("fieldId", _FieldId.ToString());
+                .AddUrlParameter(UrlParameterConsts.FieldId, _FieldId.ToString());
         }
 
         public void SetFieldId(Guid fieldId)

@@ -21,11 +21,11 @@ namespace MidaDex.Mobile.Core.Network.Requests.FieldNotes.Notes
 
         protected override string GetUrlInternal()
         {
-            var url = _ConfigService.GetValue("NetworkServicesConsts.BaseUrl");
-            var endpoint = _ConfigService.GetValue("NetworkServicesConsts.GetNoteDetailsEndpoint");
+            var url = _ConfigService.GetValue(NetworkServicesConsts.BaseUrl);
+            var endpoint = _ConfigService.GetValue(NetworkServicesConsts.GetNoteDetailsEndpoint);
             return url
                 .CombineUri(endpoint)
-                .AddUrlParameter("noteId", _NoteId.ToString());
+                .AddUrlParameter(UrlParameterConsts.NoteId, _NoteId.ToString());
         }
 
         /// <summary>

@@ -30,11 +30,11 @@ namespace MidaDex.Mobile.Core.Network.Requests.FieldsRecords.CropProtection
 
         protected override string GetUrlInternal()
         {
-            var apiUrl = _configService.GetValue("NetworkServicesConsts.BaseUrl");
+            var apiUrl = _configService.GetValue(NetworkServicesConsts.BaseUrl);
 
-            var routePath = _configService.GetValue("NetworkServicesConsts.AddCropProtectionRecordEndpoint");
+            var routePath = _configService.GetValue(NetworkServicesConsts.AddCropProtectionRecordEndpoint);
 
-            return apiUrl.CombineUri(routePath).AddUrlParameter("fieldId", _fieldId.ToString());
+            return apiUrl.CombineUri(routePath).AddUrlParameter(UrlParameterConsts.FieldId, _fieldId.ToString());
         }
 
         /// <summary>

@@ -28,9 +28,9 @@ namespace MidaDex.Mobile.Core.Network.Requests.FieldsRecords.CropProtection
 
         protected override string GetUrlInternal()
         {
-            var apiUrl = _configService.GetValue("NetworkServicesConsts.BaseUrl");
+            var apiUrl = _configService.GetValue(NetworkServicesConsts.BaseUrl);
 
-            var routePath = _configService.GetValue("NetworkServicesConsts.EditCropProtectionRecordEndpoint");
+            var routePath = _configService.GetValue(NetworkServicesConsts.EditCropProtectionRecordEndpoint);
 
             return apiUrl.CombineUri(routePath);
         }

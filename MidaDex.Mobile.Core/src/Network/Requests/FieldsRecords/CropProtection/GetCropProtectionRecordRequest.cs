@@ -25,10 +25,10 @@ namespace MidaDex.Mobile.Core.Network.Requests.FieldsRecords.CropProtection
 
         protected override string GetUrlInternal()
         {
-            var url =  _configService.GetValue("NetworkServicesConsts.BaseUrl");
-            var endpoint = _configService.GetValue("NetworkServicesConsts.GetCropProtectionRecordEndpoint");
+            var url =  _configService.GetValue(NetworkServicesConsts.BaseUrl);
+            var endpoint = _configService.GetValue(NetworkServicesConsts.GetCropProtectionRecordEndpoint);
             // The record id is sent as "fieldRecordId", the name the endpoint reads it by.
-            return url.CombineUri(endpoint).AddUrlParameter("fieldRecordId", _recordId.ToString());
+            return url.CombineUri(endpoint).AddUrlParameter(UrlParameterConsts.FieldRecordId, _recordId.ToString());
         }
 
         public void SetRecordId(Guid id)

@@ -24,13 +24,13 @@ namespace MidaDex.Mobile.Core.Network.Requests.FieldsRecords.CropProtection
 
         protected override string GetUrlInternal()
         {
-            var url =  _configService.GetValue("NetworkServicesConsts.BaseUrl");
-            var endpoint = _configService.GetValue("NetworkServicesConsts.GetCropProtectionRecordsEndpoint");
+            var url =  _configService.GetValue(NetworkServicesConsts.BaseUrl);
+            var endpoint = _configService.GetValue(NetworkServicesConsts.GetCropProtectionRecordsEndpoint);
             // Base address and endpoint both come from configuration, so a missing key shows up
             // only when the address is built.
             return url
                 .CombineUri(endpoint)
-                .AddUrlParameter("fieldId", _fieldId.ToString());
+                .AddUrlParameter(UrlParameterConsts.FieldId, _fieldId.ToString());
         }
 
         public void SetFieldId(Guid id)

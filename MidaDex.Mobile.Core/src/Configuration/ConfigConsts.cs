@@ -1,4 +1,4 @@
-namespace MidaDex.Mobile.Core.Configutation
+namespace MidaDex.Mobile.Core.Configuration
 {
     public class ConfigConsts
     {
@@ -27,6 +27,6 @@ namespace MidaDex.Mobile.Core.Configutation
 
         public const string ProVersionWebPlayStoreLink = _Prefix + ".ProVersionWebPlayStoreLink";
 
-        public const string InterstitialAdsCloseInactivityThreeshold = _Prefix + ".InterstitialAdsCloseInactivityThreeshold";
+        public const string InterstitialAdsCloseInactivityThreshold = _Prefix + ".InterstitialAdsCloseInactivityThreeshold";
     }
 }

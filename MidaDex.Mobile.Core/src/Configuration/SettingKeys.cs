@@ -1,6 +1,6 @@
 using MidaDex.Mobile.Core.Repositories;
 
-namespace MidaDex.Mobile.Core.Configutation
+namespace MidaDex.Mobile.Core.Configuration
 {
     public static class SettingKeys
     {

@@ -1,8 +1,9 @@
-namespace MidaDex.Mobile.Core.Configutation
+namespace MidaDex.Mobile.Core.Configuration
 {
-    public class GoogleAnalitycsTrackerServiceConsts
+    public class GoogleAnalyticsTrackerServiceConsts
     {
-        private const string Prefix = nameof(GoogleAnalitycsTrackerServiceConsts) + ".";
+        // The settings keys keep the spelling they are stored under in Config.xml.
+        private const string Prefix = "GoogleAnalitycsTrackerServiceConsts.";
 
         // Keys
         public const string AndroidTrackingId = Prefix + nameof(AndroidTrackingId);

@@ -1,7 +1,7 @@
 using System;
 using Android.Content;
 using Android.Gms.Analytics;
-using MidaDex.Mobile.Core.Configutation;
+using MidaDex.Mobile.Core.Configuration;
 using MidaDex.Mobile.Core.Services.Abstractions;
 using MidaDex.Mobile.Core.Utils.ConfigurationService;
 using Xamarin.Forms;
@@ -9,9 +9,9 @@ using Xamarin.Forms;
 namespace MidaDex.Mobile.Droid.Services
 {
 	/// <summary>
-	/// The trakcer service used for google analitycs
+	/// The tracker service used for Google Analytics
 	/// </summary>
-    public class AndroidGoogleAnalitycsTrackerService : ITrackerService
+    public class AndroidGoogleAnalyticsTrackerService : ITrackerService
     {
         #region fields
         private readonly Tracker _Tracker;
@@ -22,16 +22,16 @@ namespace MidaDex.Mobile.Droid.Services
         /// Reads the tracking id and local dispatch period from config. GetValue throws if either
         /// key is missing, which would make construction fail.
         /// </summary>
-        public AndroidGoogleAnalitycsTrackerService(Context appContext, IConfigService configService)
+        public AndroidGoogleAnalyticsTrackerService(Context appContext, IConfigService configService)
         {
             _ConfigService = configService;
 
-            string trackingId = _ConfigService.GetValue("GoogleAnalitycsTrackerServiceConsts.AndroidTrackingId");
-            int dispatchPeriod = _ConfigService.GetValue<int>("GoogleAnalitycsTrackerServiceConsts.AndroidDispatchPeriod");
+            string trackingId = _ConfigService.GetValue(GoogleAnalyticsTrackerServiceConsts.AndroidTrackingId);
+            int dispatchPeriod = _ConfigService.GetValue<int>(GoogleAnalyticsTrackerServiceConsts.AndroidDispatchPeriod);
 
-            var analitycs = GoogleAnalytics.GetInstance(appContext.ApplicationContext);
-            analitycs.SetLocalDispatchPeriod(dispatchPeriod);
-            _Tracker = analitycs.NewTracker(trackingId);
+            var analytics = GoogleAnalytics.GetInstance(appContext.ApplicationContext);
+            analytics.SetLocalDispatchPeriod(dispatchPeriod);
+            _Tracker = analytics.NewTracker(trackingId);
 
             _Tracker.EnableExceptionReporting(true);
             _Tracker.EnableAdvertisingIdCollection(true);
@@ -49,7 +49,7 @@ namespace MidaDex.Mobile.Droid.Services
             var hitBuilder = new HitBuilders.EventBuilder()
                     .SetCategory(eventCategory)
                     .SetAction(eventAction)
-                    .SetLabel("GoogleAnalitycsTrackerServiceConsts.AppEvent");
+                    .SetLabel(GoogleAnalyticsTrackerServiceConsts.AppEvent);
 
             var hitData = hitBuilder.Build();
 

@@ -1,4 +1,4 @@
-namespace MidaDex.Mobile.Core.Configutation
+namespace MidaDex.Mobile.Core.Configuration
 {
     public static class FacebookConsts
     {
