@@ -24,12 +24,12 @@ namespace MidaDex.Mobile
 
 		private static void SetupLocalization()
 		{
-			var locale = new LocalizationService(
+			var localizationService = new LocalizationService(
 				"en",
 				Mvx.Resolve<IPlatformLocalizationService>(),
 				Mvx.Resolve<ILogWriter>());
-			Mvx.RegisterSingleton<ILocalizationService>(locale);
-			CultureInfo culture = locale.SetupLocalization();
+			Mvx.RegisterSingleton<ILocalizationService>(localizationService);
+			CultureInfo culture = localizationService.SetupLocalization();
 			// A null culture leaves AppResources on its default texts.
 			if (culture != null)
 			{

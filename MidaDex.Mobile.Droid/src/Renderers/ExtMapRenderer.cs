@@ -19,7 +19,7 @@ namespace MidaDex.Mobile.Droid.Renderers
 {
     /// <summary>
     /// Renders an ExtMap's entity pins as Google Maps markers and turns info-window open/close
-    /// events into ShowEntityPinDetails/HideEntityPinDateils calls on the Forms element.
+    /// events into ShowEntityPinDetails/HideEntityPinDetails calls on the Forms element.
     /// </summary>
     public class ExtMapRenderer : Xamarin.Forms.Maps.Android.MapRenderer, GoogleMap.IInfoWindowAdapter, GoogleMap.IOnInfoWindowCloseListener
     {
@@ -135,7 +135,7 @@ namespace MidaDex.Mobile.Droid.Renderers
 
         public void OnInfoWindowClose(Marker marker)
         {
-            (Element as ExtMap)?.HideEntityPinDateils(GetEntityFromMarker(marker));
+            (Element as ExtMap)?.HideEntityPinDetails(GetEntityFromMarker(marker));
         }
         #endregion
 

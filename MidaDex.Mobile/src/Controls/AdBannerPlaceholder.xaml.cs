@@ -37,19 +37,19 @@ namespace MidaDex.Mobile.Controls
         }
 
 
-        public static readonly BindableProperty AdBannerPlaceholderConfigProperty =
+        public static readonly BindableProperty AdPlaceholderConfigProperty =
             BindableProperty.Create(nameof(AdPlaceholderConfig), typeof(IAdPlaceholderConfig),
-                typeof(AdBannerPlaceholder), propertyChanged: AdBannerPlaceholderConfigPropertyChanged);
+                typeof(AdBannerPlaceholder), propertyChanged: AdPlaceholderConfigPropertyChanged);
 
-        private static void AdBannerPlaceholderConfigPropertyChanged(BindableObject bindable, object oldValue, object newValue)
+        private static void AdPlaceholderConfigPropertyChanged(BindableObject bindable, object oldValue, object newValue)
         {
             ((AdBannerPlaceholder)bindable).AdChangedHandler();
         }
 
         public IAdPlaceholderConfig AdPlaceholderConfig
         {
-            get => (IAdPlaceholderConfig)GetValue(AdBannerPlaceholderConfigProperty);
-            set => SetValue(AdBannerPlaceholderConfigProperty, value);
+            get => (IAdPlaceholderConfig)GetValue(AdPlaceholderConfigProperty);
+            set => SetValue(AdPlaceholderConfigProperty, value);
         }
 
         /// <summary>
@@ -75,7 +75,7 @@ namespace MidaDex.Mobile.Controls
 
             // Cleared before the switch, so NoAd and Undefined hide the control with no banner
             // left inside.
-            PlacecholderGrid.Children.Clear();
+            PlaceholderGrid.Children.Clear();
 
             switch (AdData.AdType)
             {
@@ -85,11 +85,11 @@ namespace MidaDex.Mobile.Controls
                     break;
                 case AdType.AdMob:
                     IsVisible = true;
-                    PlacecholderGrid.Children.Add(new AdMobView(AdPlaceholderConfig.AdMobService, AdData));
+                    PlaceholderGrid.Children.Add(new AdMobView(AdPlaceholderConfig.AdMobService, AdData));
                     break;
                 case AdType.AdEdge:
                     IsVisible = true;
-                    PlacecholderGrid.Children.Add(CreateEdgeBanner(AdPlaceholderConfig.AdEdgeService, AdData));
+                    PlaceholderGrid.Children.Add(CreateEdgeBanner(AdPlaceholderConfig.AdEdgeService, AdData));
                     break;
                 // An AdType value without a case here throws during binding.
                 default:

@@ -31,9 +31,7 @@ namespace MidaDex.Mobile.Converters
 
             var converter = TypeDescriptor.GetConverter(targetType);
 
-            var convertedValue = converter.ConvertFrom(null, culture, value);
-
-            return convertedValue;
+            return converter.ConvertFrom(null, culture, value);
         }
 
         #endregion

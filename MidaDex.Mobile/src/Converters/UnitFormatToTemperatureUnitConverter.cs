@@ -28,7 +28,7 @@ namespace MidaDex.Mobile.Converters
                 case UnitFormat.Metric:
                     return AppResources.RES_TEMPERATURE_CELSIUS_UNIT;
 
-                // Any enum value not listed also shows the Kelwin unit.
+                // Any enum value not listed also shows the Kelvin unit.
                 case UnitFormat.Standard:
                 default:
                     return AppResources.RES_TEMPERATURE_KELWIN_UNIT;

@@ -15,10 +15,10 @@ namespace MidaDex.Mobile.Converters
         {
             // Null or another type throws here, so the binding must always supply a WeatherChanges
             // value.
-            if (!(value is WeatherChanges val))
+            if (!(value is WeatherChanges weatherChanges))
                 throw new ArgumentException(nameof(value));
 
-            switch (val)
+            switch (weatherChanges)
             {
                 case WeatherChanges.None:
                     return AppResources.RES_WEATHER_CHANGES_NONE;

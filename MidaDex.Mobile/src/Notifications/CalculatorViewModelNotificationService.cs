@@ -10,10 +10,6 @@ namespace MidaDex.Mobile.Notifications
     /// </summary>
     public class CalculatorViewModelNotificationService : NotificationService, ICalculatorViewModelNotificationService
     {
-        /// <summary>
-        /// The method name keeps its misspelling because it belongs to the interface; renaming it
-        /// means changing every caller.
-        /// </summary>
         public async Task NotifyUserThatWindIsIncorrect()
             => await ShowSimpleNotificationAsync(AppResources.RES_CMN_INFO, AppResources.RES_CALCULATOR_WIND_VALUE_INCORECT);
 

@@ -11,8 +11,7 @@ namespace MidaDex.Mobile.Notifications
         }
 
         /// <summary>
-        /// Although the name says title, the message shown is the cultivation-empty text; the
-        /// misspelled names come from the interface.
+        /// Although the name says title, the message shown is the cultivation-empty text.
         /// </summary>
         public void NotifyUserThatTitleCanNotBeEmpty()
             => ShowSimpleNotification(AppResources.RES_CMN_INFO, AppResources.RES_FIELD_NOTES_ADD_CULTIVATION_IS_EMPTY);

@@ -44,12 +44,9 @@ namespace MidaDex.Mobile.Notifications
         /// </summary>
         public async Task<bool> TooManyFieldsAskUserIfHeWantsMoveToMoreFieldsPage()
         {
-            var shouldUserChangeTo =
-                await this.ShowSimpleYesNoQuestionAsync(
+            return await this.ShowSimpleYesNoQuestionAsync(
                     AppResources.RES_CMN_INFO,
                     AppResources.RES_ADD_FIELD_TO_MANY_FIELDS_FREE_VERSION);
-
-            return shouldUserChangeTo;
         }
     }
 }

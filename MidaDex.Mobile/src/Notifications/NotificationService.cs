@@ -30,27 +30,23 @@ namespace MidaDex.Mobile.Notifications
         /// </summary>
         public async Task<bool> ShowSimpleYesNoQuestionAsync(string title, string question)
         {
-            var result = await Xamarin.Forms.Application.Current.MainPage.DisplayAlert(
+            return await Xamarin.Forms.Application.Current.MainPage.DisplayAlert(
                              title,
                              question,
                              AppResources.RES_CMN_YES,
                              AppResources.RES_CMN_NO);
-
-            return result;
         }
 
         /// <summary>
         /// Same as the two-button overload but with caller-supplied button texts.
         /// </summary>
-        public async Task<bool> ShowSimpleYesNoQuestionAsync(string title, string question, string acceptButton, string cancleButton)
+        public async Task<bool> ShowSimpleYesNoQuestionAsync(string title, string question, string acceptButton, string cancelButton)
         {
-            var result = await Xamarin.Forms.Application.Current.MainPage.DisplayAlert(
+            return await Xamarin.Forms.Application.Current.MainPage.DisplayAlert(
                 title,
                 question,
                 acceptButton,
-                cancleButton);
-
-            return result;
+                cancelButton);
         }
 
         /// <summary>
@@ -59,11 +55,11 @@ namespace MidaDex.Mobile.Notifications
         /// </summary>
         public async Task<int> ShowSimplePicker(string title, string message, string firstOption, string secondOption, string thirdOption)
         {
-            var pluginFieldChange = Mvx.Resolve<IPlatformNotificationsExtension>();
+            var platformNotificationsExtension = Mvx.Resolve<IPlatformNotificationsExtension>();
 
             // The two true flags are passed unchanged to the extension. The result is one of the
             // PlatformNotificationsExtensionConsts codes.
-            var result = await pluginFieldChange.ShowMessageWithThreeAnswers(
+            return await platformNotificationsExtension.ShowMessageWithThreeAnswers(
                              title,
                              message,
                              firstOption,
@@ -71,8 +67,6 @@ namespace MidaDex.Mobile.Notifications
                              thirdOption,
                              true,
                              true);
-
-            return result;
         }
     }
 }

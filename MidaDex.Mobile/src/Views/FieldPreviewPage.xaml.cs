@@ -25,7 +25,7 @@ namespace MidaDex.Mobile.Views
             base.OnAppearing();
             ContentScrollViewer.Scrolled += ContentScrollViewerOnScrolled;
 
-            AllignForecastList();
+            AlignForecastList();
         }
 
         protected override void OnDisappearing()
@@ -39,10 +39,10 @@ namespace MidaDex.Mobile.Views
 
         private void ContentScrollViewerOnScrolled(object sender, ScrolledEventArgs scrolledEventArgs)
         {
-            AllignForecastList();
+            AlignForecastList();
         }
 
-        private void AllignForecastList()
+        private void AlignForecastList()
         {
             var visibleHeight = ContentScrollViewer.ContentSize.Height - RootGrid.Height;
 

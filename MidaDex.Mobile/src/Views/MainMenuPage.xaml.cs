@@ -26,10 +26,10 @@ namespace MidaDex.Mobile.Views
 
         private void OnItemTapped(object sender, ItemTappedEventArgs e)
         {
-            MasterDetailPage mdp = (MasterDetailPage) Parent;
-            mdp.IsPresented = !mdp.IsPresented;
-            NavigationPage detailNav = mdp.Detail as NavigationPage;
-            Type type = detailNav != null ? detailNav.CurrentPage.GetType() : mdp.Detail.GetType();
+            MasterDetailPage masterDetailPage = (MasterDetailPage) Parent;
+            masterDetailPage.IsPresented = !masterDetailPage.IsPresented;
+            NavigationPage detailNav = masterDetailPage.Detail as NavigationPage;
+            Type type = detailNav != null ? detailNav.CurrentPage.GetType() : masterDetailPage.Detail.GetType();
             if (CanSendCommand(e.Item as MainMenuEntry, type))
             {
                 ViewModel?.NavigateToViewCommand.ExecuteAsync(e.Item as MainMenuEntry);

@@ -13,17 +13,17 @@ namespace MidaDex.Mobile.Views
         public MoreFieldsPage()
         {
             InitializeComponent();
-            CalculateBanerHeight();
+            CalculateBannerHeight();
         }
 
-        private void CalculateBanerHeight()
+        private void CalculateBannerHeight()
         {
             var deviceInfo = Mvx.IoCProvider.Resolve<IDeviceInfoService>();
             var deviceInfoResult = deviceInfo.GetDeviceInfo();
             var deviceWidth = deviceInfoResult.DeviceWidth;
             var cellHeight =  deviceWidth * 0.2022;
 
-            BanerHolder.HeightRequest = cellHeight;
+            BannerHolder.HeightRequest = cellHeight;
         }
     }
 }

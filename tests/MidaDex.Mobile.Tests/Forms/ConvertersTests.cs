@@ -63,7 +63,7 @@ namespace MidaDex.Mobile.Tests.Forms
 
             // The app's unit format is metric: values are rounded and the unit follows them.
             var weather = new Weather { TemperatureMin = 11.6m, TemperatureMax = 20.2m, WindSpeed = 4m };
-            Assert.Equal("12 / 20 °C", Convert(new WeatherToDisplayTempertureWithUnitConverter(), weather));
+            Assert.Equal("12 / 20 °C", Convert(new WeatherToDisplayTemperatureWithUnitConverter(), weather));
             Assert.Equal("4 m/sec", Convert(new WeatherToDisplayWindConverter(), weather));
             Assert.Equal("No data", Convert(new WeatherToDisplayWindConverter(), new Weather()));
         }

@@ -18,7 +18,7 @@ namespace MidaDex.Mobile.Controls.ExtMap
     /// the item's spray status, centred on <see cref="MapPosition"/>. The platform renderer draws
     /// <see cref="EntityPins"/>, reports map taps through <see cref="TapHandler"/> and a pin's
     /// opened or closed details through <see cref="ShowEntityPinDetails"/> and
-    /// <see cref="HideEntityPinDateils"/>.
+    /// <see cref="HideEntityPinDetails"/>.
     /// </summary>
     public class ExtMap : Map
     {
@@ -104,7 +104,7 @@ namespace MidaDex.Mobile.Controls.ExtMap
             SelectedItem = entity;
         }
 
-        public void HideEntityPinDateils(ILocalizableEntity entity)
+        public void HideEntityPinDetails(ILocalizableEntity entity)
         {
             if (Equals(SelectedItem, entity))
             {

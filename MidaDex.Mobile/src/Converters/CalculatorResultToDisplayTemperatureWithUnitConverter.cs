@@ -13,7 +13,7 @@ namespace MidaDex.Mobile.Converters
     /// Renders a rounded temperature range with the unit for the current format. The format is
     /// cached on first use, so changing units later does not affect this converter instance.
     /// </summary>
-    public class CalculatorResultToDisplayTempertureWithUnitConverter : IValueConverter
+    public class CalculatorResultToDisplayTemperatureWithUnitConverter : IValueConverter
     {
         private UnitFormat? _UnitFormat;
 

@@ -12,7 +12,7 @@ namespace MidaDex.Mobile.Converters
     /// <summary>
     /// Shows the rounded minimum and maximum temperature with the unit chosen by the user.
     /// </summary>
-    public class WeatherToDisplayTempertureWithUnitConverter : IValueConverter
+    public class WeatherToDisplayTemperatureWithUnitConverter : IValueConverter
     {
         #region Properties
 
@@ -52,7 +52,7 @@ namespace MidaDex.Mobile.Converters
                     return string.Format(AppResources.RES_TEMPERATURE_IN_CELSIUS, min, max);
             }
 
-            // Any other format value, including null, uses the Kelwin text.
+            // Any other format value, including null, uses the Kelvin text.
             return string.Format(AppResources.RES_TEMPERATURE_IN_KELWIN, min, max);
         }
 

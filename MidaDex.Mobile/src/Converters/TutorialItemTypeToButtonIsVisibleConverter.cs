@@ -8,7 +8,7 @@ namespace MidaDex.Mobile.Converters
     /// <summary>
     /// Конвертирует тип заметки в видимость кнопок, закрывающих эти заметки.
     /// </summary>
-    public class TutorialItemTypeToButtoIsVisibleConverter : IValueConverter
+    public class TutorialItemTypeToButtonIsVisibleConverter : IValueConverter
     {
         /// <summary>
         /// Close buttons are shown only for items of this single type; every other type, and null,

@@ -9,7 +9,7 @@ namespace MidaDex.Mobile.Extensions
     /// content.
     /// </summary>
     [ContentProperty("Text")]
-    public class FormatedTranslateExtension : TranslateExtension
+    public class FormattedTranslateExtension : TranslateExtension
     {
         public String StringFormat { get; set; }
 
