@@ -108,7 +108,7 @@ namespace MidaDex.Mobile.Droid
         void RegisterGateway()
         {
             var config = new SydeLio.CrossGateway.ConfigurationBuilder()
-                .UseCustomLogWriter(Mvx.IoCProvider.Resolve<ILogWriter>() as SydeLio.Utils.ILogWriter)
+                .UseCustomLogWriter(Mvx.IoCProvider.Resolve<ILogWriter>())
                 .Build();
 
             CrossGateway.Initialize(Mvx.IoCProvider.Resolve<IServiceLocator>(), config);
@@ -161,11 +161,11 @@ namespace MidaDex.Mobile.Droid
             Mvx.IoCProvider.RegisterSingleton<MvvmCross.ViewModels.IMvxViewModelLoader>(loader);
             // Resolves ITrackerService, so the tracker must already be registered in
             // InitializeFirstChance.
-            var apiService = new Core.NavigationServiceWithPageTracking(null, loader, Mvx.IoCProvider.Resolve<ITrackerService>());
+            var navigationService = new Core.NavigationServiceWithPageTracking(null, loader, Mvx.IoCProvider.Resolve<ITrackerService>());
             // The same instance is registered and returned so that all navigation goes through
             // page tracking.
-            Mvx.IoCProvider.RegisterSingleton<MvvmCross.Navigation.IMvxNavigationService>(apiService);
-            return apiService;
+            Mvx.IoCProvider.RegisterSingleton<MvvmCross.Navigation.IMvxNavigationService>(navigationService);
+            return navigationService;
         }
     }
 }

@@ -46,18 +46,18 @@ namespace MidaDex.Mobile.Droid.Effects
                     case FabBackgroundColor.Gray:
                         // These are fixed generated resource ids. They must be updated if the
                         // drawables change, or the wrong image will be used.
-                        Control.SetBackgroundResource(2130837620);
+                        Control.SetBackgroundResource(Resource.Drawable.fab_background_gray);
                         break;
                     case FabBackgroundColor.Blue:
-                        Control.SetBackgroundResource(2130837621);
+                        Control.SetBackgroundResource(Resource.Drawable.fab_background_blue);
                         break;
                     case FabBackgroundColor.Green:
-                        Control.SetBackgroundResource(2130837622);
+                        Control.SetBackgroundResource(Resource.Drawable.fab_background_green);
                         break;
                     case FabBackgroundColor.Orange:
                     case FabBackgroundColor.Default:
                     default:
-                        Control.SetBackgroundResource(2130837623);
+                        Control.SetBackgroundResource(Resource.Drawable.fab_background_default);
                         break;
                 }
             }

@@ -68,11 +68,11 @@ namespace MidaDex.Mobile.Droid.Fragments
             textParams.SetMargins(margin, margin, margin, 0);
             mainLayout.AddView(textView, textParams);
 
-            LinearLayout.LayoutParams textParams2 = new LinearLayout.LayoutParams(ViewGroup.LayoutParams.MatchParent, ViewGroup.LayoutParams.WrapContent);
-            textParams2.SetMargins(margin, margin, margin, 0);
+            LinearLayout.LayoutParams pinParams = new LinearLayout.LayoutParams(ViewGroup.LayoutParams.MatchParent, ViewGroup.LayoutParams.WrapContent);
+            pinParams.SetMargins(margin, margin, margin, 0);
 
             _Pin = new EditText(Context);
-            mainLayout.AddView(_Pin, textParams2);
+            mainLayout.AddView(_Pin, pinParams);
         }
 
         private int DpToPx(int dpValue) => (int)(dpValue * Resources.DisplayMetrics.Density);

@@ -36,7 +36,7 @@ namespace MidaDex.Mobile.Droid.Localization
                 var bits = language.Replace("_", "-").Split('-');
                 if (bits.Any())
                 {
-                    localizationId = _LanguageMapping.ContainsKey(bits.First()) ? _LanguageMapping[bits.First()] : null; ;
+                    localizationId = _LanguageMapping.ContainsKey(bits.First()) ? _LanguageMapping[bits.First()] : null;
                 }
             }
 

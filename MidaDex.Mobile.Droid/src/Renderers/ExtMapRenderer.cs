@@ -89,8 +89,8 @@ namespace MidaDex.Mobile.Droid.Renderers
             _Map.MapClick -= GoogleMapClickHandler;
             _Map.MapClick += GoogleMapClickHandler;
 
-            _Map.MyLocationButtonClick -= MyLocationCLickHandler;
-            _Map.MyLocationButtonClick += MyLocationCLickHandler;
+            _Map.MyLocationButtonClick -= MyLocationClickHandler;
+            _Map.MyLocationButtonClick += MyLocationClickHandler;
 
             _Map.SetInfoWindowAdapter(this);
             _Map.SetOnInfoWindowCloseListener(this);
@@ -102,7 +102,7 @@ namespace MidaDex.Mobile.Droid.Renderers
         }
         #endregion
 
-        private void MyLocationCLickHandler(object sender, GoogleMap.MyLocationButtonClickEventArgs e)
+        private void MyLocationClickHandler(object sender, GoogleMap.MyLocationButtonClickEventArgs e)
         {
             if(!_geolocator.IsGeolocationEnabled)
             {

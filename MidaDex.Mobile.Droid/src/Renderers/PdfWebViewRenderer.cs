@@ -15,7 +15,7 @@ namespace MidaDex.Mobile.Droid.Renderers
     public class PdfWebViewRenderer : WebViewRenderer
     {
         #region consts
-        private const string URL_SCHEME = "file:///android_asset/pdfjs/web/viewer.html?file=file:///android_asset/{0}";
+        private const string PDF_VIEWER_URL_FORMAT = "file:///android_asset/pdfjs/web/viewer.html?file=file:///android_asset/{0}";
         #endregion
 
         #region fields
@@ -45,7 +45,7 @@ namespace MidaDex.Mobile.Droid.Renderers
             // The path is URL-encoded before it is put into the viewer's file= query parameter, so
             // that characters such as spaces or & do not break the query string.
             var assetsPath = _AssetsLocalizationService.GetAssetsRelativePath("Content", partialUri);
-            var url = String.Format(URL_SCHEME, assetsPath);
+            var url = String.Format(PDF_VIEWER_URL_FORMAT, assetsPath);
             Control.LoadUrl(url);
         }
         #endregion

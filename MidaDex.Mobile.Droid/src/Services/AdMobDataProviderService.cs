@@ -30,8 +30,7 @@ namespace MidaDex.Mobile.Droid.Services
         {
             try
             {
-                var adId = _ConfigService.GetValue(AdMobConsts.GetKeyFromPage(page));
-                return adId;
+                return _ConfigService.GetValue(AdMobConsts.GetKeyFromPage(page));
             }
             catch(KeyNotFoundException keyException)
             {
@@ -47,8 +46,7 @@ namespace MidaDex.Mobile.Droid.Services
         public string GetInterstitialAdId()
         {
             // Unlike GetAdIdForPage, this lookup has no KeyNotFoundException handling.
-            var adUnitId = _ConfigService.GetValue(AdMobConsts.AndroidLaunchFullScreenAd);
-            return adUnitId;
+            return _ConfigService.GetValue(AdMobConsts.AndroidLaunchFullScreenAd);
         }
         #endregion
     }

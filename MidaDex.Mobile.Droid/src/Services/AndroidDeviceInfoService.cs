@@ -34,7 +34,7 @@ namespace MidaDex.Mobile.Droid.Services
         {
             // Pixels divided by density gives dp, truncated by the cast. For example, 1080 px at
             // density 2.625 becomes 411 dp.
-            var device = new MidaDex.Mobile.Core.Services.Device.DeviceInfo
+            return new MidaDex.Mobile.Core.Services.Device.DeviceInfo
             {
                 DeviceWidth = (int)(_Context.Resources.DisplayMetrics.WidthPixels / _Context.Resources.DisplayMetrics.Density),
                 DeviceHeight = (int)(_Context.Resources.DisplayMetrics.HeightPixels / _Context.Resources.DisplayMetrics.Density),
@@ -43,8 +43,6 @@ namespace MidaDex.Mobile.Droid.Services
                 WidthPixels = _Context.Resources.DisplayMetrics.WidthPixels,
                 HeightPixels = _Context.Resources.DisplayMetrics.HeightPixels
             };
-
-            return device;
         }
     }
 }

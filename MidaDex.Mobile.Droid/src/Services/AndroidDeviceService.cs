@@ -4,7 +4,6 @@ using Android.Content;
 using Android.Net;
 using Plugin.CurrentActivity;
 using System;
-using Console = System.Diagnostics.Debug;
 
 namespace MidaDex.Mobile.Droid.Services
 {

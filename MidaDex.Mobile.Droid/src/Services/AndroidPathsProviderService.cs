@@ -11,10 +11,8 @@ namespace MidaDex.Mobile.Droid.Services
         /// </summary>
         public string GetDatabasePath(string dbFileName)
         {
-            var path = System.IO.Path.Combine(
+            return System.IO.Path.Combine(
                                 Environment.GetFolderPath(Environment.SpecialFolder.Personal), dbFileName);
-
-            return path;
         }
     }
 }

@@ -11,7 +11,7 @@ using System.Threading.Tasks;
 namespace MidaDex.Mobile.Droid.Services
 {
     /// <summary>
-    /// The class used for google sign in sevice
+    /// The class used for google sign in service
     /// </summary>
     public class GoogleSignInService : IAuthorizationEmailProvider
     {
@@ -28,7 +28,7 @@ namespace MidaDex.Mobile.Droid.Services
         /// </summary>
         public const int SIGN_IN_RESULT_ID = 339;
 
-        private TaskCompletionSource<string> _AuthEmeailTaskCompletionSource;
+        private TaskCompletionSource<string> _AuthEmailTaskCompletionSource;
         #endregion
 
         #region ctor
@@ -36,7 +36,7 @@ namespace MidaDex.Mobile.Droid.Services
         {
             _CurrentActivity = currentActivity;
 
-            ConfigureGoogleSignin();
+            ConfigureGoogleSignIn();
         }
         #endregion
 
@@ -48,10 +48,10 @@ namespace MidaDex.Mobile.Droid.Services
         public Task<string> GetAuthorizationEmail()
         {
             // Cancel previous auth task if it was initialized
-            _AuthEmeailTaskCompletionSource?.TrySetCanceled();
+            _AuthEmailTaskCompletionSource?.TrySetCanceled();
 
             // Initialize new task
-            _AuthEmeailTaskCompletionSource = new TaskCompletionSource<string>();
+            _AuthEmailTaskCompletionSource = new TaskCompletionSource<string>();
 
             // Sign out current account from google api client
             Auth.GoogleSignInApi.SignOut(_GoogleClient);
@@ -63,13 +63,13 @@ namespace MidaDex.Mobile.Droid.Services
 
             // This task completes only when HandleActivityResult is called for SIGN_IN_RESULT_ID,
             // or when a later call cancels it.
-            return _AuthEmeailTaskCompletionSource.Task;
+            return _AuthEmailTaskCompletionSource.Task;
         }
 
         /// <summary>
 		/// Configurations for google sign-in api
 		/// </summary>
-		private void ConfigureGoogleSignin()
+		private void ConfigureGoogleSignIn()
         {
             var signInOptions = new GoogleSignInOptions.Builder(GoogleSignInOptions.DefaultSignIn)
                 .RequestEmail()
@@ -78,12 +78,12 @@ namespace MidaDex.Mobile.Droid.Services
             // The current activity has to be a FormsActivity, because it serves as both the
             // auto-manage lifecycle owner and the connection listener. A different activity type
             // makes this cast throw.
-            var context = (FormsActivity) _CurrentActivity.Activity;
+            var activity = (FormsActivity) _CurrentActivity.Activity;
 
-            _GoogleClient = new GoogleApiClient.Builder(context)
-                .EnableAutoManage(context, context)
+            _GoogleClient = new GoogleApiClient.Builder(activity)
+                .EnableAutoManage(activity, activity)
                 .AddApi(Auth.GOOGLE_SIGN_IN_API, signInOptions)
-                .AddConnectionCallbacks(context)
+                .AddConnectionCallbacks(activity)
                 .Build();
         }
         #endregion
@@ -125,11 +125,11 @@ namespace MidaDex.Mobile.Droid.Services
         {
             if (result.IsSuccess)
             {
-                _AuthEmeailTaskCompletionSource?.TrySetResult(result.SignInAccount.Email);
+                _AuthEmailTaskCompletionSource?.TrySetResult(result.SignInAccount.Email);
             }
             else
             {
-                _AuthEmeailTaskCompletionSource?.TrySetResult(null);
+                _AuthEmailTaskCompletionSource?.TrySetResult(null);
             }
         }
         #endregion

@@ -14,22 +14,22 @@ namespace MidaDex.Mobile.Droid.Services
         #region Private
 
         private readonly IAdMobService _AdMobService;
-        private readonly ICurrentActivity _Activity;
+        private readonly ICurrentActivity _CurrentActivity;
         private InterstitialAd _Ad;
 
         #endregion
 
-        public InterstitialAdMobService(IAdMobService adMobService, ICurrentActivity activity)
+        public InterstitialAdMobService(IAdMobService adMobService, ICurrentActivity currentActivity)
         {
             _AdMobService = adMobService;
-            _Activity = activity;
+            _CurrentActivity = currentActivity;
         }
 
         public void ShowAd(AdMobData adData)
         {
             // Each call replaces the previous ad. Only the newest instance is shown by AdLoaded,
             // because it reads the field rather than a captured instance.
-            _Ad = new InterstitialAd(_Activity.Activity)
+            _Ad = new InterstitialAd(_CurrentActivity.Activity)
             {
                 AdUnitId = adData.UnitId,
                 AdListener = new AdMobViewListener(null, AdLoaded, AdTapped, null)

@@ -67,7 +67,7 @@ namespace MidaDex.Mobile.Droid.Services
 
         public void OnResult(Java.Lang.Object result)
         {
-            if((result as LocationSettingsResult) is LocationSettingsResult settingsResult)
+            if(result is LocationSettingsResult settingsResult)
             {
                 var status = settingsResult.Status;
                 // Only ResolutionRequired can be fixed by the user. Other statuses, such as the

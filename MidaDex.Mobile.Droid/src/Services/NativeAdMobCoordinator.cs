@@ -90,7 +90,7 @@ namespace MidaDex.Mobile.Droid.Services
                 _edgeAdService.BannerTapped(adData);
             };
 
-			var viedwedAdImage = new ImageViewAsync(context);
+			var viewedAdImage = new ImageViewAsync(context);
 
 			var adLayout = new RelativeLayout(context);
 			adLayout.Clickable = true;
@@ -98,7 +98,7 @@ namespace MidaDex.Mobile.Droid.Services
                 ViewGroup.LayoutParams.MatchParent,
                 ViewGroup.LayoutParams.WrapContent);
 
-			adLayout.AddView(viedwedAdImage, ViewGroup.LayoutParams.MatchParent, ViewGroup.LayoutParams.WrapContent);
+			adLayout.AddView(viewedAdImage, ViewGroup.LayoutParams.MatchParent, ViewGroup.LayoutParams.WrapContent);
             adLayout.AddView(adImage, ViewGroup.LayoutParams.MatchParent, ViewGroup.LayoutParams.WrapContent);
 
 			// The images load in a fire-and-forget task, so the layout is returned at once and
@@ -107,7 +107,7 @@ namespace MidaDex.Mobile.Droid.Services
             {
                 await ImageService.Instance.LoadUrl(imageUri).IntoAsync(adImage);
                 // The viewed image starts loading only after the main image has finished.
-                await ImageService.Instance.LoadUrl(viewedImageUri).IntoAsync(viedwedAdImage);
+                await ImageService.Instance.LoadUrl(viewedImageUri).IntoAsync(viewedAdImage);
             });
 
 			return adLayout;

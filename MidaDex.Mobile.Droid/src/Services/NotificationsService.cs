@@ -15,7 +15,7 @@ namespace MidaDex.Mobile.Droid.Services
         public bool NotificationsEnabled()
         {
             // Uses the application context, so the check works without a foreground activity.
-            return NotificationManagerCompat.From((global::Android.Content.Context) CrossCurrentActivity.Current.AppContext).AreNotificationsEnabled();
+            return NotificationManagerCompat.From(CrossCurrentActivity.Current.AppContext).AreNotificationsEnabled();
         }
 
         public Task NotifyNotificationsDisabled()

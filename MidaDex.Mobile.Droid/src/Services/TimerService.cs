@@ -80,7 +80,7 @@ namespace MidaDex.Mobile.Droid.Services
 
                 _TimerState.Timer?.Dispose();
                 _TimerState.Timer = null;
-                _TimerState = null; ;
+                _TimerState = null;
             }
         }
     }

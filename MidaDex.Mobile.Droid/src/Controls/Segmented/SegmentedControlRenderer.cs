@@ -118,9 +118,9 @@ namespace MidaDex.Mobile.Droid.Controls.Segmented
             var checkedView = radioGroup.FindViewById(radioGroup.CheckedRadioButtonId);
             // The child index maps to ItemsSource by position, which assumes ItemsSource is in the
             // same order as Children.
-            var checkedId = radioGroup.IndexOfChild(checkedView);
+            var checkedIndex = radioGroup.IndexOfChild(checkedView);
 
-            this.Element.SelectedKey = this.Element.ItemsSource.ElementAt(checkedId).Key;
+            this.Element.SelectedKey = this.Element.ItemsSource.ElementAt(checkedIndex).Key;
         }
 
         void ElementPropertyChangedHandler(object sender, PropertyChangedEventArgs args)

@@ -52,7 +52,7 @@ namespace MidaDex.Mobile.Droid.Renderers.CustomTabs
         {
             if (child is TabLayout tabLayout)
             {
-                if (tabLayout.TabCount > 0 && tabLayout.TabCount == ((TabbedPage)Element).Children.Count && !_tabAdjustmentsCompleted)
+                if (tabLayout.TabCount > 0 && tabLayout.TabCount == Element.Children.Count && !_tabAdjustmentsCompleted)
                 {
                     var successLayout = _layoutListener?.AdjustTabLayout(tabLayout, _attribute, Element);
                     var successTabs = _layoutListener?.AdjustTabs(tabLayout, Element);

@@ -8,7 +8,6 @@ using System;
 using System.IO;
 using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;
-using Math = Java.Lang.Math;
 
 namespace MidaDex.Mobile.Droid.Renderers.CustomTabs.Listeners
 {
@@ -20,10 +19,10 @@ namespace MidaDex.Mobile.Droid.Renderers.CustomTabs.Listeners
             {
                 // TabsHeight is given in dp and is converted to pixels for the current display.
                 // For example, 48 dp at density 2.0 becomes 96 px.
-                var dp = (int)Android.Util.TypedValue.ApplyDimension(Android.Util.ComplexUnitType.Dip,
+                var tabsHeightPx = (int)Android.Util.TypedValue.ApplyDimension(Android.Util.ComplexUnitType.Dip,
                                               (float)attribute.TabsHeight.Value,
                                               CrossCurrentActivity.Current.Activity.Resources.DisplayMetrics);
-                tabLayout.SetMinimumHeight(dp);
+                tabLayout.SetMinimumHeight(tabsHeightPx);
             }
 
             if (!string.IsNullOrEmpty(attribute.CustomBackgroundHex))
@@ -55,7 +54,7 @@ namespace MidaDex.Mobile.Droid.Renderers.CustomTabs.Listeners
         private static void AdjustTab(TabLayout.Tab tab, Page page, LayoutInflater inflater)
         {
             // A fresh custom view is inflated for each tab, replacing the default title and icon.
-            var tabView = (Android.Views.View)inflater.Inflate(Resource.Layout.tabLayout, null);
+            var tabView = inflater.Inflate(Resource.Layout.tabLayout, null);
 
             var customTitleTextView = tabView.FindViewById<TextView>(Resource.Id.tabLayout_picker_title);
             var customImageView = tabView.FindViewById<ImageView>(Resource.Id.tabLayout_picker_icon);
