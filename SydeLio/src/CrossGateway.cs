@@ -188,9 +188,9 @@ namespace SydeLio
                 return this;
             }
 
-            public ConfigurationBuilder UseRegisterDefaultAuthTokenService(bool registerInServoceLocator = true)
+            public ConfigurationBuilder UseRegisterDefaultAuthTokenService(bool registerInServiceLocator = true)
             {
-                _Configuration[ConfigurationParameters.RegisterDefaultAuthTokenService] = registerInServoceLocator;
+                _Configuration[ConfigurationParameters.RegisterDefaultAuthTokenService] = registerInServiceLocator;
                 return this;
             }
 
@@ -216,9 +216,9 @@ namespace SydeLio
             {
                 // Hands out the filled dictionary and starts a fresh one, so later calls on the
                 // builder cannot change a dictionary already passed to Initialize.
-                var retVal = _Configuration;
+                var configuration = _Configuration;
                 _Configuration = new Dictionary<string, object>();
-                return retVal;
+                return configuration;
             }
         }
     }

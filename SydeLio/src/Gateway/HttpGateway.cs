@@ -189,10 +189,10 @@ namespace SydeLio.Gateway
             return httpRequestMessage;
         }
 
-        private async Task SendRequest<TResponse>(HttpClient httpClient, BaseHttpRequest request, HttpRequestMessage httpRequest, TResponse response) where TResponse : BaseHttpResponse
+        private async Task SendRequest<TResponse>(HttpClient httpClient, BaseHttpRequest request, HttpRequestMessage httpRequestMessage, TResponse response) where TResponse : BaseHttpResponse
         {
             // A non-success status does not throw; IsOk carries it.
-            var httpResponse = await httpClient.SendAsync(httpRequest);
+            var httpResponse = await httpClient.SendAsync(httpRequestMessage);
 
             response.ProtocolResponse = httpResponse;
 
@@ -209,7 +209,7 @@ namespace SydeLio.Gateway
                     stream.Position = 0;
                     memStream.Position = 0;
 
-                    LogWriter.WriteLog(TAG, "Response from: " + httpRequest.RequestUri);
+                    LogWriter.WriteLog(TAG, "Response from: " + httpRequestMessage.RequestUri);
                     LogWriter.WriteLog(TAG, "Response status: " + httpResponse.StatusCode);
 
                     if (httpResponse.Content?.Headers?.ContentType?.MediaType == HttpConsts.HttpType.ApplicationJson ||
