@@ -43,25 +43,25 @@ namespace CrossFileLogWriter
             return decryptedContent;
         }
 
-        public String CreateRandomSymetricKey()
+        public String CreateRandomSymmetricKey()
         {
             var rawKey = WinRTCrypto.CryptographicBuffer.GenerateRandom(256 / 8);
 
-            var symetricKeyAsBase64String = Convert.ToBase64String(rawKey);
+            var symmetricKeyAsBase64String = Convert.ToBase64String(rawKey);
 
-            return symetricKeyAsBase64String;
+            return symmetricKeyAsBase64String;
         }
 
         public String EncryptWithAes(String keyBase64String, String content)
         {
             var algorithm = WinRTCrypto.SymmetricKeyAlgorithmProvider.OpenAlgorithm(SymmetricAlgorithm.AesCbcPkcs7);
 
-            var symetricKeyAsByteArray = Convert.FromBase64String(keyBase64String);
-            var symetricKey = algorithm.CreateSymmetricKey(symetricKeyAsByteArray);
+            var symmetricKeyAsByteArray = Convert.FromBase64String(keyBase64String);
+            var symmetricKey = algorithm.CreateSymmetricKey(symmetricKeyAsByteArray);
 
             var contentBytes = Encoding.UTF8.GetBytes(content);
             var iv = WinRTCrypto.CryptographicBuffer.GenerateRandom(16);
-            var encryptedBytes = WinRTCrypto.CryptographicEngine.Encrypt(symetricKey, contentBytes, iv);
+            var encryptedBytes = WinRTCrypto.CryptographicEngine.Encrypt(symmetricKey, contentBytes, iv);
 
             var encryptedBytesAsString = Convert.ToBase64String(iv.Concat(encryptedBytes).ToArray());
 
@@ -72,11 +72,11 @@ namespace CrossFileLogWriter
         {
             var algorithm = WinRTCrypto.SymmetricKeyAlgorithmProvider.OpenAlgorithm(SymmetricAlgorithm.AesCbcPkcs7);
 
-            var symetricKeyAsByteArray = Convert.FromBase64String(keyBase64String);
-            var symetricKey = algorithm.CreateSymmetricKey(symetricKeyAsByteArray);
+            var symmetricKeyAsByteArray = Convert.FromBase64String(keyBase64String);
+            var symmetricKey = algorithm.CreateSymmetricKey(symmetricKeyAsByteArray);
 
             var contentBytes = Convert.FromBase64String(encryptedContentInBase64);
-            var decryptedBytes = WinRTCrypto.CryptographicEngine.Decrypt(symetricKey, contentBytes.Skip(16).ToArray(), contentBytes.Take(16).ToArray());
+            var decryptedBytes = WinRTCrypto.CryptographicEngine.Decrypt(symmetricKey, contentBytes.Skip(16).ToArray(), contentBytes.Take(16).ToArray());
             var decryptedContent = Encoding.UTF8.GetString(decryptedBytes, 0, decryptedBytes.Length);
 
             return decryptedContent;

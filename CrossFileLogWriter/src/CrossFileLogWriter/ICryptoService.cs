@@ -7,7 +7,7 @@ namespace CrossFileLogWriter
         string HashWithSha512(byte[] dataBytes);
         string EncryptWithRsa(String publicKeyStringBase64, String content);
         String DecryptWithRsa(String privateKeyStringBase64, String encryptedContentInBase64String);
-        String CreateRandomSymetricKey();
+        String CreateRandomSymmetricKey();
         String EncryptWithAes(String keyBase64String, String content);
         String DecryptWithAes(String keyBase64String, String encryptedContentInBase64);
     }

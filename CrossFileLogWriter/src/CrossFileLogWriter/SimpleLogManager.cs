@@ -4,7 +4,7 @@ using System.Collections.Generic;
 namespace CrossFileLogWriter
 {
     /// <summary>
-    /// ILogWriter implementation to wrap the other ILogWriter objects in a singe manager.
+    /// ILogWriter implementation to wrap the other ILogWriter objects in a single manager.
     /// </summary>
     public class SimpleLogManager : ILogWriter
     {

@@ -11,10 +11,10 @@ namespace Plugin.CrossFileLogWriter
         {
             get
             {
-                var ret = LazyFileLogWriter.Value;
-                if (ret == null)
+                var fileLogWriter = LazyFileLogWriter.Value;
+                if (fileLogWriter == null)
                     throw NotImplementedInReferenceAssembly();
-                return ret;
+                return fileLogWriter;
             }
         }
 

@@ -13,7 +13,7 @@ namespace Plugin.CrossFileLogWriter
 		readonly ICryptoService _CryptoService;
 
 		static readonly Object _SyncRoot = new Object();
-		String _SymetricKeyBase64String;
+		String _SymmetricKeyBase64String;
 
 		public bool IsEnabled { get; set; }
 
@@ -34,7 +34,7 @@ namespace Plugin.CrossFileLogWriter
 					_MvxFileStore.DeleteFile(logFilePath);
 				}
 
-				GenerateAndSaveSymetricKey();
+				GenerateAndSaveSymmetricKey();
 			}
 		}
 
@@ -50,8 +50,7 @@ namespace Plugin.CrossFileLogWriter
 
 		public String GetLogFilePath()
 		{
-			var path = Path.Combine(_FileLogWriterSettings.FolderPath, ConfigProvider.Instance.LogFileName);
-		    return path;
+			return Path.Combine(_FileLogWriterSettings.FolderPath, ConfigProvider.Instance.LogFileName);
 		}
 
 		void WriteLogToFile(String tag, String log, params String[] parameters)
@@ -63,11 +62,11 @@ namespace Plugin.CrossFileLogWriter
 					return;
 				}
 
-				var params1 = (parameters != null && parameters.Any())
+				var joinedParameters = (parameters != null && parameters.Any())
 					? (parameters.Length > 1 ? parameters.Aggregate((i, j) => i + "; " + j) : parameters.First())
 					: String.Empty;
 
-				var fullLog = String.Format("[{0:dd.MM.yyyy HH:mm:ss}] {1}; {2}; {3}", DateTime.Now, tag, log, params1);
+				var fullLog = String.Format("[{0:dd.MM.yyyy HH:mm:ss}] {1}; {2}; {3}", DateTime.Now, tag, log, joinedParameters);
 				var encryptedLogLine = EncryptLogLine(fullLog);
 				WriteLogLine(encryptedLogLine);
 			}
@@ -77,9 +76,9 @@ namespace Plugin.CrossFileLogWriter
 		{
 			try
 			{
-                var logFilepath = GetLogFilePath();
+                var logFilePath = GetLogFilePath();
 
-				using (var stream = _MvxFileStore.OpenWrite(logFilepath))
+				using (var stream = _MvxFileStore.OpenWrite(logFilePath))
 				{
 					using (var writer = new StreamWriter(stream))
 					{
@@ -94,24 +93,22 @@ namespace Plugin.CrossFileLogWriter
 			}
 		}
 
-		void GenerateAndSaveSymetricKey()
+		void GenerateAndSaveSymmetricKey()
 		{
-			_SymetricKeyBase64String = _CryptoService.CreateRandomSymetricKey();
+			_SymmetricKeyBase64String = _CryptoService.CreateRandomSymmetricKey();
 			var publicKeyContent = ConfigProvider.Instance.PublicCryptoKey;
-			var encryptedSymmetricKey = _CryptoService.EncryptWithRsa(publicKeyContent, _SymetricKeyBase64String);
+			var encryptedSymmetricKey = _CryptoService.EncryptWithRsa(publicKeyContent, _SymmetricKeyBase64String);
 			WriteLogLine(encryptedSymmetricKey);
 		}
 
 		String EncryptLogLine(String logLine)
 		{
-			if (String.IsNullOrEmpty(_SymetricKeyBase64String))
+			if (String.IsNullOrEmpty(_SymmetricKeyBase64String))
 			{
-				GenerateAndSaveSymetricKey();
+				GenerateAndSaveSymmetricKey();
 			}
 
-			var encryptedLogLine = _CryptoService.EncryptWithAes(_SymetricKeyBase64String, logLine);
-
-			return encryptedLogLine;
+			return _CryptoService.EncryptWithAes(_SymmetricKeyBase64String, logLine);
 		}
 	}
 }
