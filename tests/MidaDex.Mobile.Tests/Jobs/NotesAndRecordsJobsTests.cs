@@ -11,7 +11,7 @@ using Xunit;
 namespace MidaDex.Mobile.Tests.Jobs
 {
     /// <summary>
-    /// Jobs 15 to 20: a field's notes (text, cost, crop rotation), its crop-protection records, the records of all
+    /// A field's notes (text, cost, crop rotation), its crop-protection records, the records of all
     /// fields and their export, each on a fresh device with one field (a free user has one).
     /// </summary>
     public class NotesAndRecordsJobsTests
