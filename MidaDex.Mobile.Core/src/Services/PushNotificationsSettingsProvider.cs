@@ -72,11 +72,11 @@ namespace MidaDex.Mobile.Core.Services
                 return PushNotificationsStatus.Disabled;
 
             // query server
-            var response = await Query();
-            if (response == null)
+            var settings = await Query();
+            if (settings == null)
                 return PushNotificationsStatus.Unknown;
 
-            return response.NotificationsSuspended
+            return settings.NotificationsSuspended
                 ? PushNotificationsStatus.Suspended
                 : PushNotificationsStatus.Enabled;
         }

@@ -54,9 +54,9 @@ namespace MidaDex.Mobile.Core.Services.Ads
 			// the page, and that fallback is cached too.
 			if (adData == null || adData.AdType == AdType.AdMob)
 			{
-				var res = new AdMobData(_adMobDataProviderService.GetAdIdForPage(page));
-				_cache[cacheKey] = res;
-				return res;
+				var adMobData = new AdMobData(_adMobDataProviderService.GetAdIdForPage(page));
+				_cache[cacheKey] = adMobData;
+				return adMobData;
 			}
 
 			_cache[cacheKey] = adData;

@@ -60,23 +60,23 @@ namespace MidaDex.Mobile.Core.Services.PushNotifications
         /// async void because it is an event handler; an exception thrown after the await is not
         /// observed by the caller.
         /// </summary>
-        private async void OnTokenRefresh(object source, PushNotificationTokenEventArgs p)
+        private async void OnTokenRefresh(object source, PushNotificationTokenEventArgs e)
         {
-            var token = p.Token;
+            var token = e.Token;
             // Only null is skipped; an empty token is still passed on.
             if (token == null) return;
             await _pushTokenMaintenanceService.UpdateTokenIfNeeded(token);
             _logWriter.WriteLog(Tag, "Token refreshed");
         }
 
-        private void OnNotificationOpened(object source, PushNotificationResponseEventArgs p)
+        private void OnNotificationOpened(object source, PushNotificationResponseEventArgs e)
         {
             _logWriter.WriteLog(Tag, "Message opened");
-            foreach (var data in p.Data)
+            foreach (var data in e.Data)
                 _logWriter.WriteLog(Tag, $"{data.Key} : {data.Value}");
 
-            if (!string.IsNullOrEmpty(p.Identifier))
-                _logWriter.WriteLog(Tag, $"ActionId: {p.Identifier}");
+            if (!string.IsNullOrEmpty(e.Identifier))
+                _logWriter.WriteLog(Tag, $"ActionId: {e.Identifier}");
         }
     }
 }
