@@ -137,13 +137,13 @@ namespace MidaDex.Mobile.Core.ViewModels
         /// Async void because the messenger expects a void callback; exceptions thrown here are not
         /// observed by any caller.
         /// </summary>
-        private async void FieldEditedMessageHandler(FieldEditedMessage obj)
+        private async void FieldEditedMessageHandler(FieldEditedMessage message)
         {
             // Ignores edits to other fields. Field.Id is nullable, so this compares a Guid with a
             // Guid? and never matches while Id is null.
-            if (obj.FieldId == Field.Id)
+            if (message.FieldId == Field.Id)
             {
-                Field = await _MainManagementService.GetFieldWithWeather(obj.FieldId);
+                Field = await _MainManagementService.GetFieldWithWeather(message.FieldId);
             }
         }
 

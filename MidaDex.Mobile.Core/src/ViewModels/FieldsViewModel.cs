@@ -369,12 +369,12 @@ namespace MidaDex.Mobile.Core.ViewModels
             _SubscriptionTokens.Add(_Messenger.Subscribe<RefreshRequestMessage>(RefreshRequestMessageHandler));
         }
 
-        private async void RefreshRequestMessageHandler(RefreshRequestMessage obj)
+        private async void RefreshRequestMessageHandler(RefreshRequestMessage message)
         {
             await InitFields();
         }
 
-        private async void NewFieldAddedMessageHandler(NewFieldAddedMessage obj)
+        private async void NewFieldAddedMessageHandler(NewFieldAddedMessage message)
         {
             await InitFields();
         }

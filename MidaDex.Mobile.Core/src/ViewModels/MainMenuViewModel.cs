@@ -100,7 +100,7 @@ namespace MidaDex.Mobile.Core.ViewModels
 
         private void SubscribeForChanges()
         {
-            _SubscriptionToken = _Messenger.Subscribe<AgreementsChangedMessage>(AgreementsChangedMessageHandler);
+            _AgreementsSubscriptionToken = _Messenger.Subscribe<AgreementsChangedMessage>(AgreementsChangedMessageHandler);
             _LoginStateSubscriptionToken = _Messenger.Subscribe<LoginStatusChangedMessage>(LoginStatusChangedMessageHandler);
         }
 
@@ -108,9 +108,9 @@ namespace MidaDex.Mobile.Core.ViewModels
         /// Swaps the login entry for a logout entry or back in place, without rebuilding the list,
         /// so the view keeps the same collection.
         /// </summary>
-        private void LoginStatusChangedMessageHandler(LoginStatusChangedMessage obj)
+        private void LoginStatusChangedMessageHandler(LoginStatusChangedMessage message)
         {
-            if (obj.IsLoggedIn)
+            if (message.IsLoggedIn)
             {
                 var loginEntry = MenuItems?.FirstOrDefault(p => p.Type == MainMenuEntryType.LoginWithGoogle);
                 // The basic menu has neither entry, so an early return here keeps login changes
@@ -145,7 +145,7 @@ namespace MidaDex.Mobile.Core.ViewModels
         /// Only acceptance is handled; a withdrawn agreement does not shrink a menu that is already
         /// full.
         /// </summary>
-        private void AgreementsChangedMessageHandler(AgreementsChangedMessage obj)
+        private void AgreementsChangedMessageHandler(AgreementsChangedMessage message)
         {
             if (_ConfigurationRepository.GetValue<bool>(SettingKeys.TermsAndConditionsSettings.TermsAndConditionsAccepted) &&
                 _ConfigurationRepository.GetValue<bool>(SettingKeys.GDPRSettings.IsAccepted))
@@ -196,7 +196,7 @@ namespace MidaDex.Mobile.Core.ViewModels
             MenuItems = items;
         }
 
-        private MvxSubscriptionToken _SubscriptionToken;
+        private MvxSubscriptionToken _AgreementsSubscriptionToken;
         private MvxSubscriptionToken _LoginStateSubscriptionToken;
         private ObservableCollection<MainMenuEntry> _MenuItems;
 

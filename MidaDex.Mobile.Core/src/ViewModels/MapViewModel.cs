@@ -290,13 +290,13 @@ namespace MidaDex.Mobile.Core.ViewModels
         #endregion
 
         #region Public Sync Methods
-        public void MapTappedHandler(MapTapEventArgs changedPosition)
+        public void MapTappedHandler(MapTapEventArgs e)
         {
             // Taps are ignored unless the add-field flow is active, so browsing the map never
             // creates a temporary field. A second tap while confirming moves the pin again.
             if (AddFieldStatus == AddFieldStatus.SetLocation || AddFieldStatus == AddFieldStatus.ConfirmLocation)
             {
-                MyPosition = changedPosition.Position;
+                MyPosition = e.Position;
                 // Real fields are removed so that only the temporary pin is shown while a location
                 // is picked; ResetAddFieldStatus or ConfirmFieldLocationCommandHandler reloads
                 // them.

@@ -155,12 +155,12 @@ namespace MidaDex.Mobile.Core.ViewModels.FieldNotes
         /// async void because messenger handlers return void; an exception thrown here is not
         /// observed by any caller.
         /// </summary>
-        private async void NoteEditedMessageHandler(NoteEditedMessage obj)
+        private async void NoteEditedMessageHandler(NoteEditedMessage message)
         {
             await RefreshNotes();
         }
 
-        private async void NoteAddedMessageHandler(AttachmentAddedMessage obj)
+        private async void NoteAddedMessageHandler(AttachmentAddedMessage message)
         {
             await RefreshNotes();
         }

@@ -135,12 +135,12 @@ namespace MidaDex.Mobile.Core.ViewModels.FieldRecords
             await RefreshRecords();
         }
 
-        private async void RecordAddedMessageHandler(RecordAddedMessage obj)
+        private async void RecordAddedMessageHandler(RecordAddedMessage message)
         {
             await RefreshRecords();
         }
 
-        private async void RecordEditedMessageHandler(RecordEditedMessage obj)
+        private async void RecordEditedMessageHandler(RecordEditedMessage message)
         {
             await RefreshRecords();
         }
