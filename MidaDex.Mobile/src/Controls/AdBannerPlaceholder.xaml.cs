@@ -97,9 +97,9 @@ namespace MidaDex.Mobile.Controls
             }
         }
 
-        private View CreateEdgeBanner(IAdEdgeService adFallbackService, IAdData adData)
+        private View CreateEdgeBanner(IAdEdgeService adEdgeService, IAdData adData)
         {
-            var bannerView = new AdEdgeBannerView(adFallbackService, adData);
+            var bannerView = new AdEdgeBannerView(adEdgeService, adData);
             if (HasFixedHeight)
             {
                 bannerView.HeightRequest = FixedHeight;

@@ -11,9 +11,9 @@ namespace MidaDex.Mobile.Converters
     {
         public object Convert(Object value, Type targetType, object parameter, CultureInfo culture)
         {
-            if (value is bool isVisible)
+            if (value is bool boolValue)
             {
-                return !isVisible;
+                return !boolValue;
             }
 
             return false;

@@ -13,9 +13,9 @@ namespace MidaDex.Mobile.Converters
     {
         public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
         {
-            if (value is DateTime result)
+            if (value is DateTime calculationDate)
             {
-                return result.ToString("t");
+                return calculationDate.ToString("t");
             }
 
             return AppResources.RES_CMN_NO_DATA;

@@ -44,19 +44,18 @@ namespace MidaDex.Mobile.Views
 
         private void AlignForecastList()
         {
-            var visibleHeight = ContentScrollViewer.ContentSize.Height - RootGrid.Height;
+            var overflowHeight = ContentScrollViewer.ContentSize.Height - RootGrid.Height;
 
             // When the content fits inside the grid there is no overflow, so the list keeps its
             // last translation.
-            if (visibleHeight <= 0)
+            if (overflowHeight <= 0)
             {
                 return;
             }
 
             // Pushes the list down by the banner height and back up by the scroll offset. For
             // example, content 900, grid 700, banner 50 and ScrollY 120 give 200 + 50 - 120 = 130.
-            var translationY = visibleHeight + AdBannerPlaceholder.Height - ContentScrollViewer.ScrollY;
-            ForecastList.TranslationY = translationY;
+            ForecastList.TranslationY = overflowHeight + AdBannerPlaceholder.Height - ContentScrollViewer.ScrollY;
         }
     }
 }

@@ -18,12 +18,12 @@ namespace MidaDex.Mobile.Views
 
         private void CalculateBannerHeight()
         {
-            var deviceInfo = Mvx.IoCProvider.Resolve<IDeviceInfoService>();
-            var deviceInfoResult = deviceInfo.GetDeviceInfo();
-            var deviceWidth = deviceInfoResult.DeviceWidth;
-            var cellHeight =  deviceWidth * 0.2022;
+            var deviceInfoService = Mvx.IoCProvider.Resolve<IDeviceInfoService>();
+            var deviceInfo = deviceInfoService.GetDeviceInfo();
+            var deviceWidth = deviceInfo.DeviceWidth;
+            var bannerHeight =  deviceWidth * 0.2022;
 
-            BannerHolder.HeightRequest = cellHeight;
+            BannerHolder.HeightRequest = bannerHeight;
         }
     }
 }
