@@ -29,14 +29,14 @@ namespace MidaDex.Mobile.Droid.Localization
         {
             // Java locale strings use an underscore, for example "de_AT". The exact string is
             // tried first, and then only the language part "de".
-            string language = Locale.Default?.ToString();
-            string localizationId = language != null && _LanguageMapping.ContainsKey(language) ? _LanguageMapping[language] : null;
-            if (language != null && localizationId == null)
+            string locale = Locale.Default?.ToString();
+            string localizationId = locale != null && _LanguageMapping.ContainsKey(locale) ? _LanguageMapping[locale] : null;
+            if (locale != null && localizationId == null)
             {
-                var bits = language.Replace("_", "-").Split('-');
-                if (bits.Any())
+                var localeParts = locale.Replace("_", "-").Split('-');
+                if (localeParts.Any())
                 {
-                    localizationId = _LanguageMapping.ContainsKey(bits.First()) ? _LanguageMapping[bits.First()] : null;
+                    localizationId = _LanguageMapping.ContainsKey(localeParts.First()) ? _LanguageMapping[localeParts.First()] : null;
                 }
             }
 

@@ -41,10 +41,10 @@ namespace MidaDex.Mobile.Droid.Renderers
             Control.Settings.AllowUniversalAccessFromFileURLs = true;
 
             // Encode URL
-            var partialUri = Uri.EscapeDataString(pdfWebView.Uri);
+            var escapedFileName = Uri.EscapeDataString(pdfWebView.Uri);
             // The path is URL-encoded before it is put into the viewer's file= query parameter, so
             // that characters such as spaces or & do not break the query string.
-            var assetsPath = _AssetsLocalizationService.GetAssetsRelativePath("Content", partialUri);
+            var assetsPath = _AssetsLocalizationService.GetAssetsRelativePath("Content", escapedFileName);
             var url = String.Format(PDF_VIEWER_URL_FORMAT, assetsPath);
             Control.LoadUrl(url);
         }

@@ -28,19 +28,19 @@ namespace MidaDex.Mobile.Droid.Services
         {
             var assets = _CurrentActivity.Activity.Assets;
             var applicationLanguage = _LocalizationService.ApplicationLanguage;
-            var localizedFilePath = $"{localizedFolder}-{applicationLanguage}";
+            var localizedFolderPath = $"{localizedFolder}-{applicationLanguage}";
             // The match is exact and case-sensitive against the names listed in that asset folder.
-            if (assets.List(localizedFilePath).Any(p => p == fileName))
-                return System.IO.Path.Combine(localizedFilePath, fileName);
+            if (assets.List(localizedFolderPath).Any(p => p == fileName))
+                return System.IO.Path.Combine(localizedFolderPath, fileName);
             
-            // Split always returns at least one element, so language[0] is safe. With no hyphen it
+            // Split always returns at least one element, so languageParts[0] is safe. With no hyphen it
             // equals the full language, and that folder gets checked a second time.
-            var language = applicationLanguage.Split(new[] {'-'});
-            if (language.Any())
+            var languageParts = applicationLanguage.Split(new[] {'-'});
+            if (languageParts.Any())
             {
-                var languageFilePath = $"{localizedFolder}-{language[0]}";
-                if (assets.List(languageFilePath).Any(p => p == fileName))
-                    return System.IO.Path.Combine(languageFilePath, fileName);
+                var languageFolderPath = $"{localizedFolder}-{languageParts[0]}";
+                if (assets.List(languageFolderPath).Any(p => p == fileName))
+                    return System.IO.Path.Combine(languageFolderPath, fileName);
             }
 
             // Use default localized file.
