@@ -4,6 +4,7 @@ using MidaDex.Mobile.Core.Services.Device;
 using MidaDex.Mobile.Core.Utils.ConfigurationService;
 using MidaDex.Mobile.Core.Utils.Extensions;
 using SydeLio.Extensions;
+using SydeLio.Gateway;
 
 namespace MidaDex.Mobile.Core.Network.Requests.AddToken
 {
@@ -21,7 +22,7 @@ namespace MidaDex.Mobile.Core.Network.Requests.AddToken
             _ConfigService = configService;
             _DeviceInfoService = deviceInfoService;
             HttpRequest.Method = HttpMethod.Post;
-            HttpRequest.ContentType = "application/json";
+            HttpRequest.ContentType = HttpConsts.HttpType.ApplicationJson;
         }
 
         protected override string GetUrlInternal()

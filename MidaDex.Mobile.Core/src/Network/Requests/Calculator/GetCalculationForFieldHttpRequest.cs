@@ -2,6 +2,7 @@ using System.Net.Http;
 using MidaDex.Mobile.Core.Model.Dto;
 using MidaDex.Mobile.Core.Utils.ConfigurationService;
 using MidaDex.Mobile.Core.Utils.Extensions;
+using SydeLio.Gateway;
 
 namespace MidaDex.Mobile.Core.Network.Requests.Calculator
 {
@@ -16,7 +17,7 @@ namespace MidaDex.Mobile.Core.Network.Requests.Calculator
         {
             _ConfigService = configService;
             HttpRequest.Method = HttpMethod.Post;
-            HttpRequest.ContentType = "application/json";
+            HttpRequest.ContentType = HttpConsts.HttpType.ApplicationJson;
         }
 
         protected override string GetUrlInternal()

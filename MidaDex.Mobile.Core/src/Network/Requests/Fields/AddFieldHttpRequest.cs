@@ -24,7 +24,7 @@ namespace MidaDex.Mobile.Core.Network.Requests.Fields
             // Method and content type are fixed once here, so every send of this request is a JSON
             // POST.
             HttpRequest.Method = HttpMethod.Post;
-            HttpRequest.ContentType = "application/json";
+            HttpRequest.ContentType = HttpConsts.HttpType.ApplicationJson;
         }
         
         protected override string GetUrlInternal()

@@ -17,7 +17,7 @@ namespace MidaDex.Mobile.Core.Network.Requests.Fields
         {
             _ConfigService = configService;
             HttpRequest.Method = HttpMethod.Post;
-            HttpRequest.ContentType = "application/json";
+            HttpRequest.ContentType = HttpConsts.HttpType.ApplicationJson;
         }
         
         protected override string GetUrlInternal()

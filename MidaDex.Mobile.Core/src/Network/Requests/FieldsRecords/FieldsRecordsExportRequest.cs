@@ -25,7 +25,7 @@ namespace MidaDex.Mobile.Core.Network.Requests.FieldsRecords
             _serializer = serializer;
 
             HttpRequest.Method = HttpMethod.Post;
-            HttpRequest.ContentType = "application/json";
+            HttpRequest.ContentType = HttpConsts.HttpType.ApplicationJson;
         }
 
         protected override string GetUrlInternal()

@@ -19,7 +19,7 @@ namespace MidaDex.Mobile.Core.Network.Requests.FieldsRecords
         {
             _configService = configService;
 
-            HttpRequest.ContentType = "application/json";
+            HttpRequest.ContentType = HttpConsts.HttpType.ApplicationJson;
         }
 
         protected override string GetUrlInternal()

@@ -20,7 +20,7 @@ namespace MidaDex.Mobile.Core.Network.Requests.Login
             _ConfigService = configService;
 
             HttpRequest.Method = HttpMethod.Post;
-            HttpRequest.ContentType = "application/json";
+            HttpRequest.ContentType = HttpConsts.HttpType.ApplicationJson;
         }
 
         /// <summary>

@@ -24,7 +24,7 @@ namespace MidaDex.Mobile.Core.Network.Requests.Login
             _DeviceInfoService = deviceInfoService;
 
             HttpRequest.Method = HttpMethod.Get;
-            HttpRequest.ContentType = "application/json";
+            HttpRequest.ContentType = HttpConsts.HttpType.ApplicationJson;
         }
 
         /// <summary>

@@ -3,6 +3,7 @@ using MidaDex.Mobile.Core.Model.Dto;
 using MidaDex.Mobile.Core.Utils.ConfigurationService;
 using MidaDex.Mobile.Core.Utils.Extensions;
 using SydeLio.Extensions;
+using SydeLio.Gateway;
 
 namespace MidaDex.Mobile.Core.Network.Requests.Notifications
 {
@@ -19,7 +20,7 @@ namespace MidaDex.Mobile.Core.Network.Requests.Notifications
             _ConfigService = configService;
 
             HttpRequest.Method = HttpMethod.Post;
-            HttpRequest.ContentType = "application/json";
+            HttpRequest.ContentType = HttpConsts.HttpType.ApplicationJson;
         }
 
         /// <summary>

@@ -4,6 +4,7 @@ using MidaDex.Mobile.Core.Services.Abstractions;
 using MidaDex.Mobile.Core.Utils.ConfigurationService;
 using MidaDex.Mobile.Core.Utils.Extensions;
 using SydeLio.Extensions;
+using SydeLio.Gateway;
 
 namespace MidaDex.Mobile.Core.Network.Requests.User
 {
@@ -26,7 +27,7 @@ namespace MidaDex.Mobile.Core.Network.Requests.User
             // Method and content type are set in the constructor, so each instance is already set
             // up as a JSON POST.
             HttpRequest.Method = HttpMethod.Post;
-            HttpRequest.ContentType = "application/json";
+            HttpRequest.ContentType = HttpConsts.HttpType.ApplicationJson;
         }
 
         protected override string GetUrlInternal()

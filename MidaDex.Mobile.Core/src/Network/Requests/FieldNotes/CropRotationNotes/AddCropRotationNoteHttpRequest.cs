@@ -27,7 +27,7 @@ namespace MidaDex.Mobile.Core.Network.Requests.FieldNotes.CropRotationNotes
             _ConfigService = configService;
             _Serializer = serializer;
             HttpRequest.Method = System.Net.Http.HttpMethod.Post;
-            HttpRequest.ContentType = "application/json";
+            HttpRequest.ContentType = HttpConsts.HttpType.ApplicationJson;
         }
         
         protected override string GetUrlInternal()

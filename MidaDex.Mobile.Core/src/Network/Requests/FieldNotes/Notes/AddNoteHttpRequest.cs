@@ -28,7 +28,7 @@ namespace MidaDex.Mobile.Core.Network.Requests.FieldNotes.Notes
             _configService = configService;
             _serializer = serializer;
             HttpRequest.Method = System.Net.Http.HttpMethod.Post;
-            HttpRequest.ContentType = "application/json";
+            HttpRequest.ContentType = HttpConsts.HttpType.ApplicationJson;
         }
 
         /// <summary>

@@ -23,7 +23,7 @@ namespace MidaDex.Mobile.Core.Network.Requests.FieldsRecords.CropProtection
             _serializer = serializer;
 
             HttpRequest.Method = HttpMethod.Put;
-            HttpRequest.ContentType = "application/json";
+            HttpRequest.ContentType = HttpConsts.HttpType.ApplicationJson;
         }
 
         protected override string GetUrlInternal()
