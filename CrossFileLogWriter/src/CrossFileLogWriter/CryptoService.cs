@@ -7,6 +7,11 @@ namespace CrossFileLogWriter
 {
     public class CryptoService : ICryptoService
     {
+        /// <summary>
+        /// Each AES line starts with its IV, one block long.
+        /// </summary>
+        private const int AesIvLength = 16;
+
         public String HashWithSha512(byte[] dataBytes)
         {
             var algorithm = WinRTCrypto.HashAlgorithmProvider.OpenAlgorithm(HashAlgorithm.Sha512);
@@ -60,7 +65,7 @@ namespace CrossFileLogWriter
             var symmetricKey = algorithm.CreateSymmetricKey(symmetricKeyAsByteArray);
 
             var contentBytes = Encoding.UTF8.GetBytes(content);
-            var iv = WinRTCrypto.CryptographicBuffer.GenerateRandom(16);
+            var iv = WinRTCrypto.CryptographicBuffer.GenerateRandom(AesIvLength);
             var encryptedBytes = WinRTCrypto.CryptographicEngine.Encrypt(symmetricKey, contentBytes, iv);
 
             var encryptedBytesAsString = Convert.ToBase64String(iv.Concat(encryptedBytes).ToArray());
@@ -76,7 +81,7 @@ namespace CrossFileLogWriter
             var symmetricKey = algorithm.CreateSymmetricKey(symmetricKeyAsByteArray);
 
             var contentBytes = Convert.FromBase64String(encryptedContentInBase64);
-            var decryptedBytes = WinRTCrypto.CryptographicEngine.Decrypt(symmetricKey, contentBytes.Skip(16).ToArray(), contentBytes.Take(16).ToArray());
+            var decryptedBytes = WinRTCrypto.CryptographicEngine.Decrypt(symmetricKey, contentBytes.Skip(AesIvLength).ToArray(), contentBytes.Take(AesIvLength).ToArray());
             var decryptedContent = Encoding.UTF8.GetString(decryptedBytes, 0, decryptedBytes.Length);
 
             return decryptedContent;
